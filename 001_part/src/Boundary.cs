@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Boundary
+{
+public Vector2 min;
+public Vector2 max;
+
+ /// <summary>
+ /// Both corners start at the origin, so an unset boundary encloses no area.
+ /// </summary>
+ public Boundary ()
+{
+min = Vector2.zero;
+max = Vector2.zero;
+}
+}

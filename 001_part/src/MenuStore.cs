@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class MenuStore : MonoBehaviour {
+
+	int screen;
+
+	void Start () {
+		// Kept across scene loads so the chosen screen number survives menu changes.
+		DontDestroyOnLoad(gameObject);
+	}
+	
+	public void SetScreen(int scr)
+	{
+		screen = scr;
+	}
+	
+	public int GetScreen()
+	{
+		return screen;
+	}
+}

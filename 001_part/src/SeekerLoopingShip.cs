@@ -1,0 +1,269 @@
+using System;
+
+/// <summary>
+/// Patrols five waypoints, then anchors, launches boats on a timer and fires, and sails off along
+/// the leave waypoints once its boats are spent.
+/// </summary>
+[Serializable]
+public class SeekerLoopingShip : UnityEngine.MonoBehaviour
+{
+	private UnityEngine.Transform[] waypoint = new UnityEngine.Transform[5];
+
+	private float speed = 20;
+
+	public bool loop = true;
+
+	private UnityEngine.Vector3 target = UnityEngine.Vector3.zero;
+
+	private UnityEngine.Vector3 moveDirection = UnityEngine.Vector3.zero;
+
+	private UnityEngine.Vector3 distFromPlayer = UnityEngine.Vector3.zero;
+
+	private UnityEngine.Vector3 velocity = default(UnityEngine.Vector3);
+
+	public int numberOfBoats = 3;
+
+	private float startTime;
+
+	private float spawnTime;
+
+	private float elapsedTime;
+
+	private UnityEngine.GameObject player;
+
+	private int currentWaypoint = 0;
+
+	private float lastShot = -10f;
+
+	public float reloadTime = 0.5f;
+
+	public int ammoCount = 20;
+
+	private bool doOnce = true;
+
+	private object seekState;
+
+	private int NEXTWAYPOINT = 0;
+
+	private int FIRING = 1;
+
+	private int RUNNING = 2;
+
+	private int PLAYERDIED = 3;
+
+	private int OUTOFBULLETS = 4;
+
+	private int RUNAWAY = 5;
+
+	private int RUNATPLAYER = 6;
+
+	private int ENDWAYPOINTREACHED = 7;
+
+	private int MOVEOFF = 8;
+
+	public float smooth = 1f;
+
+	private UnityEngine.Terrain terrain;
+
+	public virtual void SetSpeed(float spd)
+	{
+		speed = spd;
+	}
+
+	public virtual void Awake()
+	{
+		// Counts down by elapsed time, not frame time; see the ENDWAYPOINTREACHED branch.
+		spawnTime = 8000f;
+		startTime = UnityEngine.Time.time;
+		elapsedTime = startTime;
+		seekState = NEXTWAYPOINT;
+		terrain = (UnityEngine.Terrain)UnityEngine.Object.FindObjectOfType(typeof(UnityEngine.Terrain));
+	}
+
+	public virtual void Start()
+	{
+		player = ((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).GetPlayerObject();
+		target.x = waypoint[currentWaypoint].position.x;
+		target.z = waypoint[currentWaypoint].position.z;
+		// Faces the first waypoint at its own height so the first Slerp starts from a level
+		// heading.
+		target.y = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.position.y;
+		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.LookAt(target);
+	}
+
+	public virtual void Update()
+	{
+		if ((bool)player)
+		{
+			distFromPlayer.x = player.transform.position.x - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.x;
+			distFromPlayer.z = player.transform.position.z - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.z;
+		}
+		else
+		{
+			distFromPlayer.x = 50;
+			distFromPlayer.z = 50;
+		}
+		object obj = seekState;
+		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, NEXTWAYPOINT))
+		{
+			// FIRING and the other listed states have no handler, so entering one freezes the
+			// patrol logic for good.
+			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, FIRING) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, RUNNING) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, PLAYERDIED) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, OUTOFBULLETS) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, RUNAWAY) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, RUNATPLAYER))
+			{
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, ENDWAYPOINTREACHED))
+				{
+					// elapsedTime is seconds since the last launch and is subtracted every frame,
+					// so the drain speeds up over time: after t seconds about frameRate*t²/2 has
+					// gone. At 60 fps 8000 runs out after roughly 16 s.
+					elapsedTime = UnityEngine.Time.time - startTime;
+					spawnTime -= elapsedTime;
+					// Launches only while boats remain; numberOfBoats at 0 or below never
+					// launches.
+					if (!(spawnTime >= 0) && numberOfBoats > 0)
+					{
+						spawnTime = 8000;
+						startTime = UnityEngine.Time.time;
+						((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnBoat();
+						numberOfBoats--;
+					}
+					if (((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer())
+					{
+						// doOnce skips the first eligible frame after anchoring.
+						if (!(UnityEngine.Time.time <= reloadTime + lastShot) && ammoCount > 0 && !doOnce)
+						{
+							((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).SendMessage("Fire", player.transform);
+							lastShot = UnityEngine.Time.time;
+							ammoCount--;
+						}
+						else
+						{
+							doOnce = false;
+						}
+					}
+					// Checked every frame, but the state change below leaves this branch, so the
+					// kill count is raised once.
+					if (numberOfBoats == 0)
+					{
+						((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).UpKillAmount();
+						seekState = MOVEOFF;
+						// A fresh six-slot route replaces the patrol route; slot 1 repeats slot 0,
+						// so the first leave point is reached twice. Every named object must exist
+						// or Find returns null and this throws.
+						waypoint = new UnityEngine.Transform[6];
+						waypoint[0] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint1")).transform;
+						waypoint[1] = waypoint[0];
+						waypoint[2] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint11")).transform;
+						waypoint[3] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint12")).transform;
+						waypoint[4] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint13")).transform;
+						waypoint[5] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint14")).transform;
+						currentWaypoint = 0;
+					}
+				}
+				else
+				{
+					if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, MOVEOFF))
+					{
+						if (currentWaypoint < UnityScript.Lang.Extensions.get_length(waypoint))
+						{
+							target.x = waypoint[currentWaypoint].position.x;
+							target.z = waypoint[currentWaypoint].position.z;
+							moveDirection.x = target.x - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.x;
+							moveDirection.z = target.z - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.z;
+							velocity = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity;
+							if (!(moveDirection.magnitude >= 1))
+							{
+								currentWaypoint++;
+							}
+							else if (!(distFromPlayer.magnitude >= 15))
+							{
+								// Coming within 15 units of the player while leaving switches to
+								// FIRING, which has no handler, so the ship stops there.
+								seekState = FIRING;
+							}
+							else
+							{
+								velocity = moveDirection.normalized * speed;
+							}
+						}
+						else if (loop)
+						{
+							currentWaypoint = 0;
+						}
+						else
+						{
+							velocity = UnityEngine.Vector3.zero;
+							// With loop off the ship destroys itself at the end of the leave route
+							// and adds one point.
+							UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).gameObject);
+							((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).IncreaseScore(1);
+						}
+					}
+				}
+			}
+		}
+		else
+		{
+			// Patrol movement; arrival is within 1 unit on the XZ plane.
+			if (currentWaypoint < UnityScript.Lang.Extensions.get_length(waypoint))
+			{
+				target.x = waypoint[currentWaypoint].position.x;
+				target.z = waypoint[currentWaypoint].position.z;
+				moveDirection.x = target.x - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.x;
+				moveDirection.z = target.z - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.z;
+				velocity = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity;
+				if (!(moveDirection.magnitude >= 1))
+				{
+					currentWaypoint++;
+				}
+				else if (!(distFromPlayer.magnitude >= 15))
+				{
+					// Within 15 units of the player the ship enters FIRING, which has no handler,
+					// and stops there.
+					seekState = FIRING;
+				}
+				else
+				{
+					velocity = moveDirection.normalized * speed;
+				}
+			}
+			else if (loop)
+			{
+				currentWaypoint = 0;
+			}
+			else
+			{
+				velocity = UnityEngine.Vector3.zero;
+				// Anchoring only happens with loop off; with loop on the ship patrols until the
+				// player comes within 15 units.
+				seekState = ENDWAYPOINTREACHED;
+			}
+		}
+		float height = terrain.SampleHeight(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position);
+		UnityEngine.Vector3 newPos = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position;
+		newPos.y = height;
+		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position = newPos;
+		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity = velocity;
+		UnityEngine.Vector3 targetDir = target - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position;
+		// Flattened so the hull only turns about Y; a zero vector here makes LookRotation return
+		// identity.
+		targetDir.y = 0;
+		UnityEngine.Quaternion newDir = UnityEngine.Quaternion.LookRotation(targetDir);
+		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation = UnityEngine.Quaternion.Slerp(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation, newDir, smooth * UnityEngine.Time.deltaTime);
+	}
+
+	/// <summary>
+	/// Takes exactly the first five points; fewer throws on the missing index.
+	/// </summary>
+	public virtual void SetWaypoint(UnityEngine.GameObject[] points)
+	{
+		waypoint[0] = points[0].transform;
+		waypoint[1] = points[1].transform;
+		waypoint[2] = points[2].transform;
+		waypoint[3] = points[3].transform;
+		waypoint[4] = points[4].transform;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
