@@ -41,6 +41,11 @@ public class OfficerDamageReceiver : MonoBehaviour
         hitPoints = points;
     }
 
+    protected virtual void Score()
+    {
+        GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().IncreaseScore(killScore);
+    }
+
     public void DelayedDetonate()
     {
         // The broadcast reaches Detonate on this object and all its children.
@@ -52,7 +57,7 @@ public class OfficerDamageReceiver : MonoBehaviour
         //Destroy
         Destroy(gameObject);
         // Destroy takes effect at frame end, so the transform is still readable below.
-        GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().IncreaseScore(killScore);
+        Score();
 
         if (pointsCombo)
         {

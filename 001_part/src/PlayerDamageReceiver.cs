@@ -41,7 +41,7 @@ public class PlayerDamageReceiver : MonoBehaviour
         Detonate();
     }
 
-    void Detonate()
+    public void Detonate()
     {
         // Destroy takes effect at frame end, so the transform can still be moved below.
         Destroy(gameObject);

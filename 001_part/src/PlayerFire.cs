@@ -14,5 +14,20 @@ public class PlayerFire : MonoBehaviour {
 	
 	void Update()
 	{
+		if(Input.touchCount == 0)
+			fireHeld = false;
+		for (var i = 0; i < Input.touchCount; ++i) {
+			var touch = Input.GetTouch(i);
+			// Only a touch that begins on the button fires, one shot a touch, and none once the
+			// level has ended.
+			if (touch.phase == TouchPhase.Began && ((GUITexture)GetComponent(typeof(GUITexture))).HitTest(touch.position)) {
+				if(!fireHeld && !spawnComp.GetState())
+					((PlayerGun)spawnComp.GetPlayerObject().GetComponent(typeof(PlayerGun))).PlayerFire();
+				fireHeld = true;
+				break;
+			}
+			else
+				fireHeld = false;
+		}
 	}
 }

@@ -66,6 +66,7 @@ public class PlayerGun : MonoBehaviour
 	
 	public void PlayerFire ()
 	{
+		SetDamage(Global.player_explosion_damage_current);
 		int angle = 0;
 		if(infiniteAmmo == false)
 		{

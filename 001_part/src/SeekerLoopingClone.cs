@@ -117,7 +117,7 @@ public class SeekerLoopingClone : MonoBehaviour
 					seekState = RUNAWAY;
 					// Stepping back one index makes RUNAWAY retrace the officer's route toward its
 					// start.
-					currentOfficeWaypoint --;
+					if(currentOfficeWaypoint > 0) currentOfficeWaypoint --;
 					(GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint)) as SpawnPoint).UpKillAmount();
 				}
 				else

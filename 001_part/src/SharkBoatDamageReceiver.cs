@@ -63,6 +63,11 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 		isGuys = false;
 	}
 
+	public virtual int GetNumOfMen()
+	{
+		return ((SharkBoat)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).GetComponent(typeof(SharkBoat))).GetNumOfMen();
+	}
+
 	public virtual void DelayedDetonate()
 	{
 		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).BroadcastMessage("Detonate");
@@ -83,8 +88,8 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 				UnityEngine.Rigidbody clone = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate((UnityEngine.Object)deadReplacement, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation);
 			}
 			UnityEngine.GameObject halfManClone = null;
-			// Needs a SharkBoat on the same object; one half body is thrown per man counted there.
-			for (int i = 0; i < ((SharkBoat)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).GetComponent(typeof(SharkBoat))).GetNumOfMen(); i++)
+			// One half body is thrown per man GetNumOfMen counts (a SharkBoat's, by default).
+			for (int i = 0; i < GetNumOfMen(); i++)
 			{
 				halfManClone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)halfMan, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation);
 				// Each axis is a throw speed: between 0 and 1 gives +50, between -1 and 0 gives

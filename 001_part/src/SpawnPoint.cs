@@ -287,8 +287,8 @@ public class SpawnPoint : MonoBehaviour {
 			enemyCannon = confedEnemyCannon;
 			sharkBoat = confedSharkBoat;
 			sharkBoatGuy = confedSharkBoatGuy;
-			cavalary = unionCavalry;
-			cavalryLead = unionCavalryLead;
+			cavalary = confedCavalry;
+			cavalryLead = confedCavalryLead;
 			
 			// The fallback is persisted, so later reads of "team" return union.
 			PlayerPrefs.SetString("team","union");
@@ -845,7 +845,7 @@ public class SpawnPoint : MonoBehaviour {
 							Global.soldier_current_runspeed += Global.soldier_current_runspeed * Global.mine_soldier_runspeed_increase;
 							Global.soldier_current_ROF *= Global.mine_soldier_ROF_increase;
 							Global.cannon_current_health += Global.cannon_current_health * Global.mine_cannon_health_increase;
-							Global.cannon_current_damage = Global.cannon_current_health + Global.cannon_current_health * Global.mine_cannon_damage_increase;
+							Global.cannon_current_damage = Global.cannon_current_damage + Global.cannon_current_damage * Global.mine_cannon_damage_increase;
 							Global.cannon_current_walkspeed += Global.cannon_current_walkspeed * Global.mine_cannon_walkspeed_increase;
 							// This is a proportional decrease. For example, ROF 2.0 with a factor
 							// of 0.1 becomes 1.8.
@@ -865,7 +865,7 @@ public class SpawnPoint : MonoBehaviour {
 							Global.soldier_current_runspeed += Global.soldier_current_runspeed * Global.valley_soldier_runspeed_increase;
 							Global.soldier_current_ROF *= Global.valley_soldier_ROF_increase;
 							Global.cannon_current_health += Global.cannon_current_health * Global.valley_cannon_health_increase;
-							Global.cannon_current_damage = Global.cannon_current_health + Global.cannon_current_health * Global.valley_cannon_damage_increase;
+							Global.cannon_current_damage = Global.cannon_current_damage + Global.cannon_current_damage * Global.valley_cannon_damage_increase;
 							Global.cannon_current_walkspeed += Global.cannon_current_walkspeed * Global.valley_cannon_walkspeed_increase;
 							Global.cannon_current_ROF -= Global.cannon_current_ROF * Global.valley_cannon_ROF_increase;
 							Global.cavalry_current_health += Global.cavalry_current_health * Global.valley_cavalry_health_increase;
@@ -883,7 +883,7 @@ public class SpawnPoint : MonoBehaviour {
 							Global.soldier_current_runspeed += Global.soldier_current_runspeed * Global.cross_soldier_runspeed_increase;
 							Global.soldier_current_ROF *= Global.cross_soldier_ROF_increase;
 							Global.cannon_current_health += Global.cannon_current_health * Global.cross_cannon_health_increase;
-							Global.cannon_current_damage = Global.cannon_current_health + Global.cannon_current_health * Global.cross_cannon_damage_increase;
+							Global.cannon_current_damage = Global.cannon_current_damage + Global.cannon_current_damage * Global.cross_cannon_damage_increase;
 							Global.cannon_current_walkspeed += Global.cannon_current_walkspeed * Global.cross_cannon_walkspeed_increase;
 							Global.cannon_current_ROF -= Global.cannon_current_ROF * Global.cross_cannon_ROF_increase;
 							Global.cavalry_current_health += Global.cavalry_current_health * Global.cross_cavalry_health_increase;
@@ -1457,7 +1457,7 @@ public class SpawnPoint : MonoBehaviour {
 				}
 				else{
 					Global.player_cannon_coins += 4;
-					temp = (GameObject) Instantiate (threeDollar, lastImpactPoint, Quaternion.identity);
+					temp = (GameObject) Instantiate (fourDollar, lastImpactPoint, Quaternion.identity);
 					Destroy ((GameObject) temp, 3);
 				}
 				
@@ -1615,7 +1615,7 @@ public class SpawnPoint : MonoBehaviour {
 		}
 		else{
 			Global.player_cannon_coins += 4;
-			temp = (GameObject) Instantiate(threeDollar, lastImpactPoint, Quaternion.identity);
+			temp = (GameObject) Instantiate(fourDollar, lastImpactPoint, Quaternion.identity);
 			Destroy((GameObject) temp, 3);
 		}
 	}

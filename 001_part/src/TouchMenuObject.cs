@@ -11,12 +11,11 @@ private MenuController menuCont;
 
  public virtual void  Start ()
 {
-// controller must carry a MenuController, or every tap throws.
 menuCont = (( controller.GetComponent(typeof(MenuController)) ) as MenuController);
 }
 
  public virtual void  OnMouseDown ()
 {
-menuCont.Message(message);
+controller.SendMessage("Message", message);
 }
 }
