@@ -27,6 +27,8 @@ namespace UnityEngine
 		public static Vector3 Acceleration;
 		public static Quaternion GyroAttitude = Quaternion.identity;
 		public static List<Item> Drawn = new List<Item>();
+		// Called at the start of every frame, e.g. to deliver plug-in replies as the engine does.
+		public static List<Action> EachFrame = new List<Action>();
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
@@ -199,9 +201,11 @@ namespace UnityEngine
 			keys = nextKeys; nextKeys = new List<KeyCode>();
 			click = nextClick; nextClick = null;
 			foreach (Touch t in touches) if (t.phase == TouchPhase.Began) nextTouches.Add(new Touch { phase = TouchPhase.Ended, position = t.position });
+			foreach (Action a in EachFrame) a();
 
-			foreach (MonoBehaviour b in Live())
-				if (!b.started && !b.destroyed) { b.started = true; Call(b, "Start", null); }
+			for (List<MonoBehaviour> fresh; (fresh = Live().Where(b => !b.started).ToList()).Count > 0; )
+				foreach (MonoBehaviour b in fresh)
+					if (!b.destroyed) { b.started = true; Call(b, "Start", null); }
 			Each("Update");
 			foreach (Coroutine co in coroutines.ToList()) co.Tick();
 			coroutines.RemoveAll(c => c.done);
@@ -230,7 +234,8 @@ namespace UnityEngine
 			{
 				int level = pendingLevel;
 				pendingLevel = -1;
-				LoadScene(level);
+				if (level < BuildList.Count) LoadScene(level);
+				else Debug.Log("Level " + level + " couldn't be loaded because it has not been added to the build settings.");
 			}
 		}
 
