@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The Amazon flavour of PlayStore: the same item names, bought through the Amazon billing plug-in
@@ -6,75 +7,26 @@ using UnityEngine;
 /// </summary>
 public class AmazonStore : MonoBehaviour {
 
+	static Dictionary<string, string> skus = new Dictionary<string, string> {
+		{"removeads", "cd_adremove"}, {"extralevels", "cd_extralevels"}, {"megapack", "cd_megapack"}, {"triplegains", "cd_triplegains"},
+		{"100", "cd_coins_100u"}, {"300", "cd_coins_300u"}, {"800", "cd_coins_800u"}, {"2000", "cd_coins_2000u"}
+	};
+
 	public bool CDPurchaseNC(string item){
-		switch (item) {
-		case "removeads":
-			AmazonIAP.initiatePurchaseRequest("cd_adremove");
-			break;
-		case "extralevels":
-			AmazonIAP.initiatePurchaseRequest("cd_extralevels");
-			break;
-
-		case "megapack":
-			AmazonIAP.initiatePurchaseRequest("cd_megapack");
-			break;
-
-		case "triplegains":
-			AmazonIAP.initiatePurchaseRequest("cd_triplegains");
-			break;
-		}
+		if(skus.ContainsKey(item))
+			AmazonIAP.initiatePurchaseRequest(skus[item]);
 		return true;
 	}
 
+	// Only the four non-consumables are owned; each has its flag of the same name.
 	public bool CheckForOwned(string item)
 	{
-		switch (item) {
-		case "removeads":
-			if(PlayerPrefs.GetInt("removeads")==1) {
-				return true;
-			}
-			break;
-
-		case "extralevels":
-			if(PlayerPrefs.GetInt("extralevels")==1) {
-				return true;
-			}
-			break;
-
-		case "megapack":
-			if(PlayerPrefs.GetInt("megapack")==1) {
-				return true;
-			}
-			break;
-
-		case "triplegains":
-			if(PlayerPrefs.GetInt("triplegains")==1) {
-				return true;
-			}
-			break;
-		}
-		return false;
+		return skus.ContainsKey(item) && !char.IsDigit(item[0]) && PlayerPrefs.GetInt(item) == 1;
 	}
 
 	public bool CDPurchaseC(string item){
-
-		switch (item) {
-		case "100":
-			AmazonIAP.initiatePurchaseRequest("cd_coins_100u");
-			break;
-		case "300":
-			AmazonIAP.initiatePurchaseRequest("cd_coins_300u");
-			break;
-
-		case "800":
-			AmazonIAP.initiatePurchaseRequest("cd_coins_800u");
-			break;
-
-		case "2000":
-			AmazonIAP.initiatePurchaseRequest("cd_coins_2000u");
-			break;
-		}
-
+		if(skus.ContainsKey(item))
+			AmazonIAP.initiatePurchaseRequest(skus[item]);
 		return false;
 	}
 }
