@@ -195,7 +195,7 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 							// With loop off the ship destroys itself at the end of the leave route
 							// and adds one point.
 							UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).gameObject);
-							((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).IncreaseScore(1);
+							((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).JustScore(1);
 						}
 					}
 				}

@@ -234,7 +234,10 @@ namespace UnityEngine
 		static bool Record(string kind, Rect rect, string text)
 		{
 			Host.Drawn.Add(new Host.Item { Kind = kind, rect = rect, Text = text });
-			return kind == "Button" && Host.click.HasValue && rect.Contains(Host.click.Value);
+			// One click presses one button, as in the engine: the first button under it takes it.
+			if (kind != "Button" || !Host.click.HasValue || !rect.Contains(Host.click.Value)) return false;
+			Host.click = null;
+			return true;
 		}
 
 		public static bool Button(Rect position, string text) { return Record("Button", position, text); }
