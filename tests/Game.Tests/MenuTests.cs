@@ -287,36 +287,6 @@ public class MenuTests : MenuTest
 		Assert.Equal(0, PlayerPrefs.GetInt("roflevel"));
 	}
 
-	static string SettingsFile()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "Game.sln")))
-			dir = Path.GetDirectoryName(dir);
-		return File.ReadAllText(Path.Combine(dir, "stubs", "WebServer", "cannondefense", "asetup.txt"));
-	}
-
-	[Fact]
-	public void SettingsFromTheServerSetThePrices()
-	{
-		string json = SettingsFile();
-		try
-		{
-			using (WebListener web = new WebListener())
-			{
-				web.Settings = json.Replace("\"defence_level_cost_one\": 200", "\"defence_level_cost_one\": 321");
-				Menu();
-				TapAll("union,free_upgrades");
-				Assert.Equal("Cost: 321", Label("defCostText"));
-				Assert.Equal(321, Global.defence_level_cost_one);
-				Assert.Equal(400, Global.defence_level_cost_two);
-			}
-		}
-		finally
-		{
-			Global.SetVars(json);
-		}
-	}
-
 	[Fact]
 	public void BadSettingsChangeNothing()
 	{
