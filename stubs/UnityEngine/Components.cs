@@ -80,7 +80,7 @@ namespace UnityEngine
 	{
 		public bool loop;
 		public float pitch = 1f;
-		public AudioClip clip, lastOneShot;
+		public AudioClip lastOneShot;
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
