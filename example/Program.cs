@@ -73,7 +73,10 @@ namespace Example
 					Console.WriteLine("no object '" + rest + "'");
 					break;
 				}
-				Host.Tap(go);
+				if(!Host.Tap(go)){
+					Console.WriteLine("'" + rest + "' is not on the screen");
+					break;
+				}
 				Run(2);
 				break;
 			case "click":

@@ -374,6 +374,10 @@ namespace Example
 		public static void Level(string level)
 		{
 			Begin();
+			// the spawner first: it starts before the scripts that read what its Start sets (the game mode)
+			GameObject sp = Obj("SpawnPoint", Vector3.zero);
+			Add<AudioSource>(sp);
+			SpawnPoint spawn = Add<SpawnPoint>(sp);
 			Host.AddLayer("sharkBoatLayer");
 			Host.AddLayer("sharkShipLayer");
 			Terrain terrain = Add<Terrain>(Obj("Terrain", Vector3.zero));
@@ -406,7 +410,8 @@ namespace Example
 			Add<CannonBall>(shell);
 			Add<MortarLauncher>(artillery).shell = Add<Rigidbody>(shell);
 			Add<MortarButton>(mortar).artillery = artillery;
-			GameObject zoom = Obj("ZoomButton", Vector3.zero);
+			// ZoomButton.Start hangs its inset below this viewport point, on the left of the screen
+			GameObject zoom = Obj("ZoomButton", new Vector3(0, 0.75f, 0));
 			Add<GUITexture>(zoom);
 			Add<ZoomButton>(zoom).m_camera = cam;
 
@@ -444,10 +449,7 @@ namespace Example
 			GameObject back = Button("back", "upgradebacktouched", "back", s, new Vector3(294, 1005, 0));
 			CoinScreen(igm, 340, 1000);
 
-			// the spawner
-			GameObject sp = Obj("SpawnPoint", Vector3.zero);
-			Add<AudioSource>(sp);
-			SpawnPoint spawn = Add<SpawnPoint>(sp);
+			// the spawner's fields
 			spawn.level = level;
 			spawn.mainCamera = camera;
 			spawn.cameraWin = win;

@@ -60,12 +60,13 @@ namespace UnityEngine
 			return new Ray(transform.position, transform.rotation * local);
 		}
 
-		internal Vector2 WorldToScreenPoint(Vector3 p)
+		// Screen point of p; z is its depth in front of the camera.
+		internal Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			float half = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2), h = Screen.height / 2f;
 			float z = Math.Max(local.z, 1e-4f);
-			return new Vector2(Screen.width / 2f + local.x / z / half * h, h + local.y / z / half * h);
+			return new Vector3(Screen.width / 2f + local.x / z / half * h, h + local.y / z / half * h, local.z);
 		}
 	}
 

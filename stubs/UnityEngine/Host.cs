@@ -244,19 +244,26 @@ namespace UnityEngine
 			nextTouches.Add(new Touch { phase = TouchPhase.Began, position = screenPoint });
 		}
 
-		public static void Tap(GameObject go)
+		// A tap on the object's screen point; false (nothing tapped) when that point is off the screen or behind the camera.
+		public static bool Tap(GameObject go)
 		{
+			Vector3 p = new Vector3(0, 0, -1);
 			var gui = go.GetComponent<GUITexture>();
 			if (gui != null)
 			{
 				Rect r = gui.ScreenRect();
-				TapAt(new Vector2(r.x + r.width / 2, r.y + r.height / 2));
-				return;
+				p = new Vector3(r.x + r.width / 2, r.y + r.height / 2, 1);
 			}
-			Camera cam = SceneObjects().Where(o => o.activeInHierarchy && o.GetComponent("OnTouchDown") != null)
-				.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled)
-				?? SceneObjects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
-			if (cam != null) TapAt(cam.WorldToScreenPoint(go.transform.position));
+			else
+			{
+				Camera cam = SceneObjects().Where(o => o.activeInHierarchy && o.GetComponent("OnTouchDown") != null)
+					.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled)
+					?? SceneObjects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+				if (cam != null) p = cam.WorldToScreenPoint(go.transform.position);
+			}
+			if (p.z <= 0 || p.x < 0 || p.x > ScreenWidth || p.y < 0 || p.y > ScreenHeight) return false;
+			TapAt(new Vector2(p.x, p.y));
+			return true;
 		}
 
 		public static void PressKey(KeyCode key) { nextKeys.Add(key); }

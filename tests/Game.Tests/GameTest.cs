@@ -42,7 +42,7 @@ public abstract class GameTest : IDisposable
 	{
 		GameObject go = Host.Find(name);
 		Assert.True(go != null, "no object " + name);
-		Host.Tap(go);
+		Assert.True(Host.Tap(go), name + " is not on the screen");
 		Host.RunFrames(2);
 	}
 

@@ -18,6 +18,17 @@ public class HudTests : LevelTest
 		Assert.True(Drawn("4999"));
 	}
 
+	// Issue 11: the HUD reads the game mode that SpawnPoint.Start sets, so skirmish shows no ammo count.
+	[Fact]
+	public void SkirmishHudShowsInfiniteAmmo()
+	{
+		PlayerPrefs.SetInt("gamemode", 1);
+		Play(1, "mine");
+		Tap("RightFire");
+		Assert.True(Drawn("Ammo") && Drawn("infinite"));
+		Assert.False(Drawn("4999") || Drawn("5000"));
+	}
+
 	[Fact]
 	public void MenuButtonAndEscapeOpenTheShop_BackResumes()
 	{

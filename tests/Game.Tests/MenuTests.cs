@@ -94,6 +94,20 @@ public class MenuTests : MenuTest
 		Assert.Equal(x, X);
 	}
 
+	// Issue 11: a tap reaches only what the screen shows; the locked levels' buttons lie on other screens.
+	[Fact]
+	public void LockedLevelsCantBeTappedFromTheFreeLevelScreen()
+	{
+		Menu();
+		Tap("union");
+		Assert.Equal(360, X);
+		Assert.False(Host.Tap(Host.Find("playfort")));
+		Assert.False(Host.Tap(Host.Find("levelfour")));
+		Frames(2);
+		Assert.Equal(0, Host.LoadedLevel);
+		Assert.Equal(360, X);
+	}
+
 	[Theory]
 	[InlineData("union", "levelone", 60, "playmine", "mine", 1)]
 	[InlineData("confederate", "levelfour", 80, "playbridge", "valley", 2)]
