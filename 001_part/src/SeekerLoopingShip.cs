@@ -70,6 +70,11 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 		speed = spd;
 	}
 
+	public virtual object GetState()
+	{
+		return seekState;
+	}
+
 	public virtual void Awake()
 	{
 		// Counts down by elapsed time, not frame time; see the ENDWAYPOINTREACHED branch.

@@ -50,7 +50,13 @@ public class ShipDamageReceiver : MonoBehaviour {
 		// transform.
 		Destroy(gameObject); //destroy self
 		
-		((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).IncreaseScore(killScore); //set the final score to whatever is specificed in the game controller
+		// A ship that has turned to leave (SeekerLoopingShip's MOVEOFF, 8) was already counted toward its
+		// wave (it calls UpKillAmount), so sinking it only scores.
+		SeekerLoopingShip ship = GetComponent(typeof(SeekerLoopingShip)) as SeekerLoopingShip;
+		if (ship && object.Equals(ship.GetState(), 8))
+			((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).JustScore(killScore);
+		else
+			((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).IncreaseScore(killScore); //set the final score to whatever is specificed in the game controller
 		((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).ShipMoney(); //give him the money bozo
 		GameObject newCombo;
 		// The combo popup is instantiated unconditionally, so pointsCombo must be assigned; it

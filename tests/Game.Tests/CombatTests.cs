@@ -194,6 +194,27 @@ public class CombatTests : GameTest
 		Assert.True(Drawn("Wave 1\ncomplete"));
 	}
 
+	// Issue 12 / job 10: a ship that turned to leave was counted; sunk then, it only scores and the wave waits for its boat.
+	[Fact]
+	public void ShipSunkWhileLeavingCountsOnce()
+	{
+		SpawnPoint spawn = Field.Start(4);
+		GameObject ship = null;
+		Assert.True(Field.Until(() => (ship = Host.Find("Ship(Clone)")) != null
+			&& object.Equals((ship.GetComponent(typeof(SeekerLoopingShip)) as SeekerLoopingShip).GetState(), 8), 3000));
+		GameObject boat = Host.Find("ConfederateBoat(Clone)");
+		Assert.NotNull(boat);
+		Field.All(Field.Enemies.Concat(new[] { "ConfederateBoat(Clone)", "ConfederateBoatGuy(Clone)" }).ToArray()).Where(e => e != boat).ToList().ForEach(Field.Hit);
+		Frames(3);
+		int score = spawn.GetScore();
+		Field.Hit(ship);
+		Frames(3);
+		Assert.Equal(score + 1, spawn.GetScore());
+		Assert.False(Drawn("Wave 1\ncomplete"));
+		Field.Hit(boat);
+		Assert.True(Field.Until(() => Drawn("Wave 1\ncomplete"), 10));
+	}
+
 	// Job 10: cavalry riding off the field counts toward the wave (by itself, not by kills).
 	[Fact]
 	public void CavalryThatRodeOffCountsTowardTheWave()
