@@ -247,7 +247,7 @@ namespace UnityEngine
 		// A tap on the object's screen point; false (nothing tapped) when that point is off the screen or behind the camera.
 		public static bool Tap(GameObject go)
 		{
-			Vector3 p = new Vector3(0, 0, -1);
+			Vector3 p;
 			var gui = go.GetComponent<GUITexture>();
 			if (gui != null)
 			{
@@ -259,7 +259,8 @@ namespace UnityEngine
 				Camera cam = SceneObjects().Where(o => o.activeInHierarchy && o.GetComponent("OnTouchDown") != null)
 					.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled)
 					?? SceneObjects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
-				if (cam != null) p = cam.WorldToScreenPoint(go.transform.position);
+				if (cam == null) return false;
+				p = cam.WorldToScreenPoint(go.transform.position);
 			}
 			if (p.z <= 0 || p.x < 0 || p.x > ScreenWidth || p.y < 0 || p.y > ScreenHeight) return false;
 			TapAt(new Vector2(p.x, p.y));
