@@ -410,8 +410,9 @@ namespace Example
 			Add<CannonBall>(shell);
 			Add<MortarLauncher>(artillery).shell = Add<Rigidbody>(shell);
 			Add<MortarButton>(mortar).artillery = artillery;
-			// ZoomButton.Start hangs its inset below this viewport point, on the left of the screen
-			GameObject zoom = Obj("ZoomButton", new Vector3(0, 0.75f, 0));
+			// ZoomButton.Start hangs its inset just below this viewport point: beside the mortar button,
+			// clear of the shop's and the coin screen's buttons
+			GameObject zoom = Obj("ZoomButton", new Vector3(0.09f, 0.11f, 0));
 			Add<GUITexture>(zoom);
 			Add<ZoomButton>(zoom).m_camera = cam;
 

@@ -100,6 +100,19 @@ public class WaveTests : LevelTest
 	}
 
 	[Fact]
+	public void NextWaveStillComesAfterDefenceWasTappedWithTooFewCoins()
+	{
+		MaxUpgrades();
+		Play(1, "mine");
+		Assert.True(Until(() => Drawn("settings"), 500, true));
+		Global.player_cannon_coins = 0;
+		Tap("defred");
+		Tap("coinback");
+		Tap("nextwave");
+		Assert.True(Drawn("Wave 2 incoming!\n Defeat 3 groups"));
+	}
+
+	[Fact]
 	public void QuitFromUpgradeScreen_SavesTheRun_NextVisitContinuesIt()
 	{
 		MaxUpgrades();
