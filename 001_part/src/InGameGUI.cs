@@ -556,7 +556,10 @@ public class InGameGUI : UnityEngine.MonoBehaviour
 					GUI.Label(new Rect(-13,60,100,40),"Ammo",hudTextSmall);
 					
 					//is the player playing in infinite ammo mode
-					GUI.Label(new Rect(80,60,30,40),"inf",hudTextSmall);
+					if(gameMode == 0)
+						GUI.Label(new Rect(80,60,30,40),ammoAmount.ToString(),hudTextSmall);
+					else if(gameMode == 1)
+						GUI.Label(new Rect(80,60,30,40),"inf",hudTextSmall);
 					
 					//draw the players gold
 					GUI.Label(new Rect(-16,80,100,40),"Gold",hudTextSmall);

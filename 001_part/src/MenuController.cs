@@ -273,7 +273,8 @@ public class MenuController : MonoBehaviour {
 			Pingflux.Init(userID);
 			Pingflux.Ping();
 			// "NewUser" is 1 after the first launch. The first launch logs in with true plus
-			// device details and picks an A/B group. Later launches restore the saved group.
+			// device details and picks an A/B group. Later launches log in with false and restore
+			// the saved group (Awake has made the store by now).
 			if(PlayerPrefs.GetInt("NewUser") != 1){
 				if(!amazon){
 					if(this.paid){
@@ -307,7 +308,7 @@ public class MenuController : MonoBehaviour {
 					Pingflux.UserLogin(true, this.loginAttributes);
 					this.loginAttributes.Clear();
 				}
-			} else if(!GameObject.Find("MenuStore(Clone)")){
+			} else if(GameObject.Find("MenuStore(Clone)")){
 				if(PlayerPrefs.GetInt("UserGroup") == 1){
 					Global.userGroup = 1;
 					this.loginAttributes.Add("UserGroup", "A");

@@ -18,8 +18,7 @@ public class MortarButton : MonoBehaviour {
 	 
 		gui = (GUITexture)GetComponent(typeof(GUITexture));
 		
-		// Size and offset come from screen-width bands; a width of exactly 400 matches no band and
-		// takes the last one.
+		// Size and offset come from screen-width bands.
 		if(Screen.width < 400)
 		{
 			Rect inset = gui.pixelInset;
@@ -38,7 +37,7 @@ public class MortarButton : MonoBehaviour {
 			
 			gui.pixelInset = inset;
 		}
-		else if(Screen.width > 400 && Screen.width <= 480)
+		else if(Screen.width >= 400 && Screen.width <= 480)
 		{
 			Rect inset = gui.pixelInset;
 			

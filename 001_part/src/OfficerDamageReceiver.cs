@@ -76,6 +76,7 @@ public class OfficerDamageReceiver : MonoBehaviour
                 weaponClone = (GameObject)Instantiate(weaponReplace, transform.position, transform.rotation);
 
             // Set up the explosion position
+            Vector3 blastPosition = explosionPosition;
             if (explosionPosition.x < 1 && explosionPosition.x >= 0)
                 explosionPosition.x = explosionPower;
             else if (explosionPosition.x > -1 && explosionPosition.x <= 0)
@@ -83,9 +84,8 @@ public class OfficerDamageReceiver : MonoBehaviour
             else
                 explosionPosition.x = explosionPower / explosionPosition.x;
 
-            // Upward speed grows as the hit gets nearer: 10 units gives 0.5 and y=100. The
-            // distance uses the already rewritten x.
-            float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
+            // Upward speed grows as the hit gets nearer: 10 units gives 0.5 and y=100.
+            float dist = (Vector3.Distance(transform.position, blastPosition) + 0.0001f) / 20;
             explosionPosition.y = explosionPower / dist;
 
             if (explosionPosition.z < 1 && explosionPosition.z >= 0)

@@ -22,6 +22,9 @@ private float previousYRotation;
 	void Update()
     {
          Vector3 current = transform.rotation.eulerAngles;
+         // A turn across 0/360 degrees is measured the short way round.
+         if (current.y - previousYRotation > 180) previousYRotation += 360;
+         else if (current.y - previousYRotation < -180) previousYRotation -= 360;
 
          // Turning more than 0.15 degrees a frame plays the push; over 3 degrees runs it at triple
          // speed. The opposite turn plays it backward.

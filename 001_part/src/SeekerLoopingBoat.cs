@@ -119,8 +119,7 @@ public class SeekerLoopingBoat : MonoBehaviour
 				{
 					if(distFromPlayer.magnitude < 15)
 					{
-						// Nothing handles FIRING, so the boat keeps its current velocity from this
-						// point on.
+						// Within 15 units of the player the boat stops and lands its men there.
 						seekState = FIRING;	
 					}
 					else 
@@ -135,6 +134,8 @@ public class SeekerLoopingBoat : MonoBehaviour
 				if(loop)
 				{
 					currentWaypoint = 0;
+					target.x = waypoint[0].position.x;
+					target.z = waypoint[0].position.z;
 				}
 				else
 				{
@@ -144,6 +145,9 @@ public class SeekerLoopingBoat : MonoBehaviour
 			}
 			break;
 		case FIRING:
+			velocity = Vector3.zero;
+			seekState = ENDWAYPOINTREACHED;
+			break;
 		case RUNNING:
 		case PLAYERDIED:
 		case OUTOFBULLETS:

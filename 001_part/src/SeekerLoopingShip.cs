@@ -111,8 +111,8 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 		object obj = seekState;
 		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, NEXTWAYPOINT))
 		{
-			// FIRING and the other listed states have no handler, so entering one freezes the
-			// patrol logic for good.
+			// FIRING stops the ship and fires on the player; the other listed states have no
+			// handler.
 			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, FIRING) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, RUNNING) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, PLAYERDIED) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, OUTOFBULLETS) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, RUNAWAY) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, RUNATPLAYER))
 			{
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, ENDWAYPOINTREACHED))
@@ -182,7 +182,7 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 							else if (!(distFromPlayer.magnitude >= 15))
 							{
 								// Coming within 15 units of the player while leaving switches to
-								// FIRING, which has no handler, so the ship stops there.
+								// FIRING, so the ship stops there and fires.
 								seekState = FIRING;
 							}
 							else
@@ -205,6 +205,16 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 					}
 				}
 			}
+			else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, FIRING))
+			{
+				velocity = UnityEngine.Vector3.zero;
+				if (((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer() && !(UnityEngine.Time.time <= reloadTime + lastShot) && ammoCount > 0)
+				{
+					((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).SendMessage("Fire", player.transform);
+					lastShot = UnityEngine.Time.time;
+					ammoCount--;
+				}
+			}
 		}
 		else
 		{
@@ -222,8 +232,8 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 				}
 				else if (!(distFromPlayer.magnitude >= 15))
 				{
-					// Within 15 units of the player the ship enters FIRING, which has no handler,
-					// and stops there.
+					// Within 15 units of the player the ship enters FIRING, stops there and
+					// fires.
 					seekState = FIRING;
 				}
 				else

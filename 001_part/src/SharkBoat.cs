@@ -95,7 +95,7 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 		UnityEngine.Physics.IgnoreLayerCollision(UnityEngine.LayerMask.NameToLayer("sharkBoatLayer"), UnityEngine.LayerMask.NameToLayer("sharkShipLayer"), true);
 		// Points 1000 or more away are never picked; if none is nearer, targetLanding stays null
 		// and the lines after this loop throw.
-		int shortestDistance = 1000;
+		float shortestDistance = 1000;
 		int i = 0;
 		int managerArrayLength = ((System.Array)landingPoints).Length;
 		while (i < managerArrayLength)
@@ -103,9 +103,7 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 			float testDistance = UnityEngine.Vector3.Distance(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, landingPoints[i].position);
 			if (!(testDistance >= shortestDistance))
 			{
-				// Truncated to int, so a point 0.9 units farther than the best can still replace
-				// it.
-				shortestDistance = (int)testDistance;
+				shortestDistance = testDistance;
 				targetLanding = landingPoints[i];
 			}
 			i++;
@@ -142,20 +140,20 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, ENDWAYPOINTREACHED))
 			{
 				((SharkBoatDamageReceiver)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).GetComponent(typeof(SharkBoatDamageReceiver))).NoGuys();
-				// Hides the spawnPos field. Each soldier is offset from the one before, so the
-				// spread drifts by up to 6 per step. Y is the value nudged, not Z.
+				// Hides the spawnPos field. Each soldier is offset from the one before on x and z,
+				// so the spread drifts by up to 6 per step.
 				UnityEngine.Vector3 spawnPos = target;
 				spawnPos.x = spawnPos.x + UnityEngine.Random.Range(-6f, 6f);
-				spawnPos.y = spawnPos.y + UnityEngine.Random.Range(-6f, 6f);
+				spawnPos.z = spawnPos.z + UnityEngine.Random.Range(-6f, 6f);
 				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(spawnPos);
 				spawnPos.x = spawnPos.x + UnityEngine.Random.Range(-6f, 6f);
-				spawnPos.y = spawnPos.y + UnityEngine.Random.Range(-6f, 6f);
+				spawnPos.z = spawnPos.z + UnityEngine.Random.Range(-6f, 6f);
 				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(spawnPos);
 				spawnPos.x = spawnPos.x + UnityEngine.Random.Range(-6f, 6f);
-				spawnPos.y = spawnPos.y + UnityEngine.Random.Range(-6f, 6f);
+				spawnPos.z = spawnPos.z + UnityEngine.Random.Range(-6f, 6f);
 				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(spawnPos);
 				spawnPos.x = spawnPos.x + UnityEngine.Random.Range(-6f, 6f);
-				spawnPos.y = spawnPos.y + UnityEngine.Random.Range(-6f, 6f);
+				spawnPos.z = spawnPos.z + UnityEngine.Random.Range(-6f, 6f);
 				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(spawnPos);
 				UnityEngine.Object.Destroy((UnityEngine.Object)manOne);
 				UnityEngine.Object.Destroy((UnityEngine.Object)manTwo);

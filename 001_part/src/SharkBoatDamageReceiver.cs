@@ -88,10 +88,12 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 				UnityEngine.Rigidbody clone = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate((UnityEngine.Object)deadReplacement, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation);
 			}
 			UnityEngine.GameObject halfManClone = null;
+			UnityEngine.Vector3 blastPosition = explosionPosition;
 			// One half body is thrown per man GetNumOfMen counts (a SharkBoat's, by default).
 			for (int i = 0; i < GetNumOfMen(); i++)
 			{
 				halfManClone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)halfMan, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation);
+				explosionPosition = blastPosition;
 				// Each axis is a throw speed: between 0 and 1 gives +50, between -1 and 0 gives
 				// -50, otherwise 50 divided by the value. 2 gives 25, and -10 gives -5.
 				if (!(explosionPosition.x >= 1f) && !(explosionPosition.x < 0))
@@ -108,7 +110,7 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 				}
 				// The distance is scaled by 1/20 and offset to avoid dividing by zero; 40 units
 				// away gives y = 50/2 = 25.
-				float distance = (UnityEngine.Vector3.Distance(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, explosionPosition) + 0.0001f) / 20;
+				float distance = (UnityEngine.Vector3.Distance(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, blastPosition) + 0.0001f) / 20;
 				explosionPosition.y = explosionPower / distance;
 				if (!(explosionPosition.z >= 1f) && !(explosionPosition.z < 0))
 				{
@@ -122,8 +124,7 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 				{
 					explosionPosition.z = explosionPower / explosionPosition.z;
 				}
-				// The value is rewritten in place, so each later man is computed from the previous
-				// man's velocity, not the blast point.
+				// Each man's velocity is worked out afresh from the blast point.
 				halfManClone.rigidbody.velocity = explosionPosition;
 			}
 		}

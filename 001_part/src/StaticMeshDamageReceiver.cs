@@ -53,8 +53,10 @@ explosionPosition = explostionPos;
 // Destroy takes effect at the end of the frame, so the transform is still readable for the spawns
 // below.
 UnityEngine.Object.Destroy(this.gameObject);
-var Sound = (( UnityEngine.Object.Instantiate(sound, this.transform.position, this.transform.rotation) ) as GameObject);
+var Sound = (UnityEngine.Object) (sound) ? (( UnityEngine.Object.Instantiate(sound, this.transform.position, this.transform.rotation) ) as GameObject) : null;
 GameObject ReplacementPieces;
+// Each piece's velocity is worked out from the blast point itself, not from the piece before.
+var blastPosition = explosionPosition;
 if ( (UnityEngine.Object) (deadReplacement) )
 {
 ReplacementPieces = (( UnityEngine.Object.Instantiate(deadReplacement, this.transform.position, this.transform.rotation) ) as GameObject);
@@ -62,6 +64,7 @@ ReplacementPieces = (( UnityEngine.Object.Instantiate(deadReplacement, this.tran
 for ( var i = 0; i < replacement.Length; i++ )
 {
 var _replacement = (( UnityEngine.Object.Instantiate(replacement[i], this.transform.position, this.transform.rotation) ) as Rigidbody);
+explosionPosition = blastPosition;
 var dir = new Vector3 ();
 dir.x = UnityEngine.Random.Range((-20),20.5f);
 UnityEngine.Random.seed = (int)(Time.time * i);
@@ -87,7 +90,7 @@ explosionPosition.x = explosionPower / explosionPosition.x;
 }
 }
 // The 0.0001 keeps a zero distance from dividing by zero; distance 10 gives 20 / 0.5 = 40.
-explosionPosition.y = explosionPower / ( ( Vector3.Distance(this.transform.position, explosionPosition) + 0.0001f ) / 20 );
+explosionPosition.y = explosionPower / ( ( Vector3.Distance(this.transform.position, blastPosition) + 0.0001f ) / 20 );
 if ( explosionPosition.z < 1.0f && explosionPosition.z >= 0 )
 {
 explosionPosition.z = explosionPower;

@@ -13,7 +13,7 @@ public Texture zoom;
 public Texture zoomblank;
 
  /// <summary>
- /// Sizes and places the button by screen width: under 400 gets 40x40, above 400 up to 480 gets
+ /// Sizes and places the button by screen width: under 400 gets 40x40, 400 up to 480 gets
  /// 50x50, up to 900 gets 60x60, up to 1500 gets 80x80, and everything else 100x100.
  /// </summary>
  public virtual void  Start ()
@@ -42,7 +42,7 @@ var _pixelInset8 = this.gui.pixelInset = _pixelInset7;
 }
 else
 {
-if ( Screen.width > 400 && Screen.width <= 480 )
+if ( Screen.width >= 400 && Screen.width <= 480 )
 {
 var width2 = 50;
 var _pixelInset9 = this.gui.pixelInset;

@@ -1003,33 +1003,39 @@ public class Global {
 			player_total_health_inc_three = float.Parse(x["player_total_health_inc_three"].ToString());
 			player_total_health_inc_four = float.Parse(x["player_total_health_inc_four"].ToString());
 
-			// Only the default and tier values are replaced. player_explosion_damage_current is
-			// not reassigned here, so it keeps the value OnAwake picked until something else sets
-			// it.
+			// The default and tier values are replaced, and each current value is picked again
+			// for the saved level (0 to 4, as OnAwake does), so the server's tiers apply at once.
 			player_explosion_damage_default = float.Parse(x["player_explosion_damage_default"].ToString());
 
 			player_explosion_damage_inc_one = float.Parse(x["player_explosion_damage_inc_one"].ToString());
 			player_explosion_damage_inc_two = float.Parse(x["player_explosion_damage_inc_two"].ToString());
 			player_explosion_damage_inc_three = float.Parse(x["player_explosion_damage_inc_three"].ToString());
 			player_explosion_damage_inc_four = float.Parse(x["player_explosion_damage_inc_four"].ToString());
+			float[] damageTiers = {player_explosion_damage_default, player_explosion_damage_inc_one, player_explosion_damage_inc_two, player_explosion_damage_inc_three, player_explosion_damage_inc_four};
+			if(player_cannon_damage_level >= 0 && player_cannon_damage_level < damageTiers.Length)
+				player_explosion_damage_current = damageTiers[player_cannon_damage_level];
 			
-			// player_explosion_radius_current is likewise left as it is; only the default and the
-			// tiers change.
 			player_explosion_radius_default = float.Parse(x["player_explosion_radius_default"].ToString());
 
 			player_explosion_radius_inc_one = float.Parse(x["player_explosion_radius_inc_one"].ToString());
 			player_explosion_radius_inc_two = float.Parse(x["player_explosion_radius_inc_two"].ToString());
 			player_explosion_radius_inc_three = float.Parse(x["player_explosion_radius_inc_three"].ToString());
 			player_explosion_radius_inc_four = float.Parse(x["player_explosion_radius_inc_four"].ToString());
+			float[] radiusTiers = {player_explosion_radius_default, player_explosion_radius_inc_one, player_explosion_radius_inc_two, player_explosion_radius_inc_three, player_explosion_radius_inc_four};
+			if(player_explosion_radius_level >= 0 && player_explosion_radius_level < radiusTiers.Length)
+				player_explosion_radius_current = radiusTiers[player_explosion_radius_level];
 			
-			// player_defence_current is not reassigned here. No fire-rate (ROF) values are read
-			// anywhere in this method, so they keep what OnAwake set.
+			// No fire-rate (ROF) values are read anywhere in this method, so they keep what
+			// OnAwake set.
 			player_defence_default = float.Parse(x["player_defence_default"].ToString());
 			
 			player_defence_inc_one = float.Parse(x["player_defence_inc_one"].ToString());
 			player_defence_inc_two = float.Parse(x["player_defence_inc_two"].ToString());
 			player_defence_inc_three = float.Parse(x["player_defence_inc_three"].ToString());
 			player_defence_inc_four = float.Parse(x["player_defence_inc_four"].ToString());
+			float[] defenceTiers = {player_defence_default, player_defence_inc_one, player_defence_inc_two, player_defence_inc_three, player_defence_inc_four};
+			if(player_defence_reduction_level >= 0 && player_defence_reduction_level < defenceTiers.Length)
+				player_defence_current = defenceTiers[player_defence_reduction_level];
 			
 			//officer stat starting values
 			mine_officer_starting_health = float.Parse(x["mine_officer_starting_health"].ToString());

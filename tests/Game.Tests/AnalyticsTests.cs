@@ -61,7 +61,8 @@ public class AnalyticsTests : GameTest
 		Assert.Equal("", File.ReadAllText(DataFile));
 	}
 
-	// Job 7: a returning player keeps the saved group; a level start is uploaded in the same session.
+	// Job 7: a returning player logs in again with the saved group; a level start is uploaded in
+	// the same session.
 	[Fact]
 	public void ReturningPlayerKeepsGroupAndLevelStartIsUploaded()
 	{
@@ -76,6 +77,7 @@ public class AnalyticsTests : GameTest
 		Frames(3);
 		List<string[]> events = AllEvents(web);
 		Assert.Equal(2, Global.userGroup);
+		Assert.EndsWith("&new_user=false&UserGroup=B", events.Single(e => e[0] == "user-login")[1]);
 		Assert.EndsWith("&type=LevelStarted&Level=mine&Team=union", events.Last()[1]);
 		lock (web.Batches) Assert.Single(web.Batches.Select(b => b["session"]).Distinct());
 	}
@@ -108,15 +110,23 @@ public class AnalyticsTests : GameTest
 		Assert.Equal("", File.ReadAllText(DataFile));
 	}
 
-	// Job 8: the group's settings file is applied by Global.SetVars before the cost labels are set.
+	// Job 8: the group's settings file is applied by Global.SetVars before the cost labels are set;
+	// the saved upgrade levels take the server's tiers at once.
 	[Fact]
 	public void RemoteSettingsChangeUpgradeCost()
 	{
+		Global.OnAwake();
 		Global.Reset();
-		using WebListener web = new WebListener { Settings = Settings(321) };
+		Global.player_cannon_damage_level = 2;
+		Global.player_explosion_radius_level = 1;
+		string settings = Settings(321).Replace("\"player_explosion_damage_inc_two\": 150", "\"player_explosion_damage_inc_two\": 160")
+			.Replace("\"player_explosion_radius_inc_one\": 12", "\"player_explosion_radius_inc_one\": 13")
+			.Replace("\"player_defence_default\": 1,", "\"player_defence_default\": 0.7,");
+		using WebListener web = new WebListener { Settings = settings };
 		Host.LoadScene(0);
 		Frames(3);
 		Assert.Equal(321, Global.defence_level_cost_one);
+		Assert.Equal(new[] { 160f, 13f, 0.7f }, new[] { Global.player_explosion_damage_current, Global.player_explosion_radius_current, Global.player_defence_current });
 		Assert.Equal("Cost: 321", (Host.Find("defCostText").GetComponent(typeof(TextMesh)) as TextMesh).text);
 		Assert.DoesNotContain(AllEvents(web), e => e[1].Contains("ABloadFailed"));
 	}

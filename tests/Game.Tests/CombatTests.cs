@@ -215,6 +215,34 @@ public class CombatTests : GameTest
 		Assert.True(Field.Until(() => Drawn("Wave 1\ncomplete"), 10));
 	}
 
+	// Job 10: a harbour ship that comes within 15 of the player stops there and fires on it.
+	[Fact]
+	public void ShipNearThePlayerStopsAndFires()
+	{
+		Field.Start(4);
+		Host.Find("shipwaypoint14").transform.position = new Vector3(0, 0, 5);
+		float health = Global.player_total_health_current;
+		GameObject ship = null;
+		Assert.True(Field.Until(() => (ship = Host.Find("Ship(Clone)")) != null && object.Equals((ship.GetComponent(typeof(SeekerLoopingShip)) as SeekerLoopingShip).GetState(), 1), 3000));
+		Vector3 at = ship.transform.position;
+		Frames(60);
+		Assert.Equal(at, ship.transform.position);
+		Assert.True(Global.player_total_health_current < health);
+	}
+
+	// Job 10: a boat whose route comes within 15 of the player stops there and lands its men.
+	[Fact]
+	public void BoatNearThePlayerStopsAndLandsItsMen()
+	{
+		Field.Start(4);
+		for (int n = 1; n <= 3; n++)
+			Host.Find("boatwaypoint" + n + "4").transform.position = new Vector3(0, 0, 5);
+		GameObject boat = null;
+		Assert.True(Field.Until(() => (boat = Host.Find("ConfederateBoat(Clone)")) != null, 3000));
+		Assert.True(Field.Until(() => Host.Find("ConfederateBoatGuy(Clone)") != null, 900));
+		Assert.InRange(Vector3.Distance(boat.transform.position, Vector3.zero), 14, 16);
+	}
+
 	// Job 10: cavalry riding off the field counts toward the wave (by itself, not by kills).
 	[Fact]
 	public void CavalryThatRodeOffCountsTowardTheWave()

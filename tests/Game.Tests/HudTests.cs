@@ -18,6 +18,20 @@ public class HudTests : LevelTest
 		Assert.True(Drawn("4999"));
 	}
 
+	// The small-screen layout shows the ammo count too, and "inf" only in skirmish.
+	[Fact]
+	public void SmallScreenHudShowsTheAmmoCount()
+	{
+		Host.ScreenWidth = 320;
+		try
+		{
+			Play(1, "mine");
+			Assert.True(Drawn("Ammo") && Drawn("5000"));
+			Assert.False(Drawn("inf"));
+		}
+		finally { Host.ScreenWidth = 960; }
+	}
+
 	// Issue 11: the HUD reads the game mode that SpawnPoint.Start sets, so skirmish shows no ammo count.
 	[Fact]
 	public void SkirmishHudShowsInfiniteAmmo()
