@@ -952,371 +952,371 @@ public class Global {
 	{
 		// The JSON must be an object whose every top-level value is itself an object, because each
 		// entry is cast to Hashtable. Any other value type throws InvalidCastException.
-		Hashtable M = MiniJsonExtensions.hashtableFromJson (json);
+		Hashtable varSets = MiniJsonExtensions.hashtableFromJson (json);
 		// Each entry is applied in turn, so with several entries the last one's values win. Every
 		// entry must carry every key read below.
-		foreach (DictionaryEntry entry in M) {
-			// A missing key makes x[...] return null, and the ToString call then throws a
+		foreach (DictionaryEntry entry in varSets) {
+			// A missing key makes vars[...] return null, and the ToString call then throws a
 			// NullReferenceException. Fields assigned before the failure keep their new values, so
 			// a failed load can leave a mix of old and new values.
-			Hashtable x = (Hashtable)entry.Value;
+			Hashtable vars = (Hashtable)entry.Value;
 			//upgrade awards (award bar)
-			defence_level_cost_one = int.Parse(x["defence_level_cost_one"].ToString());
-			defence_level_cost_two = int.Parse(x["defence_level_cost_two"].ToString());
-			defence_level_cost_three = int.Parse(x["defence_level_cost_three"].ToString());
-			defence_level_cost_four = int.Parse(x["defence_level_cost_four"].ToString());
+			defence_level_cost_one = int.Parse(vars["defence_level_cost_one"].ToString());
+			defence_level_cost_two = int.Parse(vars["defence_level_cost_two"].ToString());
+			defence_level_cost_three = int.Parse(vars["defence_level_cost_three"].ToString());
+			defence_level_cost_four = int.Parse(vars["defence_level_cost_four"].ToString());
 
-			cannon_level_cost_one = int.Parse(x["cannon_level_cost_one"].ToString());
-			cannon_level_cost_two = int.Parse(x["cannon_level_cost_two"].ToString());
-			cannon_level_cost_three = int.Parse(x["cannon_level_cost_three"].ToString());
-			cannon_level_cost_four = int.Parse(x["cannon_level_cost_four"].ToString());
+			cannon_level_cost_one = int.Parse(vars["cannon_level_cost_one"].ToString());
+			cannon_level_cost_two = int.Parse(vars["cannon_level_cost_two"].ToString());
+			cannon_level_cost_three = int.Parse(vars["cannon_level_cost_three"].ToString());
+			cannon_level_cost_four = int.Parse(vars["cannon_level_cost_four"].ToString());
 
-			rof_level_cost_one = int.Parse(x["rof_level_cost_one"].ToString());
-			rof_level_cost_two = int.Parse(x["rof_level_cost_two"].ToString());
-			rof_level_cost_three = int.Parse(x["rof_level_cost_three"].ToString());
-			rof_level_cost_four = int.Parse(x["rof_level_cost_four"].ToString());
+			rof_level_cost_one = int.Parse(vars["rof_level_cost_one"].ToString());
+			rof_level_cost_two = int.Parse(vars["rof_level_cost_two"].ToString());
+			rof_level_cost_three = int.Parse(vars["rof_level_cost_three"].ToString());
+			rof_level_cost_four = int.Parse(vars["rof_level_cost_four"].ToString());
 
-			exprad_level_cost_one = int.Parse(x["exprad_level_cost_one"].ToString());
-			exprad_level_cost_two = int.Parse(x["exprad_level_cost_two"].ToString());
-			exprad_level_cost_three = int.Parse(x["exprad_level_cost_three"].ToString());
-			exprad_level_cost_four = int.Parse(x["exprad_level_cost_four"].ToString());
+			exprad_level_cost_one = int.Parse(vars["exprad_level_cost_one"].ToString());
+			exprad_level_cost_two = int.Parse(vars["exprad_level_cost_two"].ToString());
+			exprad_level_cost_three = int.Parse(vars["exprad_level_cost_three"].ToString());
+			exprad_level_cost_four = int.Parse(vars["exprad_level_cost_four"].ToString());
 
-			healthpack_cost = int.Parse(x["healthpack_cost"].ToString());
-			ammo_cost = int.Parse(x["ammo_cost"].ToString());
-			mortar_cost = int.Parse(x["mortar_cost"].ToString());
-			zoom_cost = int.Parse(x["zoom_cost"].ToString());
+			healthpack_cost = int.Parse(vars["healthpack_cost"].ToString());
+			ammo_cost = int.Parse(vars["ammo_cost"].ToString());
+			mortar_cost = int.Parse(vars["mortar_cost"].ToString());
+			zoom_cost = int.Parse(vars["zoom_cost"].ToString());
 
 
 			//player stats
-			player_health_pack_gain = float.Parse(x["player_health_pack_gain"].ToString());
+			player_health_pack_gain = float.Parse(vars["player_health_pack_gain"].ToString());
 
 			
 			// This overwrites the health for the current match directly. It does not wait for
 			// StartGame.
-			player_total_health_current = float.Parse(x["player_total_health_current"].ToString());
-			player_total_health_default = float.Parse(x["player_total_health_default"].ToString());
+			player_total_health_current = float.Parse(vars["player_total_health_current"].ToString());
+			player_total_health_default = float.Parse(vars["player_total_health_default"].ToString());
 
 			// These tiers are taken as sent and are not recomputed from the default, so the server
 			// must keep them consistent itself.
-			player_total_health_inc_one = float.Parse(x["player_total_health_inc_one"].ToString());
-			player_total_health_inc_two = float.Parse(x["player_total_health_inc_two"].ToString());
-			player_total_health_inc_three = float.Parse(x["player_total_health_inc_three"].ToString());
-			player_total_health_inc_four = float.Parse(x["player_total_health_inc_four"].ToString());
+			player_total_health_inc_one = float.Parse(vars["player_total_health_inc_one"].ToString());
+			player_total_health_inc_two = float.Parse(vars["player_total_health_inc_two"].ToString());
+			player_total_health_inc_three = float.Parse(vars["player_total_health_inc_three"].ToString());
+			player_total_health_inc_four = float.Parse(vars["player_total_health_inc_four"].ToString());
 
 			// The default and tier values are replaced, and each current value is picked again
 			// for the saved level (0 to 4, as OnAwake does), so the server's tiers apply at once.
-			player_explosion_damage_default = float.Parse(x["player_explosion_damage_default"].ToString());
+			player_explosion_damage_default = float.Parse(vars["player_explosion_damage_default"].ToString());
 
-			player_explosion_damage_inc_one = float.Parse(x["player_explosion_damage_inc_one"].ToString());
-			player_explosion_damage_inc_two = float.Parse(x["player_explosion_damage_inc_two"].ToString());
-			player_explosion_damage_inc_three = float.Parse(x["player_explosion_damage_inc_three"].ToString());
-			player_explosion_damage_inc_four = float.Parse(x["player_explosion_damage_inc_four"].ToString());
+			player_explosion_damage_inc_one = float.Parse(vars["player_explosion_damage_inc_one"].ToString());
+			player_explosion_damage_inc_two = float.Parse(vars["player_explosion_damage_inc_two"].ToString());
+			player_explosion_damage_inc_three = float.Parse(vars["player_explosion_damage_inc_three"].ToString());
+			player_explosion_damage_inc_four = float.Parse(vars["player_explosion_damage_inc_four"].ToString());
 			float[] damageTiers = {player_explosion_damage_default, player_explosion_damage_inc_one, player_explosion_damage_inc_two, player_explosion_damage_inc_three, player_explosion_damage_inc_four};
 			if(player_cannon_damage_level >= 0 && player_cannon_damage_level < damageTiers.Length)
 				player_explosion_damage_current = damageTiers[player_cannon_damage_level];
 			
-			player_explosion_radius_default = float.Parse(x["player_explosion_radius_default"].ToString());
+			player_explosion_radius_default = float.Parse(vars["player_explosion_radius_default"].ToString());
 
-			player_explosion_radius_inc_one = float.Parse(x["player_explosion_radius_inc_one"].ToString());
-			player_explosion_radius_inc_two = float.Parse(x["player_explosion_radius_inc_two"].ToString());
-			player_explosion_radius_inc_three = float.Parse(x["player_explosion_radius_inc_three"].ToString());
-			player_explosion_radius_inc_four = float.Parse(x["player_explosion_radius_inc_four"].ToString());
+			player_explosion_radius_inc_one = float.Parse(vars["player_explosion_radius_inc_one"].ToString());
+			player_explosion_radius_inc_two = float.Parse(vars["player_explosion_radius_inc_two"].ToString());
+			player_explosion_radius_inc_three = float.Parse(vars["player_explosion_radius_inc_three"].ToString());
+			player_explosion_radius_inc_four = float.Parse(vars["player_explosion_radius_inc_four"].ToString());
 			float[] radiusTiers = {player_explosion_radius_default, player_explosion_radius_inc_one, player_explosion_radius_inc_two, player_explosion_radius_inc_three, player_explosion_radius_inc_four};
 			if(player_explosion_radius_level >= 0 && player_explosion_radius_level < radiusTiers.Length)
 				player_explosion_radius_current = radiusTiers[player_explosion_radius_level];
 			
 			// No fire-rate (ROF) values are read anywhere in this method, so they keep what
 			// OnAwake set.
-			player_defence_default = float.Parse(x["player_defence_default"].ToString());
+			player_defence_default = float.Parse(vars["player_defence_default"].ToString());
 			
-			player_defence_inc_one = float.Parse(x["player_defence_inc_one"].ToString());
-			player_defence_inc_two = float.Parse(x["player_defence_inc_two"].ToString());
-			player_defence_inc_three = float.Parse(x["player_defence_inc_three"].ToString());
-			player_defence_inc_four = float.Parse(x["player_defence_inc_four"].ToString());
+			player_defence_inc_one = float.Parse(vars["player_defence_inc_one"].ToString());
+			player_defence_inc_two = float.Parse(vars["player_defence_inc_two"].ToString());
+			player_defence_inc_three = float.Parse(vars["player_defence_inc_three"].ToString());
+			player_defence_inc_four = float.Parse(vars["player_defence_inc_four"].ToString());
 			float[] defenceTiers = {player_defence_default, player_defence_inc_one, player_defence_inc_two, player_defence_inc_three, player_defence_inc_four};
 			if(player_defence_reduction_level >= 0 && player_defence_reduction_level < defenceTiers.Length)
 				player_defence_current = defenceTiers[player_defence_reduction_level];
 			
 			//officer stat starting values
-			mine_officer_starting_health = float.Parse(x["mine_officer_starting_health"].ToString());
-			mine_officer_health_increase = float.Parse(x["mine_officer_health_increase"].ToString());
+			mine_officer_starting_health = float.Parse(vars["mine_officer_starting_health"].ToString());
+			mine_officer_health_increase = float.Parse(vars["mine_officer_health_increase"].ToString());
 			
-			mine_officer_starting_damage = float.Parse(x["mine_officer_starting_damage"].ToString());
-			mine_officer_damage_increase = float.Parse(x["mine_officer_damage_increase"].ToString());
+			mine_officer_starting_damage = float.Parse(vars["mine_officer_starting_damage"].ToString());
+			mine_officer_damage_increase = float.Parse(vars["mine_officer_damage_increase"].ToString());
 			
-			mine_officer_starting_walkspeed = float.Parse(x["mine_officer_starting_walkspeed"].ToString());
-			mine_officer_walkspeed_increase = float.Parse(x["mine_officer_walkspeed_increase"].ToString());
+			mine_officer_starting_walkspeed = float.Parse(vars["mine_officer_starting_walkspeed"].ToString());
+			mine_officer_walkspeed_increase = float.Parse(vars["mine_officer_walkspeed_increase"].ToString());
 			
-			mine_officer_starting_ROF = float.Parse(x["mine_officer_starting_ROF"].ToString());
-			mine_officer_ROF_increase = float.Parse(x["mine_officer_ROF_increase"].ToString());
+			mine_officer_starting_ROF = float.Parse(vars["mine_officer_starting_ROF"].ToString());
+			mine_officer_ROF_increase = float.Parse(vars["mine_officer_ROF_increase"].ToString());
 			
 			//infantry stat starting values
-			mine_soldier_starting_health = float.Parse(x["mine_soldier_starting_health"].ToString());
-			mine_soldier_health_increase = float.Parse(x["mine_soldier_health_increase"].ToString());
+			mine_soldier_starting_health = float.Parse(vars["mine_soldier_starting_health"].ToString());
+			mine_soldier_health_increase = float.Parse(vars["mine_soldier_health_increase"].ToString());
 			
-			mine_soldier_starting_damage = float.Parse(x["mine_soldier_starting_damage"].ToString());
-			mine_soldier_damage_increase = float.Parse(x["mine_soldier_damage_increase"].ToString());
+			mine_soldier_starting_damage = float.Parse(vars["mine_soldier_starting_damage"].ToString());
+			mine_soldier_damage_increase = float.Parse(vars["mine_soldier_damage_increase"].ToString());
 			
-			mine_soldier_starting_walkspeed = float.Parse(x["mine_soldier_starting_walkspeed"].ToString());
-			mine_soldier_walkspeed_increase = float.Parse(x["mine_soldier_walkspeed_increase"].ToString());
+			mine_soldier_starting_walkspeed = float.Parse(vars["mine_soldier_starting_walkspeed"].ToString());
+			mine_soldier_walkspeed_increase = float.Parse(vars["mine_soldier_walkspeed_increase"].ToString());
 			
-			mine_soldier_starting_ROF = float.Parse(x["mine_soldier_starting_ROF"].ToString());
-			mine_soldier_ROF_increase = float.Parse(x["mine_soldier_ROF_increase"].ToString());
+			mine_soldier_starting_ROF = float.Parse(vars["mine_soldier_starting_ROF"].ToString());
+			mine_soldier_ROF_increase = float.Parse(vars["mine_soldier_ROF_increase"].ToString());
 			
-			mine_soldier_starting_runspeed = float.Parse(x["mine_soldier_starting_runspeed"].ToString());
-			mine_soldier_runspeed_increase = float.Parse(x["mine_soldier_runspeed_increase"].ToString());
+			mine_soldier_starting_runspeed = float.Parse(vars["mine_soldier_starting_runspeed"].ToString());
+			mine_soldier_runspeed_increase = float.Parse(vars["mine_soldier_runspeed_increase"].ToString());
 			
 			//cannon stat starting values
-			mine_cannon_starting_health = float.Parse(x["mine_cannon_starting_health"].ToString());
-			mine_cannon_health_increase = float.Parse(x["mine_cannon_health_increase"].ToString());
+			mine_cannon_starting_health = float.Parse(vars["mine_cannon_starting_health"].ToString());
+			mine_cannon_health_increase = float.Parse(vars["mine_cannon_health_increase"].ToString());
 			
-			mine_cannon_starting_damage = float.Parse(x["mine_cannon_starting_damage"].ToString());
-			mine_cannon_damage_increase = float.Parse(x["mine_cannon_damage_increase"].ToString());
+			mine_cannon_starting_damage = float.Parse(vars["mine_cannon_starting_damage"].ToString());
+			mine_cannon_damage_increase = float.Parse(vars["mine_cannon_damage_increase"].ToString());
 			
-			mine_cannon_starting_walkspeed = float.Parse(x["mine_cannon_starting_walkspeed"].ToString());
-			mine_cannon_walkspeed_increase = float.Parse(x["mine_cannon_walkspeed_increase"].ToString());
+			mine_cannon_starting_walkspeed = float.Parse(vars["mine_cannon_starting_walkspeed"].ToString());
+			mine_cannon_walkspeed_increase = float.Parse(vars["mine_cannon_walkspeed_increase"].ToString());
 			
-			mine_cannon_starting_ROF = float.Parse(x["mine_cannon_starting_ROF"].ToString());
-			mine_cannon_ROF_increase = float.Parse(x["mine_cannon_ROF_increase"].ToString());
+			mine_cannon_starting_ROF = float.Parse(vars["mine_cannon_starting_ROF"].ToString());
+			mine_cannon_ROF_increase = float.Parse(vars["mine_cannon_ROF_increase"].ToString());
 			
 			//cavalry stat starting values
-			mine_cavalry_starting_health = float.Parse(x["mine_cavalry_starting_health"].ToString());
+			mine_cavalry_starting_health = float.Parse(vars["mine_cavalry_starting_health"].ToString());
 			
-			mine_cavalry_starting_damage = float.Parse(x["mine_cavalry_starting_damage"].ToString());
+			mine_cavalry_starting_damage = float.Parse(vars["mine_cavalry_starting_damage"].ToString());
 			
-			mine_cavalry_starting_walkspeed = float.Parse(x["mine_cavalry_starting_walkspeed"].ToString());
+			mine_cavalry_starting_walkspeed = float.Parse(vars["mine_cavalry_starting_walkspeed"].ToString());
 			
-			mine_cavalry_starting_ROF = float.Parse(x["mine_cavalry_starting_ROF"].ToString());
+			mine_cavalry_starting_ROF = float.Parse(vars["mine_cavalry_starting_ROF"].ToString());
 			
-			mine_cavalry_health_increase = float.Parse(x["mine_cavalry_health_increase"].ToString());
+			mine_cavalry_health_increase = float.Parse(vars["mine_cavalry_health_increase"].ToString());
 			
-			mine_cavalry_damage_increase = float.Parse(x["mine_cavalry_damage_increase"].ToString());
+			mine_cavalry_damage_increase = float.Parse(vars["mine_cavalry_damage_increase"].ToString());
 			
-			mine_cavalry_walkspeed_increase = float.Parse(x["mine_cavalry_walkspeed_increase"].ToString());
+			mine_cavalry_walkspeed_increase = float.Parse(vars["mine_cavalry_walkspeed_increase"].ToString());
 			
-			mine_cavalry_ROF_increase = float.Parse(x["mine_cavalry_ROF_increase"].ToString());
+			mine_cavalry_ROF_increase = float.Parse(vars["mine_cavalry_ROF_increase"].ToString());
 			
 			//officer stat starting values
-			valley_officer_starting_health = float.Parse(x["valley_officer_starting_health"].ToString());
-			valley_officer_health_increase = float.Parse(x["valley_officer_health_increase"].ToString());
+			valley_officer_starting_health = float.Parse(vars["valley_officer_starting_health"].ToString());
+			valley_officer_health_increase = float.Parse(vars["valley_officer_health_increase"].ToString());
 			
-			valley_officer_starting_damage = float.Parse(x["valley_officer_starting_damage"].ToString());
-			valley_officer_damage_increase = float.Parse(x["valley_officer_damage_increase"].ToString());
+			valley_officer_starting_damage = float.Parse(vars["valley_officer_starting_damage"].ToString());
+			valley_officer_damage_increase = float.Parse(vars["valley_officer_damage_increase"].ToString());
 			
-			valley_officer_starting_walkspeed = float.Parse(x["valley_officer_starting_walkspeed"].ToString());
-			valley_officer_walkspeed_increase = float.Parse(x["valley_officer_walkspeed_increase"].ToString());
+			valley_officer_starting_walkspeed = float.Parse(vars["valley_officer_starting_walkspeed"].ToString());
+			valley_officer_walkspeed_increase = float.Parse(vars["valley_officer_walkspeed_increase"].ToString());
 			
-			valley_officer_starting_ROF = float.Parse(x["valley_officer_starting_ROF"].ToString());
-			valley_officer_ROF_increase = float.Parse(x["valley_officer_ROF_increase"].ToString());
+			valley_officer_starting_ROF = float.Parse(vars["valley_officer_starting_ROF"].ToString());
+			valley_officer_ROF_increase = float.Parse(vars["valley_officer_ROF_increase"].ToString());
 			
 			//infantry stat starting values
-			valley_soldier_starting_health = float.Parse(x["valley_soldier_starting_health"].ToString());
-			valley_soldier_health_increase = float.Parse(x["valley_soldier_health_increase"].ToString());
+			valley_soldier_starting_health = float.Parse(vars["valley_soldier_starting_health"].ToString());
+			valley_soldier_health_increase = float.Parse(vars["valley_soldier_health_increase"].ToString());
 			
-			valley_soldier_starting_damage = float.Parse(x["valley_soldier_starting_damage"].ToString());
-			valley_soldier_damage_increase = float.Parse(x["valley_soldier_damage_increase"].ToString());
+			valley_soldier_starting_damage = float.Parse(vars["valley_soldier_starting_damage"].ToString());
+			valley_soldier_damage_increase = float.Parse(vars["valley_soldier_damage_increase"].ToString());
 			
-			valley_soldier_starting_walkspeed = float.Parse(x["valley_soldier_starting_walkspeed"].ToString());
-			valley_soldier_walkspeed_increase = float.Parse(x["valley_soldier_walkspeed_increase"].ToString());
+			valley_soldier_starting_walkspeed = float.Parse(vars["valley_soldier_starting_walkspeed"].ToString());
+			valley_soldier_walkspeed_increase = float.Parse(vars["valley_soldier_walkspeed_increase"].ToString());
 			
-			valley_soldier_starting_ROF = float.Parse(x["valley_soldier_starting_ROF"].ToString());
-			valley_soldier_ROF_increase = float.Parse(x["valley_soldier_ROF_increase"].ToString());
+			valley_soldier_starting_ROF = float.Parse(vars["valley_soldier_starting_ROF"].ToString());
+			valley_soldier_ROF_increase = float.Parse(vars["valley_soldier_ROF_increase"].ToString());
 			
-			valley_soldier_starting_runspeed = float.Parse(x["valley_soldier_starting_runspeed"].ToString());
-			valley_soldier_runspeed_increase = float.Parse(x["valley_soldier_runspeed_increase"].ToString());
+			valley_soldier_starting_runspeed = float.Parse(vars["valley_soldier_starting_runspeed"].ToString());
+			valley_soldier_runspeed_increase = float.Parse(vars["valley_soldier_runspeed_increase"].ToString());
 			
 			//cannon stat starting values
-			valley_cannon_starting_health = float.Parse(x["valley_cannon_starting_health"].ToString());
-			valley_cannon_health_increase = float.Parse(x["valley_cannon_health_increase"].ToString());
+			valley_cannon_starting_health = float.Parse(vars["valley_cannon_starting_health"].ToString());
+			valley_cannon_health_increase = float.Parse(vars["valley_cannon_health_increase"].ToString());
 			
-			valley_cannon_starting_damage = float.Parse(x["valley_cannon_starting_damage"].ToString());
-			valley_cannon_damage_increase = float.Parse(x["valley_cannon_damage_increase"].ToString());
+			valley_cannon_starting_damage = float.Parse(vars["valley_cannon_starting_damage"].ToString());
+			valley_cannon_damage_increase = float.Parse(vars["valley_cannon_damage_increase"].ToString());
 			
-			valley_cannon_starting_walkspeed = float.Parse(x["valley_cannon_starting_walkspeed"].ToString());
-			valley_cannon_walkspeed_increase = float.Parse(x["valley_cannon_walkspeed_increase"].ToString());
+			valley_cannon_starting_walkspeed = float.Parse(vars["valley_cannon_starting_walkspeed"].ToString());
+			valley_cannon_walkspeed_increase = float.Parse(vars["valley_cannon_walkspeed_increase"].ToString());
 			
-			valley_cannon_starting_ROF = float.Parse(x["valley_cannon_starting_ROF"].ToString());
-			valley_cannon_ROF_increase = float.Parse(x["valley_cannon_ROF_increase"].ToString());
+			valley_cannon_starting_ROF = float.Parse(vars["valley_cannon_starting_ROF"].ToString());
+			valley_cannon_ROF_increase = float.Parse(vars["valley_cannon_ROF_increase"].ToString());
 			
 			//cavalry stat starting values
-			valley_cavalry_starting_health = float.Parse(x["valley_cavalry_starting_health"].ToString());
+			valley_cavalry_starting_health = float.Parse(vars["valley_cavalry_starting_health"].ToString());
 			
-			valley_cavalry_starting_damage = float.Parse(x["valley_cavalry_starting_damage"].ToString());
+			valley_cavalry_starting_damage = float.Parse(vars["valley_cavalry_starting_damage"].ToString());
 			
-			valley_cavalry_starting_walkspeed = float.Parse(x["valley_cavalry_starting_walkspeed"].ToString());
+			valley_cavalry_starting_walkspeed = float.Parse(vars["valley_cavalry_starting_walkspeed"].ToString());
 			
-			valley_cavalry_starting_ROF = float.Parse(x["valley_cavalry_starting_ROF"].ToString());
+			valley_cavalry_starting_ROF = float.Parse(vars["valley_cavalry_starting_ROF"].ToString());
 			
-			valley_cavalry_health_increase = float.Parse(x["valley_cavalry_health_increase"].ToString());
+			valley_cavalry_health_increase = float.Parse(vars["valley_cavalry_health_increase"].ToString());
 			
-			valley_cavalry_damage_increase = float.Parse(x["valley_cavalry_damage_increase"].ToString());
+			valley_cavalry_damage_increase = float.Parse(vars["valley_cavalry_damage_increase"].ToString());
 			
-			valley_cavalry_walkspeed_increase = float.Parse(x["valley_cavalry_walkspeed_increase"].ToString());
+			valley_cavalry_walkspeed_increase = float.Parse(vars["valley_cavalry_walkspeed_increase"].ToString());
 			
-			valley_cavalry_ROF_increase = float.Parse(x["valley_cavalry_ROF_increase"].ToString());
+			valley_cavalry_ROF_increase = float.Parse(vars["valley_cavalry_ROF_increase"].ToString());
 			
 			//officer stat starting values
-			cross_officer_starting_health = float.Parse(x["cross_officer_starting_health"].ToString());
-			cross_officer_health_increase = float.Parse(x["cross_officer_health_increase"].ToString());
+			cross_officer_starting_health = float.Parse(vars["cross_officer_starting_health"].ToString());
+			cross_officer_health_increase = float.Parse(vars["cross_officer_health_increase"].ToString());
 			
-			cross_officer_starting_damage = float.Parse(x["cross_officer_starting_damage"].ToString());
-			cross_officer_damage_increase = float.Parse(x["cross_officer_damage_increase"].ToString());
+			cross_officer_starting_damage = float.Parse(vars["cross_officer_starting_damage"].ToString());
+			cross_officer_damage_increase = float.Parse(vars["cross_officer_damage_increase"].ToString());
 			
-			cross_officer_starting_walkspeed = float.Parse(x["cross_officer_starting_walkspeed"].ToString());
-			cross_officer_walkspeed_increase = float.Parse(x["cross_officer_walkspeed_increase"].ToString());
+			cross_officer_starting_walkspeed = float.Parse(vars["cross_officer_starting_walkspeed"].ToString());
+			cross_officer_walkspeed_increase = float.Parse(vars["cross_officer_walkspeed_increase"].ToString());
 			
-			cross_officer_starting_ROF = float.Parse(x["cross_officer_starting_ROF"].ToString());
-			cross_officer_ROF_increase = float.Parse(x["cross_officer_ROF_increase"].ToString());
+			cross_officer_starting_ROF = float.Parse(vars["cross_officer_starting_ROF"].ToString());
+			cross_officer_ROF_increase = float.Parse(vars["cross_officer_ROF_increase"].ToString());
 			
 			//infantry stat starting values
-			cross_soldier_starting_health = float.Parse(x["cross_soldier_starting_health"].ToString());
-			cross_soldier_health_increase = float.Parse(x["cross_soldier_health_increase"].ToString());
+			cross_soldier_starting_health = float.Parse(vars["cross_soldier_starting_health"].ToString());
+			cross_soldier_health_increase = float.Parse(vars["cross_soldier_health_increase"].ToString());
 			
-			cross_soldier_starting_damage = float.Parse(x["cross_soldier_starting_damage"].ToString());
-			cross_soldier_damage_increase = float.Parse(x["cross_soldier_damage_increase"].ToString());
+			cross_soldier_starting_damage = float.Parse(vars["cross_soldier_starting_damage"].ToString());
+			cross_soldier_damage_increase = float.Parse(vars["cross_soldier_damage_increase"].ToString());
 			
-			cross_soldier_starting_walkspeed = float.Parse(x["cross_soldier_starting_walkspeed"].ToString());
-			cross_soldier_walkspeed_increase = float.Parse(x["cross_soldier_walkspeed_increase"].ToString());
+			cross_soldier_starting_walkspeed = float.Parse(vars["cross_soldier_starting_walkspeed"].ToString());
+			cross_soldier_walkspeed_increase = float.Parse(vars["cross_soldier_walkspeed_increase"].ToString());
 			
-			cross_soldier_starting_ROF = float.Parse(x["cross_soldier_starting_ROF"].ToString());
-			cross_soldier_ROF_increase = float.Parse(x["cross_soldier_ROF_increase"].ToString());
+			cross_soldier_starting_ROF = float.Parse(vars["cross_soldier_starting_ROF"].ToString());
+			cross_soldier_ROF_increase = float.Parse(vars["cross_soldier_ROF_increase"].ToString());
 			
-			cross_soldier_starting_runspeed = float.Parse(x["cross_soldier_starting_runspeed"].ToString());
-			cross_soldier_runspeed_increase = float.Parse(x["cross_soldier_runspeed_increase"].ToString());
+			cross_soldier_starting_runspeed = float.Parse(vars["cross_soldier_starting_runspeed"].ToString());
+			cross_soldier_runspeed_increase = float.Parse(vars["cross_soldier_runspeed_increase"].ToString());
 			
 			//cannon stat starting values
-			cross_cannon_starting_health = float.Parse(x["cross_cannon_starting_health"].ToString());
-			cross_cannon_health_increase = float.Parse(x["cross_cannon_health_increase"].ToString());
+			cross_cannon_starting_health = float.Parse(vars["cross_cannon_starting_health"].ToString());
+			cross_cannon_health_increase = float.Parse(vars["cross_cannon_health_increase"].ToString());
 			
-			cross_cannon_starting_damage = float.Parse(x["cross_cannon_starting_damage"].ToString());
-			cross_cannon_damage_increase = float.Parse(x["cross_cannon_damage_increase"].ToString());
+			cross_cannon_starting_damage = float.Parse(vars["cross_cannon_starting_damage"].ToString());
+			cross_cannon_damage_increase = float.Parse(vars["cross_cannon_damage_increase"].ToString());
 			
-			cross_cannon_starting_walkspeed = float.Parse(x["cross_cannon_starting_walkspeed"].ToString());
-			cross_cannon_walkspeed_increase = float.Parse(x["cross_cannon_walkspeed_increase"].ToString());
+			cross_cannon_starting_walkspeed = float.Parse(vars["cross_cannon_starting_walkspeed"].ToString());
+			cross_cannon_walkspeed_increase = float.Parse(vars["cross_cannon_walkspeed_increase"].ToString());
 			
-			cross_cannon_starting_ROF = float.Parse(x["cross_cannon_starting_ROF"].ToString());
-			cross_cannon_ROF_increase = float.Parse(x["cross_cannon_ROF_increase"].ToString());
+			cross_cannon_starting_ROF = float.Parse(vars["cross_cannon_starting_ROF"].ToString());
+			cross_cannon_ROF_increase = float.Parse(vars["cross_cannon_ROF_increase"].ToString());
 			
 			//cavalry stat starting values
-			cross_cavalry_starting_health = float.Parse(x["cross_cavalry_starting_health"].ToString());
+			cross_cavalry_starting_health = float.Parse(vars["cross_cavalry_starting_health"].ToString());
 			
-			cross_cavalry_starting_damage = float.Parse(x["cross_cavalry_starting_damage"].ToString());
+			cross_cavalry_starting_damage = float.Parse(vars["cross_cavalry_starting_damage"].ToString());
 			
-			cross_cavalry_starting_walkspeed = float.Parse(x["cross_cavalry_starting_walkspeed"].ToString());
+			cross_cavalry_starting_walkspeed = float.Parse(vars["cross_cavalry_starting_walkspeed"].ToString());
 			
-			cross_cavalry_starting_ROF = float.Parse(x["cross_cavalry_starting_ROF"].ToString());
+			cross_cavalry_starting_ROF = float.Parse(vars["cross_cavalry_starting_ROF"].ToString());
 			
-			cross_cavalry_health_increase = float.Parse(x["cross_cavalry_health_increase"].ToString());
+			cross_cavalry_health_increase = float.Parse(vars["cross_cavalry_health_increase"].ToString());
 			
-			cross_cavalry_damage_increase = float.Parse(x["cross_cavalry_damage_increase"].ToString());
+			cross_cavalry_damage_increase = float.Parse(vars["cross_cavalry_damage_increase"].ToString());
 			
-			cross_cavalry_walkspeed_increase = float.Parse(x["cross_cavalry_walkspeed_increase"].ToString());
+			cross_cavalry_walkspeed_increase = float.Parse(vars["cross_cavalry_walkspeed_increase"].ToString());
 			
-			cross_cavalry_ROF_increase = float.Parse(x["cross_cavalry_ROF_increase"].ToString());
+			cross_cavalry_ROF_increase = float.Parse(vars["cross_cavalry_ROF_increase"].ToString());
 			
 			//officer stat starting values
-			harb_officer_starting_health = float.Parse(x["harb_officer_starting_health"].ToString());
-			harb_officer_health_increase = float.Parse(x["harb_officer_health_increase"].ToString());
+			harb_officer_starting_health = float.Parse(vars["harb_officer_starting_health"].ToString());
+			harb_officer_health_increase = float.Parse(vars["harb_officer_health_increase"].ToString());
 			
-			harb_officer_starting_damage = float.Parse(x["harb_officer_starting_damage"].ToString());
-			harb_officer_damage_increase = float.Parse(x["harb_officer_damage_increase"].ToString());
+			harb_officer_starting_damage = float.Parse(vars["harb_officer_starting_damage"].ToString());
+			harb_officer_damage_increase = float.Parse(vars["harb_officer_damage_increase"].ToString());
 			
-			harb_officer_starting_walkspeed = float.Parse(x["harb_officer_starting_walkspeed"].ToString());
-			harb_officer_walkspeed_increase = float.Parse(x["harb_officer_walkspeed_increase"].ToString());
+			harb_officer_starting_walkspeed = float.Parse(vars["harb_officer_starting_walkspeed"].ToString());
+			harb_officer_walkspeed_increase = float.Parse(vars["harb_officer_walkspeed_increase"].ToString());
 			
-			harb_officer_starting_ROF = float.Parse(x["harb_officer_starting_ROF"].ToString());
-			harb_officer_ROF_increase = float.Parse(x["harb_officer_ROF_increase"].ToString());
+			harb_officer_starting_ROF = float.Parse(vars["harb_officer_starting_ROF"].ToString());
+			harb_officer_ROF_increase = float.Parse(vars["harb_officer_ROF_increase"].ToString());
 			
 			//infantry stat starting values
-			harb_soldier_starting_health = float.Parse(x["harb_soldier_starting_health"].ToString());
-			harb_soldier_health_increase = float.Parse(x["harb_soldier_health_increase"].ToString());
+			harb_soldier_starting_health = float.Parse(vars["harb_soldier_starting_health"].ToString());
+			harb_soldier_health_increase = float.Parse(vars["harb_soldier_health_increase"].ToString());
 			
-			harb_soldier_starting_damage = float.Parse(x["harb_soldier_starting_damage"].ToString());
-			harb_soldier_damage_increase = float.Parse(x["harb_soldier_damage_increase"].ToString());
+			harb_soldier_starting_damage = float.Parse(vars["harb_soldier_starting_damage"].ToString());
+			harb_soldier_damage_increase = float.Parse(vars["harb_soldier_damage_increase"].ToString());
 			
-			harb_soldier_starting_walkspeed = float.Parse(x["harb_soldier_starting_walkspeed"].ToString());
-			harb_soldier_walkspeed_increase = float.Parse(x["harb_soldier_walkspeed_increase"].ToString());
+			harb_soldier_starting_walkspeed = float.Parse(vars["harb_soldier_starting_walkspeed"].ToString());
+			harb_soldier_walkspeed_increase = float.Parse(vars["harb_soldier_walkspeed_increase"].ToString());
 			
-			harb_soldier_starting_ROF = float.Parse(x["harb_soldier_starting_ROF"].ToString());
-			harb_soldier_ROF_increase = float.Parse(x["harb_soldier_ROF_increase"].ToString());
+			harb_soldier_starting_ROF = float.Parse(vars["harb_soldier_starting_ROF"].ToString());
+			harb_soldier_ROF_increase = float.Parse(vars["harb_soldier_ROF_increase"].ToString());
 			
-			harb_soldier_starting_runspeed = float.Parse(x["harb_soldier_starting_runspeed"].ToString());
-			harb_soldier_runspeed_increase = float.Parse(x["harb_soldier_runspeed_increase"].ToString());
+			harb_soldier_starting_runspeed = float.Parse(vars["harb_soldier_starting_runspeed"].ToString());
+			harb_soldier_runspeed_increase = float.Parse(vars["harb_soldier_runspeed_increase"].ToString());
 			
 			//ship stat starting values
-			harb_ship_starting_health = float.Parse(x["harb_ship_starting_health"].ToString());
-			harb_ship_health_increase = float.Parse(x["harb_ship_health_increase"].ToString());
+			harb_ship_starting_health = float.Parse(vars["harb_ship_starting_health"].ToString());
+			harb_ship_health_increase = float.Parse(vars["harb_ship_health_increase"].ToString());
 			
-			harb_ship_starting_damage = float.Parse(x["harb_ship_starting_damage"].ToString());
-			harb_ship_damage_increase = float.Parse(x["harb_ship_damage_increase"].ToString());
+			harb_ship_starting_damage = float.Parse(vars["harb_ship_starting_damage"].ToString());
+			harb_ship_damage_increase = float.Parse(vars["harb_ship_damage_increase"].ToString());
 			
-			harb_ship_starting_walkspeed = float.Parse(x["harb_ship_starting_walkspeed"].ToString());
-			harb_ship_walkspeed_increase = float.Parse(x["harb_ship_walkspeed_increase"].ToString());
+			harb_ship_starting_walkspeed = float.Parse(vars["harb_ship_starting_walkspeed"].ToString());
+			harb_ship_walkspeed_increase = float.Parse(vars["harb_ship_walkspeed_increase"].ToString());
 			
-			harb_ship_starting_ROF = float.Parse(x["harb_ship_starting_ROF"].ToString());
-			harb_ship_ROF_increase = float.Parse(x["harb_ship_ROF_increase"].ToString());
+			harb_ship_starting_ROF = float.Parse(vars["harb_ship_starting_ROF"].ToString());
+			harb_ship_ROF_increase = float.Parse(vars["harb_ship_ROF_increase"].ToString());
 			
-			harb_ship_starting_droprate = float.Parse(x["harb_ship_starting_droprate"].ToString());
-			harb_ship_droprate_increase = float.Parse(x["harb_ship_droprate_increase"].ToString());
+			harb_ship_starting_droprate = float.Parse(vars["harb_ship_starting_droprate"].ToString());
+			harb_ship_droprate_increase = float.Parse(vars["harb_ship_droprate_increase"].ToString());
 			
 			//boat stat starting values
-			harb_boat_starting_health = float.Parse(x["harb_boat_starting_health"].ToString());
-			harb_boat_health_increase = float.Parse(x["harb_boat_health_increase"].ToString());
+			harb_boat_starting_health = float.Parse(vars["harb_boat_starting_health"].ToString());
+			harb_boat_health_increase = float.Parse(vars["harb_boat_health_increase"].ToString());
 			
-			harb_boat_starting_walkspeed = float.Parse(x["harb_boat_starting_walkspeed"].ToString());
-			harb_boat_walkspeed_increase = float.Parse(x["harb_boat_walkspeed_increase"].ToString());
+			harb_boat_starting_walkspeed = float.Parse(vars["harb_boat_starting_walkspeed"].ToString());
+			harb_boat_walkspeed_increase = float.Parse(vars["harb_boat_walkspeed_increase"].ToString());
 			
 			//officer stat starting values
-			shark_officer_starting_health = float.Parse(x["shark_officer_starting_health"].ToString());
-			shark_officer_health_increase = float.Parse(x["shark_officer_health_increase"].ToString());
+			shark_officer_starting_health = float.Parse(vars["shark_officer_starting_health"].ToString());
+			shark_officer_health_increase = float.Parse(vars["shark_officer_health_increase"].ToString());
 			
-			shark_officer_starting_damage = float.Parse(x["shark_officer_starting_damage"].ToString());
-			shark_officer_damage_increase = float.Parse(x["shark_officer_damage_increase"].ToString());
+			shark_officer_starting_damage = float.Parse(vars["shark_officer_starting_damage"].ToString());
+			shark_officer_damage_increase = float.Parse(vars["shark_officer_damage_increase"].ToString());
 			
-			shark_officer_starting_walkspeed = float.Parse(x["shark_officer_starting_walkspeed"].ToString());
-			shark_officer_walkspeed_increase = float.Parse(x["shark_officer_walkspeed_increase"].ToString());
+			shark_officer_starting_walkspeed = float.Parse(vars["shark_officer_starting_walkspeed"].ToString());
+			shark_officer_walkspeed_increase = float.Parse(vars["shark_officer_walkspeed_increase"].ToString());
 			
-			shark_officer_starting_ROF = float.Parse(x["shark_officer_starting_ROF"].ToString());
-			shark_officer_ROF_increase = float.Parse(x["shark_officer_ROF_increase"].ToString());
+			shark_officer_starting_ROF = float.Parse(vars["shark_officer_starting_ROF"].ToString());
+			shark_officer_ROF_increase = float.Parse(vars["shark_officer_ROF_increase"].ToString());
 			
 			//infantry stat starting values
-			shark_soldier_starting_health = float.Parse(x["shark_soldier_starting_health"].ToString());
-			shark_soldier_health_increase = float.Parse(x["shark_soldier_health_increase"].ToString());
+			shark_soldier_starting_health = float.Parse(vars["shark_soldier_starting_health"].ToString());
+			shark_soldier_health_increase = float.Parse(vars["shark_soldier_health_increase"].ToString());
 			
-			shark_soldier_starting_damage = float.Parse(x["shark_soldier_starting_damage"].ToString());
-			shark_soldier_damage_increase = float.Parse(x["shark_soldier_damage_increase"].ToString());
+			shark_soldier_starting_damage = float.Parse(vars["shark_soldier_starting_damage"].ToString());
+			shark_soldier_damage_increase = float.Parse(vars["shark_soldier_damage_increase"].ToString());
 			
-			shark_soldier_starting_walkspeed = float.Parse(x["shark_soldier_starting_walkspeed"].ToString());
-			shark_soldier_walkspeed_increase = float.Parse(x["shark_soldier_walkspeed_increase"].ToString());
+			shark_soldier_starting_walkspeed = float.Parse(vars["shark_soldier_starting_walkspeed"].ToString());
+			shark_soldier_walkspeed_increase = float.Parse(vars["shark_soldier_walkspeed_increase"].ToString());
 			
-			shark_soldier_starting_ROF = float.Parse(x["shark_soldier_starting_ROF"].ToString());
-			shark_soldier_ROF_increase = float.Parse(x["shark_soldier_ROF_increase"].ToString());
+			shark_soldier_starting_ROF = float.Parse(vars["shark_soldier_starting_ROF"].ToString());
+			shark_soldier_ROF_increase = float.Parse(vars["shark_soldier_ROF_increase"].ToString());
 			
-			shark_soldier_starting_runspeed = float.Parse(x["shark_soldier_starting_runspeed"].ToString());
-			shark_soldier_runspeed_increase = float.Parse(x["shark_soldier_runspeed_increase"].ToString());
+			shark_soldier_starting_runspeed = float.Parse(vars["shark_soldier_starting_runspeed"].ToString());
+			shark_soldier_runspeed_increase = float.Parse(vars["shark_soldier_runspeed_increase"].ToString());
 			
 			//ship stat starting values
-			shark_ship_starting_health = float.Parse(x["shark_ship_starting_health"].ToString());
-			shark_ship_health_increase = float.Parse(x["shark_ship_health_increase"].ToString());
+			shark_ship_starting_health = float.Parse(vars["shark_ship_starting_health"].ToString());
+			shark_ship_health_increase = float.Parse(vars["shark_ship_health_increase"].ToString());
 			
-			shark_ship_starting_damage = float.Parse(x["shark_ship_starting_damage"].ToString());
-			shark_ship_damage_increase = float.Parse(x["shark_ship_damage_increase"].ToString());
+			shark_ship_starting_damage = float.Parse(vars["shark_ship_starting_damage"].ToString());
+			shark_ship_damage_increase = float.Parse(vars["shark_ship_damage_increase"].ToString());
 			
-			shark_ship_starting_walkspeed = float.Parse(x["shark_ship_starting_walkspeed"].ToString());
-			shark_ship_walkspeed_increase = float.Parse(x["shark_ship_walkspeed_increase"].ToString());
+			shark_ship_starting_walkspeed = float.Parse(vars["shark_ship_starting_walkspeed"].ToString());
+			shark_ship_walkspeed_increase = float.Parse(vars["shark_ship_walkspeed_increase"].ToString());
 			
-			shark_ship_starting_ROF = float.Parse(x["shark_ship_starting_ROF"].ToString());
-			shark_ship_ROF_increase = float.Parse(x["shark_ship_ROF_increase"].ToString());
+			shark_ship_starting_ROF = float.Parse(vars["shark_ship_starting_ROF"].ToString());
+			shark_ship_ROF_increase = float.Parse(vars["shark_ship_ROF_increase"].ToString());
 			
-			shark_ship_starting_droprate = float.Parse(x["shark_ship_starting_droprate"].ToString());
-			shark_ship_droprate_increase = float.Parse(x["shark_ship_droprate_increase"].ToString());
+			shark_ship_starting_droprate = float.Parse(vars["shark_ship_starting_droprate"].ToString());
+			shark_ship_droprate_increase = float.Parse(vars["shark_ship_droprate_increase"].ToString());
 			
 			//boat stat starting values
-			shark_boat_starting_health = float.Parse(x["shark_boat_starting_health"].ToString());
-			shark_boat_health_increase = float.Parse(x["shark_boat_health_increase"].ToString());
+			shark_boat_starting_health = float.Parse(vars["shark_boat_starting_health"].ToString());
+			shark_boat_health_increase = float.Parse(vars["shark_boat_health_increase"].ToString());
 			
-			shark_boat_starting_walkspeed = float.Parse(x["shark_boat_starting_walkspeed"].ToString());
-			shark_boat_walkspeed_increase = float.Parse(x["shark_boat_walkspeed_increase"].ToString());
+			shark_boat_starting_walkspeed = float.Parse(vars["shark_boat_starting_walkspeed"].ToString());
+			shark_boat_walkspeed_increase = float.Parse(vars["shark_boat_walkspeed_increase"].ToString());
 		}
 	}
 }
