@@ -35,18 +35,18 @@ namespace PelbeRo
 
 		private void UpdateDataFile()
         {
-			string temp = Utils.GetDataFile(Config.DATA_UPLOAD_FILENAME);
-			string data = Utils.GetDataFile(sessionData.User);
-            if(File.Exists(data))
+			string uploadFile = Utils.GetDataFile(Config.DATA_UPLOAD_FILENAME);
+			string dataFile = Utils.GetDataFile(sessionData.User);
+            if(File.Exists(dataFile))
             {
                 // File.Move throws if the destination exists, so the old data file is deleted
                 // first.
-                File.Delete(data);
+                File.Delete(dataFile);
             }
 
             // The remainder file becomes the new data file.
-            File.Move(temp, data);
-            File.Delete(temp);
+            File.Move(uploadFile, dataFile);
+            File.Delete(uploadFile);
         }
 
 		private string Read(string path)
@@ -70,14 +70,14 @@ namespace PelbeRo
 			string payload = null;
 
 			// create temp upload file; delete if already exists
-			string temp = Utils.GetDataFile(Config.DATA_UPLOAD_FILENAME);
-            if(File.Exists(temp))
+			string uploadFile = Utils.GetDataFile(Config.DATA_UPLOAD_FILENAME);
+            if(File.Exists(uploadFile))
             {
                 // The remainder file starts empty on each read, so leftovers from an earlier batch
                 // are not carried in twice.
-                File.Delete(temp);
+                File.Delete(uploadFile);
             }
-            StreamWriter fileWriter = File.CreateText(temp);
+            StreamWriter fileWriter = File.CreateText(uploadFile);
 
             // Write out lines to batch upload and put remainder into upload file
 			StreamReader fileReader = File.OpenText(path);
@@ -115,11 +115,11 @@ namespace PelbeRo
 				payload = "[" + buf.ToString() + "]";
 			}
 
-			if(!File.Exists(temp))
+			if(!File.Exists(uploadFile))
 			{
 				if(Config.LOG_ENABLED)
 	            {
-					Debug.Log(Config.LOG_TAG + "Could not create temporary file: " + temp);
+					Debug.Log(Config.LOG_TAG + "Could not create temporary file: " + uploadFile);
 				}
 			}
 			if(Config.LOG_ENABLED)
