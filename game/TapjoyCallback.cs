@@ -98,11 +98,11 @@ public class TapjoyCallback : MonoBehaviour
 	/// <summary>
 	/// This reply also follows every successful spend, so items are re-queried after each purchase.
 	/// </summary>
-	public void TapPointsLoaded(int message)
+	public void TapPointsLoaded(int points)
 	{
-		print("TapPointsLoaded: " + message);
-		tapgoldText.text = message.ToString();
-		tapgoldText2.text = message.ToString();
+		print("TapPointsLoaded: " + points);
+		tapgoldText.text = points.ToString();
+		tapgoldText2.text = points.ToString();
 		TapjoyAndroid.checkForVirtualGoods();
 		TapjoyAndroid.getPurchasedItems();
 	}
