@@ -149,10 +149,10 @@ public class MouseOrbit : MonoBehaviour {
 			Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
 			// The camera sits distance behind the view direction and heightOffset above the
 			// target; with defaults and y=0, that is 5 back and 2 up.
-			Vector3 position2 = rotation * negDistance + position;
+			Vector3 cameraPosition = rotation * negDistance + position;
 			
 			transform.rotation = rotation;
-			transform.position = position2;
+			transform.position = cameraPosition;
 		}
 	}
 	

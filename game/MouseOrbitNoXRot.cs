@@ -184,10 +184,10 @@ public class MouseOrbitNoXRot : MonoBehaviour {
 			    position.y = position.y + heightOffset;
 			
 			Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
-			Vector3 position2 = rotation * negDistance + position;
+			Vector3 cameraPosition = rotation * negDistance + position;
 			
 			transform.rotation = rotation;
-			transform.position = position2;
+			transform.position = cameraPosition;
 		}
 	}
 	
