@@ -67,7 +67,7 @@ public class PlayerGun : MonoBehaviour
 	public void PlayerFire ()
 	{
 		SetDamage(Global.player_explosion_damage_current);
-		int angle = 0;
+		int upwardSpeed = 0;
 		if(infiniteAmmo == false)
 		{
 			// The gate reads Global.player_ROF_current, so the reloadTime set through ROF plays no
@@ -75,20 +75,20 @@ public class PlayerGun : MonoBehaviour
 			if(Time.time > Global.player_ROF_current + lastShot && Global.player_ammo_amount > 0)
 			{
 				Global.ballsFired++;
-				Rigidbody rocketClone;
+				Rigidbody ballClone;
 				
-				rocketClone = (Rigidbody)Instantiate(projectile,gun.transform.position, transform.rotation);
-                var cball = rocketClone.GetComponent("CannonBall") as CannonBall;
+				ballClone = (Rigidbody)Instantiate(projectile,gun.transform.position, transform.rotation);
+                var cball = ballClone.GetComponent("CannonBall") as CannonBall;
 				cball.SetDamage(damage);
-				var fe = Instantiate(fireEffect,gun.transform.position,barrel.rotation);
-				Destroy(fe , 3.0F);
+				var fireEffectClone = Instantiate(fireEffect,gun.transform.position,barrel.rotation);
+				Destroy(fireEffectClone , 3.0F);
 				// Barrel pitch becomes an upward speed: a quaternion x of -0.1 with angleTweak 100
 				// gives 10, truncated to an integer.
-				angle = (int)(-barrel.localRotation.x * angleTweak);
-				rocketClone.velocity = transform.TransformDirection(new Vector3(0, angle, initialSpeed));
+				upwardSpeed = (int)(-barrel.localRotation.x * angleTweak);
+				ballClone.velocity = transform.TransformDirection(new Vector3(0, upwardSpeed, initialSpeed));
 				audioSrc.PlayOneShot(cannonFire);
 				// Stops the new ball from hitting the gun's own root collider at the muzzle.
-				Physics.IgnoreCollision(rocketClone.collider, transform.root.collider);
+				Physics.IgnoreCollision(ballClone.collider, transform.root.collider);
 				lastShot = Time.time;
 				Global.player_ammo_amount --;
 			}
@@ -103,16 +103,16 @@ public class PlayerGun : MonoBehaviour
 			if(Time.time > Global.player_ROF_current + lastShot)
 			{
 				{
-				Rigidbody rocketClone;
-				rocketClone = (Rigidbody)Instantiate(projectile, gun.transform.position, transform.rotation);
-                var cball = rocketClone.GetComponent("CannonBall") as CannonBall;
+				Rigidbody ballClone;
+				ballClone = (Rigidbody)Instantiate(projectile, gun.transform.position, transform.rotation);
+                var cball = ballClone.GetComponent("CannonBall") as CannonBall;
 				cball.SetDamage(damage);
-				var fe = Instantiate(fireEffect, gun.transform.position, barrel.rotation);
-				Destroy(fe , 3.0F);
-				angle = (int)(-barrel.localRotation.x * angleTweak);
-				rocketClone.velocity = transform.TransformDirection(new Vector3(0, angle, initialSpeed));
+				var fireEffectClone = Instantiate(fireEffect, gun.transform.position, barrel.rotation);
+				Destroy(fireEffectClone , 3.0F);
+				upwardSpeed = (int)(-barrel.localRotation.x * angleTweak);
+				ballClone.velocity = transform.TransformDirection(new Vector3(0, upwardSpeed, initialSpeed));
 				audioSrc.PlayOneShot(cannonFire);
-				Physics.IgnoreCollision(rocketClone.collider, transform.root.collider);
+				Physics.IgnoreCollision(ballClone.collider, transform.root.collider);
 				lastShot = Time.time;
 				// Ammo still counts down in infinite mode but is never checked here, so the stored
 				// amount can go negative.
