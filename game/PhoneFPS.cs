@@ -45,8 +45,8 @@ public class PhoneFPS : MonoBehaviour {
 
 
     void OnGUI () {
-        int width = Screen.width - 100; // 100 is the size of the rectangle in the corner of the screen where fps is shown
-        int height = Screen.height - 100;
-        GUI.Label(new Rect (width, height, 100, 100), "fps: " + fps);
+        int left = Screen.width - 100; // 100 is the size of the rectangle in the corner of the screen where fps is shown
+        int top = Screen.height - 100;
+        GUI.Label(new Rect (left, top, 100, 100), "fps: " + fps);
     }
 }
