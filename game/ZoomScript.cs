@@ -21,15 +21,15 @@ private bool zoomIn;
  /// </summary>
  public virtual void  Start ()
 {
-if ( (UnityEngine.Object) (( (this.GetComponent(typeof(MouseOrbit)) ) as MouseOrbit)) )
+if ( this.GetComponent(typeof(MouseOrbit)) as MouseOrbit )
 {
-this.currentDist = this.returnDist = ((( ( (this.GetComponent(typeof(MouseOrbit)) ) as MouseOrbit)) as MouseOrbit).GetDist());
-this.currentOff = this.returnOff = ((( ( (this.GetComponent(typeof(MouseOrbit)) ) as MouseOrbit)) as MouseOrbit).GetOff());
+this.currentDist = this.returnDist = (this.GetComponent(typeof(MouseOrbit)) as MouseOrbit).GetDist();
+this.currentOff = this.returnOff = (this.GetComponent(typeof(MouseOrbit)) as MouseOrbit).GetOff();
 }
 else
 {
-this.currentDist = this.returnDist = ((( ( (this.GetComponent(typeof(MouseOrbitNoXRot)) ) as MouseOrbitNoXRot)) as MouseOrbitNoXRot).GetDist());
-this.currentOff = this.returnOff = ((( ( (this.GetComponent(typeof(MouseOrbitNoXRot)) ) as MouseOrbitNoXRot)) as MouseOrbitNoXRot).GetOff());
+this.currentDist = this.returnDist = (this.GetComponent(typeof(MouseOrbitNoXRot)) as MouseOrbitNoXRot).GetDist();
+this.currentOff = this.returnOff = (this.GetComponent(typeof(MouseOrbitNoXRot)) as MouseOrbitNoXRot).GetOff();
 }
 }
 
@@ -39,26 +39,26 @@ this.currentOff = this.returnOff = ((( ( (this.GetComponent(typeof(MouseOrbitNoX
  public virtual void  ZoomButtonPressed ()
 {
 zoomIn = !( zoomIn );
-if ( (UnityEngine.Object) (( (this.GetComponent(typeof(MouseOrbit)) ) as MouseOrbit)) )
+if ( this.GetComponent(typeof(MouseOrbit)) as MouseOrbit )
 {
 if ( zoomIn )
 {
-( (this.GetComponent(typeof(MouseOrbit)) ) as MouseOrbit).SetMobileSpeed(20, 20);
+(this.GetComponent(typeof(MouseOrbit)) as MouseOrbit).SetMobileSpeed(20, 20);
 }
 else
 {
-( (this.GetComponent(typeof(MouseOrbit)) ) as MouseOrbit).SetMobileSpeed(40, 40);
+(this.GetComponent(typeof(MouseOrbit)) as MouseOrbit).SetMobileSpeed(40, 40);
 }
 }
 else
 {
 if ( zoomIn )
 {
-( (this.GetComponent(typeof(MouseOrbitNoXRot)) ) as MouseOrbitNoXRot).SetMobileSpeed(20, 20);
+(this.GetComponent(typeof(MouseOrbitNoXRot)) as MouseOrbitNoXRot).SetMobileSpeed(20, 20);
 }
 else
 {
-( (this.GetComponent(typeof(MouseOrbitNoXRot)) ) as MouseOrbitNoXRot).SetMobileSpeed(40, 40);
+(this.GetComponent(typeof(MouseOrbitNoXRot)) as MouseOrbitNoXRot).SetMobileSpeed(40, 40);
 }
 }
 }
@@ -82,13 +82,13 @@ this.camera.fieldOfView = Mathf.Lerp(this.camera.fieldOfView, normal, Time.delta
 currentDist = Mathf.Lerp(currentDist, returnDist, Time.deltaTime * smooth);
 currentOff = Mathf.Lerp(currentOff, returnOff, Time.deltaTime * smooth);
 }
-if ( (UnityEngine.Object) (( (this.GetComponent(typeof(MouseOrbit)) ) as MouseOrbit)) )
+if ( this.GetComponent(typeof(MouseOrbit)) as MouseOrbit )
 {
-( (this.GetComponent(typeof(MouseOrbit)) ) as MouseOrbit).SetDistOff(currentDist, currentOff);
+(this.GetComponent(typeof(MouseOrbit)) as MouseOrbit).SetDistOff(currentDist, currentOff);
 }
 else
 {
-( (this.GetComponent(typeof(MouseOrbitNoXRot)) ) as MouseOrbitNoXRot).SetDistOff(currentDist, currentOff);
+(this.GetComponent(typeof(MouseOrbitNoXRot)) as MouseOrbitNoXRot).SetDistOff(currentDist, currentOff);
 }
 }
 }
