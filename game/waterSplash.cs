@@ -14,7 +14,7 @@ public class waterSplash : MonoBehaviour
 // Matches by name, so only unrenamed instantiated copies of that prefab are logged.
 if ( other.gameObject.name == "CannonBall_standalone(Clone)" )
 {
-Debug.Log(("ball hit " + other.gameObject));
+Debug.Log("ball hit " + other.gameObject);
 }
 }
 
