@@ -23,7 +23,7 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 
 	private UnityEngine.Vector3 distFromPlayer = UnityEngine.Vector3.zero;
 
-	private UnityEngine.Vector3 velocity = default(UnityEngine.Vector3);
+	private UnityEngine.Vector3 velocity;
 
 	public float reloadTime = 0.5f;
 
@@ -38,8 +38,8 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 	private float waitTime = 1f;
 
 	/// <summary>
-	/// Holds one of the int state codes below and is compared through the Boo runtime equality
-	/// helper, so new states must stay ints.
+	/// Holds one of the int state codes below and is compared with object.Equals, so new states
+	/// must stay ints.
 	/// </summary>
 	private object seekState;
 
@@ -78,15 +78,15 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 
 	public virtual void Awake()
 	{
-		waypoint[0] = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform;
+		waypoint[0] = transform;
 		// Set in Awake so Update never sees a null state, even on the first frame.
 		seekState = NEXTWAYPOINT;
-		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation["walk-armed"].speed = 4f;
+		animation["walk-armed"].speed = 4f;
 	}
 
 	public virtual void Start()
 	{
-		player = ((SpawnPoint)((UnityEngine.GameObject)UnityEngine.GameObject.Find("SpawnPoint")).GetComponent(typeof(SpawnPoint))).GetPlayerObject();
+		player = ((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).GetPlayerObject();
 		// Only X and Z are taken; Y is set from the rigidbody each frame before LookAt so the
 		// officer never tilts.
 		target.x = waypoint[currentWaypoint].position.x;
@@ -96,10 +96,10 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((bool)player)
+		if (player)
 		{
-			distFromPlayer.x = player.transform.position.x - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.x;
-			distFromPlayer.z = player.transform.position.z - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.z;
+			distFromPlayer.x = player.transform.position.x - transform.position.x;
+			distFromPlayer.z = player.transform.position.z - transform.position.z;
 		}
 		else
 		{
@@ -108,21 +108,21 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 			distFromPlayer.x = 50;
 			distFromPlayer.z = 50;
 			seekState = PLAYERDIED;
-			((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand");
+			animation.CrossFade("stand");
 		}
-		object obj = seekState;
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, NEXTWAYPOINT))
+		object state = seekState;
+		if (object.Equals(state, NEXTWAYPOINT))
 		{
-			if (currentWaypoint < UnityScript.Lang.Extensions.get_length(waypoint))
+			if (currentWaypoint < waypoint.Length)
 			{
-				moveDirection.x = target.x - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.x;
-				moveDirection.z = target.z - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.z;
-				velocity = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity;
+				moveDirection.x = target.x - transform.position.x;
+				moveDirection.z = target.z - transform.position.z;
+				velocity = rigidbody.velocity;
 				// Within 1 unit on the XZ plane counts as arrival at the waypoint.
 				if (!(moveDirection.magnitude >= 1))
 				{
 					currentWaypoint++;
-					if (currentWaypoint < UnityScript.Lang.Extensions.get_length(waypoint))
+					if (currentWaypoint < waypoint.Length)
 					{
 						// Each later waypoint is jittered by up to 5 units per axis, so officers
 						// sharing a route spread out.
@@ -135,12 +135,12 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 					else if (isFlagMan)
 					{
 						seekState = ENDWAYPOINTREACHED;
-						((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand");
+						animation.CrossFade("stand");
 					}
 					else
 					{
 						seekState = FIRING;
-						((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand-fire");
+						animation.CrossFade("stand-fire");
 					}
 				}
 				else if (!(distFromPlayer.magnitude >= 15))
@@ -148,23 +148,23 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 					if (isFlagMan)
 					{
 						seekState = ENDWAYPOINTREACHED;
-						((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand");
+						animation.CrossFade("stand");
 					}
 					else
 					{
 						seekState = FIRING;
-						((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand-fire");
+						animation.CrossFade("stand-fire");
 					}
 				}
 				else
 				{
 					velocity = moveDirection.normalized * speed;
-					((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("walk-armed");
+					animation.CrossFade("walk-armed");
 				}
 			}
 			else
 			{
-				UnityEngine.Debug.Log((object)"end waypoint reached");
+				UnityEngine.Debug.Log("end waypoint reached");
 				if (loop)
 				{
 					// Looping resets to 0 without updating target, so the next frame still heads
@@ -177,42 +177,42 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 					if (isFlagMan)
 					{
 						seekState = ENDWAYPOINTREACHED;
-						((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand");
+						animation.CrossFade("stand");
 					}
 					else
 					{
 						seekState = FIRING;
-						((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand-fire");
+						animation.CrossFade("stand-fire");
 					}
 				}
 			}
 		}
 		else
 		{
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, FIRING))
+			if (object.Equals(state, FIRING))
 			{
 				velocity = UnityEngine.Vector3.zero;
 				// The player is dereferenced here with no check; this state is only reached while
 				// the player existed.
 				target.x = player.transform.position.x;
 				target.z = player.transform.position.z;
-				velocity = (player.transform.position - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position).normalized * speed;
+				velocity = (player.transform.position - transform.position).normalized * speed;
 				if (((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer())
 				{
 					// All four must hold. doOnce skips the first eligible frame, and waitTime (1
 					// s, drained below) must run out before the first shot.
 					if (!(UnityEngine.Time.time <= reloadTime + lastShot) && ammoCount > 0 && !doOnce && !(waitTime >= 0))
 					{
-						((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).SendMessage("Fire");
-						((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand-fire");
-						if ((bool)musketFire)
+						SendMessage("Fire");
+						animation.CrossFade("stand-fire");
+						if (musketFire)
 						{
-							((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).audio.PlayOneShot(gunFire);
+							audio.PlayOneShot(gunFire);
 							UnityEngine.Random.seed = (int)UnityEngine.Time.time;
-							((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).audio.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
-							UnityEngine.GameObject clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)musketFire, musketPos.position, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation);
+							audio.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
+							UnityEngine.GameObject clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
 							// The muzzle effect clone is removed after 5 seconds.
-							UnityEngine.Object.Destroy((UnityEngine.Object)clone, 5f);
+							UnityEngine.Object.Destroy(clone, 5f);
 						}
 						lastShot = UnityEngine.Time.time;
 						ammoCount--;
@@ -222,7 +222,7 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 						doOnce = false;
 						if (ammoCount <= 0)
 						{
-							((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand");
+							animation.CrossFade("stand");
 						}
 					}
 				}
@@ -232,25 +232,25 @@ public class SeekerLoopingOfficer : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, ENDWAYPOINTREACHED))
+				if (object.Equals(state, ENDWAYPOINTREACHED))
 				{
 					if (isFlagMan)
 					{
-						((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).animation.CrossFade("stand");
+						animation.CrossFade("stand");
 					}
 				}
 			}
 		}
 		// Once in ENDWAYPOINTREACHED the officer is no longer snapped to the ground or turned.
-		if ((bool)player && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(seekState, ENDWAYPOINTREACHED))
+		if (player && !object.Equals(seekState, ENDWAYPOINTREACHED))
 		{
-			float height = terrain.SampleHeight(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position);
-			UnityEngine.Vector3 newPos = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position;
+			float height = terrain.SampleHeight(transform.position);
+			UnityEngine.Vector3 newPos = transform.position;
 			newPos.y = height;
-			((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position = newPos;
-			((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity = velocity;
-			target.y = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.position.y;
-			((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.LookAt(target);
+			transform.position = newPos;
+			rigidbody.velocity = velocity;
+			target.y = rigidbody.position.y;
+			transform.LookAt(target);
 		}
 	}
 
