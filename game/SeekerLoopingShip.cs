@@ -19,7 +19,7 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 
 	private UnityEngine.Vector3 distFromPlayer = UnityEngine.Vector3.zero;
 
-	private UnityEngine.Vector3 velocity = default(UnityEngine.Vector3);
+	private UnityEngine.Vector3 velocity;
 
 	public int numberOfBoats = 3;
 
@@ -92,30 +92,30 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 		target.z = waypoint[currentWaypoint].position.z;
 		// Faces the first waypoint at its own height so the first Slerp starts from a level
 		// heading.
-		target.y = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.position.y;
-		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.LookAt(target);
+		target.y = rigidbody.position.y;
+		transform.LookAt(target);
 	}
 
 	public virtual void Update()
 	{
-		if ((bool)player)
+		if (player)
 		{
-			distFromPlayer.x = player.transform.position.x - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.x;
-			distFromPlayer.z = player.transform.position.z - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.z;
+			distFromPlayer.x = player.transform.position.x - transform.position.x;
+			distFromPlayer.z = player.transform.position.z - transform.position.z;
 		}
 		else
 		{
 			distFromPlayer.x = 50;
 			distFromPlayer.z = 50;
 		}
-		object obj = seekState;
-		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, NEXTWAYPOINT))
+		object state = seekState;
+		if (!object.Equals(state, NEXTWAYPOINT))
 		{
 			// FIRING stops the ship and fires on the player; the other listed states have no
 			// handler.
-			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, FIRING) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, RUNNING) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, PLAYERDIED) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, OUTOFBULLETS) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, RUNAWAY) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, RUNATPLAYER))
+			if (!object.Equals(state, FIRING) && !object.Equals(state, RUNNING) && !object.Equals(state, PLAYERDIED) && !object.Equals(state, OUTOFBULLETS) && !object.Equals(state, RUNAWAY) && !object.Equals(state, RUNATPLAYER))
 			{
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, ENDWAYPOINTREACHED))
+				if (object.Equals(state, ENDWAYPOINTREACHED))
 				{
 					// elapsedTime is seconds since the last launch and is subtracted every frame,
 					// so the drain speeds up over time: after t seconds about frameRate*t²/2 has
@@ -136,7 +136,7 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 						// doOnce skips the first eligible frame after anchoring.
 						if (!(UnityEngine.Time.time <= reloadTime + lastShot) && ammoCount > 0 && !doOnce)
 						{
-							((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).SendMessage("Fire", player.transform);
+							SendMessage("Fire", player.transform);
 							lastShot = UnityEngine.Time.time;
 							ammoCount--;
 						}
@@ -155,26 +155,26 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 						// so the first leave point is reached twice. Every named object must exist
 						// or Find returns null and this throws.
 						waypoint = new UnityEngine.Transform[6];
-						waypoint[0] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint1")).transform;
+						waypoint[0] = UnityEngine.GameObject.Find("shipleavewaypoint1").transform;
 						waypoint[1] = waypoint[0];
-						waypoint[2] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint11")).transform;
-						waypoint[3] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint12")).transform;
-						waypoint[4] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint13")).transform;
-						waypoint[5] = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("shipleavewaypoint14")).transform;
+						waypoint[2] = UnityEngine.GameObject.Find("shipleavewaypoint11").transform;
+						waypoint[3] = UnityEngine.GameObject.Find("shipleavewaypoint12").transform;
+						waypoint[4] = UnityEngine.GameObject.Find("shipleavewaypoint13").transform;
+						waypoint[5] = UnityEngine.GameObject.Find("shipleavewaypoint14").transform;
 						currentWaypoint = 0;
 					}
 				}
 				else
 				{
-					if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, MOVEOFF))
+					if (object.Equals(state, MOVEOFF))
 					{
-						if (currentWaypoint < UnityScript.Lang.Extensions.get_length(waypoint))
+						if (currentWaypoint < waypoint.Length)
 						{
 							target.x = waypoint[currentWaypoint].position.x;
 							target.z = waypoint[currentWaypoint].position.z;
-							moveDirection.x = target.x - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.x;
-							moveDirection.z = target.z - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.z;
-							velocity = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity;
+							moveDirection.x = target.x - transform.position.x;
+							moveDirection.z = target.z - transform.position.z;
+							velocity = rigidbody.velocity;
 							if (!(moveDirection.magnitude >= 1))
 							{
 								currentWaypoint++;
@@ -199,18 +199,18 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 							velocity = UnityEngine.Vector3.zero;
 							// With loop off the ship destroys itself at the end of the leave route
 							// and adds one point.
-							UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).gameObject);
+							UnityEngine.Object.Destroy(gameObject);
 							((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).JustScore(1);
 						}
 					}
 				}
 			}
-			else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, FIRING))
+			else if (object.Equals(state, FIRING))
 			{
 				velocity = UnityEngine.Vector3.zero;
 				if (((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer() && !(UnityEngine.Time.time <= reloadTime + lastShot) && ammoCount > 0)
 				{
-					((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).SendMessage("Fire", player.transform);
+					SendMessage("Fire", player.transform);
 					lastShot = UnityEngine.Time.time;
 					ammoCount--;
 				}
@@ -219,13 +219,13 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 		else
 		{
 			// Patrol movement; arrival is within 1 unit on the XZ plane.
-			if (currentWaypoint < UnityScript.Lang.Extensions.get_length(waypoint))
+			if (currentWaypoint < waypoint.Length)
 			{
 				target.x = waypoint[currentWaypoint].position.x;
 				target.z = waypoint[currentWaypoint].position.z;
-				moveDirection.x = target.x - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.x;
-				moveDirection.z = target.z - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.z;
-				velocity = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity;
+				moveDirection.x = target.x - transform.position.x;
+				moveDirection.z = target.z - transform.position.z;
+				velocity = rigidbody.velocity;
 				if (!(moveDirection.magnitude >= 1))
 				{
 					currentWaypoint++;
@@ -253,17 +253,17 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 				seekState = ENDWAYPOINTREACHED;
 			}
 		}
-		float height = terrain.SampleHeight(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position);
-		UnityEngine.Vector3 newPos = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position;
+		float height = terrain.SampleHeight(transform.position);
+		UnityEngine.Vector3 newPos = transform.position;
 		newPos.y = height;
-		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position = newPos;
-		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity = velocity;
-		UnityEngine.Vector3 targetDir = target - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position;
+		transform.position = newPos;
+		rigidbody.velocity = velocity;
+		UnityEngine.Vector3 targetDir = target - transform.position;
 		// Flattened so the hull only turns about Y; a zero vector here makes LookRotation return
 		// identity.
 		targetDir.y = 0;
-		UnityEngine.Quaternion newDir = UnityEngine.Quaternion.LookRotation(targetDir);
-		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation = UnityEngine.Quaternion.Slerp(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation, newDir, smooth * UnityEngine.Time.deltaTime);
+		UnityEngine.Quaternion newRotation = UnityEngine.Quaternion.LookRotation(targetDir);
+		transform.rotation = UnityEngine.Quaternion.Slerp(transform.rotation, newRotation, smooth * UnityEngine.Time.deltaTime);
 	}
 
 	/// <summary>
