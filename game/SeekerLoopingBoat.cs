@@ -187,10 +187,10 @@ public class SeekerLoopingBoat : MonoBehaviour
 			break;
 		}
 		// Height is pinned to the terrain every frame, whatever the physics did.
-		float calc_height = terrain.SampleHeight(transform.position);
-		var temp_position = transform.position;
-		temp_position.y = calc_height;
-		transform.position = temp_position;
+		float height = terrain.SampleHeight(transform.position);
+		var newPos = transform.position;
+		newPos.y = height;
+		transform.position = newPos;
 		rigidbody.velocity = velocity;
 		// Matching the target height to the body keeps LookAt turning only around the vertical.
 		target.y = rigidbody.position.y;

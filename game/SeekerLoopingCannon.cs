@@ -156,10 +156,10 @@ public class SeekerLoopingCannon : MonoBehaviour
 			// cannon keeps its last velocity.
 			if(player)
 			{
-		    float calc_height = terrain.SampleHeight(transform.position);
-			var temp_position = transform.position;
-			temp_position.y = calc_height;
-			transform.position = temp_position;
+		    float height = terrain.SampleHeight(transform.position);
+			var newPos = transform.position;
+			newPos.y = height;
+			transform.position = newPos;
 			rigidbody.velocity = velocity;
 			target.y = rigidbody.position.y;
 			transform.LookAt(target);
