@@ -23,7 +23,7 @@ public class SeekerLoopingCav : MonoBehaviour
 	private Transform[] waypoint = new Transform[2];
 	private Transform[] runAwayPoints;
 	
-	private int currentOfficeWaypoint = 0;
+	private int currentOfficerWaypoint = 0;
 	
 	private float speed = 6.0f;
 	public bool loop = true;
@@ -97,18 +97,18 @@ public class SeekerLoopingCav : MonoBehaviour
 				// so RUNATPLAYER ends in ENDWAYPOINTREACHED.
 				loop = false;
 				
-				float randomnum = Random.Range(0.0f, 2.0f);
-				randomnum = Mathf.Round(randomnum);
+				float roll = Random.Range(0.0f, 2.0f);
+				roll = Mathf.Round(roll);
 				
 				seekState = RUNATPLAYER;
-				// currentOfficeWaypoint is the last index copied from the officer, so the charge
+				// currentOfficerWaypoint is the last index copied from the officer, so the charge
 				// resumes where the leader was.
-				if(currentOfficeWaypoint < runAwayPoints.Length)
+				if(currentOfficerWaypoint < runAwayPoints.Length)
 				{
 					// Each target is jittered up to 10 units on x and z so riders spread out
 					// instead of stacking on one point.
-					nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + Random.Range(-10.0f, 10.0f);
-					nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + Random.Range(-10.0f, 10.0f);
+					nextTarget.x = runAwayPoints[currentOfficerWaypoint].position.x + Random.Range(-10.0f, 10.0f);
+					nextTarget.z = runAwayPoints[currentOfficerWaypoint].position.z + Random.Range(-10.0f, 10.0f);
 					// Reseeding with whole seconds makes riders that pick targets in the same
 					// second get the same jitter.
 					Random.seed = (int)Time.time;
@@ -119,7 +119,7 @@ public class SeekerLoopingCav : MonoBehaviour
 			// waits for loop to reset it to 0.
 			if(currentWaypoint < waypoint.Length && officer)
 			{
-				currentOfficeWaypoint = (officer.GetComponent(typeof(SeekerLoopingCavLead)) as SeekerLoopingCavLead).GetCurrentWayPoint();
+				currentOfficerWaypoint = (officer.GetComponent(typeof(SeekerLoopingCavLead)) as SeekerLoopingCavLead).GetCurrentWayPoint();
 				target.x = waypoint[currentWaypoint].position.x;
 				target.z = waypoint[currentWaypoint].position.z;
 				moveDirection.x = target.x-transform.position.x;		// move TOWARDS the next waypoint...
@@ -147,7 +147,7 @@ public class SeekerLoopingCav : MonoBehaviour
 		}
 		else if(object.Equals(state, RUNATPLAYER))
 		{
-			if(currentOfficeWaypoint < runAwayPoints.Length)
+			if(currentOfficerWaypoint < runAwayPoints.Length)
 			{//if all the runaway points have not been reached.
 				target.x = nextTarget.x;
 				target.z = nextTarget.z;
@@ -157,11 +157,11 @@ public class SeekerLoopingCav : MonoBehaviour
 
 				if(moveDirection.magnitude < 1)
 				{
-					currentOfficeWaypoint ++;
-					if(currentOfficeWaypoint < runAwayPoints.Length)
+					currentOfficerWaypoint ++;
+					if(currentOfficerWaypoint < runAwayPoints.Length)
 					{
-						nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + Random.Range(-10.0f, 10.0f);
-						nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + Random.Range(-10.0f, 10.0f);
+						nextTarget.x = runAwayPoints[currentOfficerWaypoint].position.x + Random.Range(-10.0f, 10.0f);
+						nextTarget.z = runAwayPoints[currentOfficerWaypoint].position.z + Random.Range(-10.0f, 10.0f);
 						Random.seed = (int)Time.time;
 					}
 				}
@@ -175,7 +175,7 @@ public class SeekerLoopingCav : MonoBehaviour
 			{//if all the runaway points have been reached
 				if(loop)
 				{
-					currentOfficeWaypoint = 0;		// or, just start from the begining
+					currentOfficerWaypoint = 0;		// or, just start from the begining
 				}
 				else
 				{
@@ -212,17 +212,17 @@ public class SeekerLoopingCav : MonoBehaviour
 	/// <summary>
 	/// Caches the officer's route as the path to use if the officer is later destroyed.
 	/// </summary>
-	public virtual void SetOfficer(GameObject off, float ran)
+	public virtual void SetOfficer(GameObject newOfficer, float newRange)
 	{
-		officer = off;
-		range = ran;
+		officer = newOfficer;
+		range = newRange;
 		runAwayPoints = (officer.GetComponent(typeof(SeekerLoopingCavLead)) as SeekerLoopingCavLead).GetWayPoints();
 	}
 
-	public virtual void SetWaypointClone(object points)
+	public virtual void SetWaypointClone(object point)
 	{
 		waypoint[0] = transform;		// this gameObject is the first waypoint
-		waypoint[1] = (Transform)points;
+		waypoint[1] = (Transform)point;
 	}
 
 	public virtual void Main() {}

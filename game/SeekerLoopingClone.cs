@@ -23,7 +23,7 @@ public class SeekerLoopingClone : MonoBehaviour
 	private Transform[] waypoint = new Transform[2];
 	private Transform[] runAwayPoints;
 	
-	private int currentOfficeWaypoint = 0;
+	private int currentOfficerWaypoint = 0;
 	
 	public float reloadTime = 0.5f;
 	public int ammoCount = 20;
@@ -109,24 +109,24 @@ public class SeekerLoopingClone : MonoBehaviour
 			// leaderless soldiers flees.
 			if(officer == null)
 			{
-				float spd = Random.Range(0.0f, 2.0f);
-				spd = Mathf.Round(spd);
+				float roll = Random.Range(0.0f, 2.0f);
+				roll = Mathf.Round(roll);
 				
-				if(spd == 0)
+				if(roll == 0)
 				{
 					seekState = RUNAWAY;
 					// Stepping back one index makes RUNAWAY retrace the officer's route toward its
 					// start.
-					if(currentOfficeWaypoint > 0) currentOfficeWaypoint --;
+					if(currentOfficerWaypoint > 0) currentOfficerWaypoint --;
 					(GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint)) as SpawnPoint).UpKillAmount();
 				}
 				else
 				{
 					seekState = RUNATPLAYER;
-					if(currentOfficeWaypoint < runAwayPoints.Length)
+					if(currentOfficerWaypoint < runAwayPoints.Length)
 					{
-						nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + Random.Range(-10.0f, 10.0f);
-						nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + Random.Range(-10.0f, 10.0f);
+						nextTarget.x = runAwayPoints[currentOfficerWaypoint].position.x + Random.Range(-10.0f, 10.0f);
+						nextTarget.z = runAwayPoints[currentOfficerWaypoint].position.z + Random.Range(-10.0f, 10.0f);
 						Random.seed = (int)Time.time;
 					}
 					else
@@ -142,7 +142,7 @@ public class SeekerLoopingClone : MonoBehaviour
 			
 			if(currentWaypoint < waypoint.Length && officer)
 			{
-				currentOfficeWaypoint = (officer.GetComponent(typeof(SeekerLoopingOfficer)) as SeekerLoopingOfficer).GetCurrentWayPoint();
+				currentOfficerWaypoint = (officer.GetComponent(typeof(SeekerLoopingOfficer)) as SeekerLoopingOfficer).GetCurrentWayPoint();
 				target.x = waypoint[currentWaypoint].position.x;
 				target.z = waypoint[currentWaypoint].position.z;
 				moveDirection.x = target.x-transform.position.x;		// move TOWARDS the next waypoint...
@@ -202,9 +202,9 @@ public class SeekerLoopingClone : MonoBehaviour
 						animation.CrossFade("stand-fire");
 						if(musketFire)
 						{
-							GameObject tmpEffect = (GameObject)Instantiate(musketFire, musketPos.position, transform.rotation);//flash while firing a musket
+							GameObject muzzleFlash = (GameObject)Instantiate(musketFire, musketPos.position, transform.rotation);//flash while firing a musket
 							// The muzzle flash is removed after 5 seconds.
-							Destroy(tmpEffect, 5);
+							Destroy(muzzleFlash, 5);
 						}
 						lastShot = Time.time;
 						ammoCount--;
@@ -225,38 +225,38 @@ public class SeekerLoopingClone : MonoBehaviour
 		}
 		else if(object.Equals(state, OUTOFBULLETS))
 		{
-			// Post-decrement: currentWaypoint gets the old index and currentOfficeWaypoint drops
+			// Post-decrement: currentWaypoint gets the old index and currentOfficerWaypoint drops
 			// by one.
-			currentWaypoint = currentOfficeWaypoint --;
+			currentWaypoint = currentOfficerWaypoint --;
 			seekState = RUNAWAY;
 		}
 		else if(object.Equals(state, RUNAWAY))
 		{
-			// currentOfficeWaypoint must stay in range here; the soldier is destroyed once it
+			// currentOfficerWaypoint must stay in range here; the soldier is destroyed once it
 			// reaches 0.
-			target.x = runAwayPoints[currentOfficeWaypoint].position.x;
-			target.z = runAwayPoints[currentOfficeWaypoint].position.z;
+			target.x = runAwayPoints[currentOfficerWaypoint].position.x;
+			target.z = runAwayPoints[currentOfficerWaypoint].position.z;
 			moveDirection.x = target.x-transform.position.x;		// move TOWARDS the next waypoint...
 			moveDirection.z = target.z-transform.position.z;
 			velocity = rigidbody.velocity;
 
 			if(moveDirection.magnitude < 1)
 			{
-				currentOfficeWaypoint --;	// back to the nextWaypoint look up loop		
+				currentOfficerWaypoint --;	// back to the nextWaypoint look up loop		
 			}
 			else
 			{
 				// otherwise move towards it:
 				velocity = moveDirection.normalized * speed; 	
 			}					
-			if(currentOfficeWaypoint <= 0)
+			if(currentOfficerWaypoint <= 0)
 			{
 				Destroy(gameObject);
 			}
 		}
 		else if(object.Equals(state, RUNATPLAYER))
 		{
-			if(currentOfficeWaypoint < runAwayPoints.Length)
+			if(currentOfficerWaypoint < runAwayPoints.Length)
 			{//if all the runaway points have not been reached.
 				target.x = nextTarget.x;
 				target.z = nextTarget.z;
@@ -266,11 +266,11 @@ public class SeekerLoopingClone : MonoBehaviour
 
 				if(moveDirection.magnitude < 1)
 				{
-					currentOfficeWaypoint ++;
-					if(currentOfficeWaypoint < runAwayPoints.Length)
+					currentOfficerWaypoint ++;
+					if(currentOfficerWaypoint < runAwayPoints.Length)
 					{
-						nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + Random.Range(-10.0f, 10.0f);
-						nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + Random.Range(-10.0f, 10.0f);
+						nextTarget.x = runAwayPoints[currentOfficerWaypoint].position.x + Random.Range(-10.0f, 10.0f);
+						nextTarget.z = runAwayPoints[currentOfficerWaypoint].position.z + Random.Range(-10.0f, 10.0f);
 						Random.seed = (int)Time.time;
 					}
 					else
@@ -299,7 +299,7 @@ public class SeekerLoopingClone : MonoBehaviour
 			{//if all the runaway points have been reached
 				if(loop)
 				{
-					currentOfficeWaypoint = 0;		// or, just start from the begining
+					currentOfficerWaypoint = 0;		// or, just start from the begining
 				}
 				else
 				{
@@ -324,17 +324,17 @@ public class SeekerLoopingClone : MonoBehaviour
 		
 	}//end of function update.
 
-	public virtual void SetOfficer(GameObject off, float ran)
+	public virtual void SetOfficer(GameObject newOfficer, float newRange)
 	{
-		officer = off;
-		range = ran;
+		officer = newOfficer;
+		range = newRange;
 		runAwayPoints = (officer.GetComponent(typeof(SeekerLoopingOfficer)) as SeekerLoopingOfficer).GetWayPoints();
 	}
 
-	public virtual void SetWaypointClone(object points)
+	public virtual void SetWaypointClone(object point)
 	{
 		waypoint[0] = transform;		// this gameObject is the first waypoint
-		waypoint[1] = (Transform)points;
+		waypoint[1] = (Transform)point;
 	}
 
 	public virtual void Main() {}
