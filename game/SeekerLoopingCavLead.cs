@@ -70,9 +70,9 @@ public class SeekerLoopingCavLead : MonoBehaviour
 	
 	public virtual void PlayLoop()
 	{
-		AudioSource bgm1 = audio;
-		bgm1.loop = true;
-		bgm1.Play();
+		AudioSource source = audio;
+		source.loop = true;
+		source.Play();
 	}
 	
 	public virtual void Update()
