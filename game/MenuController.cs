@@ -664,17 +664,13 @@ public class MenuController : MonoBehaviour {
 				this.state = "waiting_for_message";
 				break;
 			case "tapjoymenutouched":
-				int ttpos;
-				ttpos = this.tapjoyPos;
-				this.menuPosition.transform.position = new Vector3(ttpos,
+				this.menuPosition.transform.position = new Vector3(this.tapjoyPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
 			break;
 			case "tapbacktouched":
-				int iapbtpos;
-				iapbtpos = this.iapScreenPos;
-				this.menuPosition.transform.position = new Vector3(iapbtpos,
+				this.menuPosition.transform.position = new Vector3(this.iapScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -725,9 +721,7 @@ public class MenuController : MonoBehaviour {
 							this.customAttributes.Clear();
 							break;
 			case "viewcontrolstouched":
-				int zac;
-				zac = this.controlScreenPos1;
-				this.menuPosition.transform.position = new Vector3(zac,
+				this.menuPosition.transform.position = new Vector3(this.controlScreenPos1,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -737,9 +731,7 @@ public class MenuController : MonoBehaviour {
 				this.customAttributes.Clear();
 			break;
 			case "viewcontrolsstandtouched":
-				int zai;
-				zai = this.controlScreenStandPos1;
-				this.menuPosition.transform.position = new Vector3(zai,
+				this.menuPosition.transform.position = new Vector3(this.controlScreenStandPos1,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -752,9 +744,7 @@ public class MenuController : MonoBehaviour {
 				Application.Quit();
 			break;
 			case "levelonetouched":
-				int zal;
-				zal = this.mineprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(zal,
+				this.menuPosition.transform.position = new Vector3(this.mineprevScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -764,9 +754,7 @@ public class MenuController : MonoBehaviour {
 				this.customAttributes.Clear();
 			break;
 			case "leveltwotouched":
-				int zap;
-				zap = this.crossprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(zap,
+				this.menuPosition.transform.position = new Vector3(this.crossprevScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -776,9 +764,7 @@ public class MenuController : MonoBehaviour {
 				this.customAttributes.Clear();
 			break;
 			case "levelthreetouched":
-				int zan;
-				zan = this.harbprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(zan,
+				this.menuPosition.transform.position = new Vector3(this.harbprevScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -788,9 +774,7 @@ public class MenuController : MonoBehaviour {
 				this.customAttributes.Clear();
 			break;
 			case "levelfourtouched":
-				int zaq;
-				zaq = this.bridgeprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(zaq,
+				this.menuPosition.transform.position = new Vector3(this.bridgeprevScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -800,9 +784,7 @@ public class MenuController : MonoBehaviour {
 				this.customAttributes.Clear();
 			break;
 			case "levelfivetouched":
-				int zar;
-				zar = this.sharkScreenPos;
-				this.menuPosition.transform.position = new Vector3(zar,
+				this.menuPosition.transform.position = new Vector3(this.sharkScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -812,9 +794,7 @@ public class MenuController : MonoBehaviour {
 				this.customAttributes.Clear();
 			break;
 			case "viewscorestouched":
-				int zas;
-				zas = this.scoreboardScreenPos;
-				this.menuPosition.transform.position = new Vector3(zas,
+				this.menuPosition.transform.position = new Vector3(this.scoreboardScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -824,17 +804,13 @@ public class MenuController : MonoBehaviour {
 				this.customAttributes.Clear();
 			break;
 			case "levelselectbacktouched":
-				int zat;
-				zat = this.chooseScreenPos;
-				this.menuPosition.transform.position = new Vector3(zat,
+				this.menuPosition.transform.position = new Vector3(this.chooseScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
 			break;
 			case "cannonupgradestouched":
-				int zau;
-				zau = this.upgradeScreenPos;
-				this.menuPosition.transform.position = new Vector3(zau,
+				this.menuPosition.transform.position = new Vector3(this.upgradeScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -863,9 +839,7 @@ public class MenuController : MonoBehaviour {
 							this.state = "waiting_for_message";
 							break;
 			case "lockedlevelstouched":
-				int zav;
-				zav = this.iapScreenPos;
-				this.menuPosition.transform.position = new Vector3(zav,
+				this.menuPosition.transform.position = new Vector3(this.iapScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -941,9 +915,7 @@ public class MenuController : MonoBehaviour {
 			// Always returns to the full level select; the other preview back cases check
 			// "extralevels" first.
 			case "bridgeprevbacktouched":
-				int zba;
-				zba = this.levelselectScreenPos;
-				this.menuPosition.transform.position = new Vector3(zba,
+				this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -1012,57 +984,43 @@ public class MenuController : MonoBehaviour {
 			break;
 			// Like the bridge case, this always returns to the full level select.
 			case "sharkprevbacktouched":
-				int zbf;
-				zbf = this.levelselectScreenPos;
-				this.menuPosition.transform.position = new Vector3(zbf,
+				this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
 			break;
 			case "nextcontroltouched":
-				int zbg;
-				zbg = this.controlScreenPos2;
-				this.menuPosition.transform.position = new Vector3(zbg,
+				this.menuPosition.transform.position = new Vector3(this.controlScreenPos2,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
 			break;
 			case "backcontroltouched":
-				int zbh;
-				zbh = this.chooseScreenPos;
-				this.menuPosition.transform.position = new Vector3(zbh,
+				this.menuPosition.transform.position = new Vector3(this.chooseScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
 			break;
 			case "nextcontroltoucheds1":
-				int zbi;
-				zbi = this.controlScreenStandPos2;
-				this.menuPosition.transform.position = new Vector3(zbi,
+				this.menuPosition.transform.position = new Vector3(this.controlScreenStandPos2,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
 			break;
 			case "nextcontroltoucheds2":
-				int zbj;
-				zbj = this.controlScreenStandPos3;
-				this.menuPosition.transform.position = new Vector3(zbj,
+				this.menuPosition.transform.position = new Vector3(this.controlScreenStandPos3,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
 			break;
 			case "nextcontroltoucheds3":
-				int zbk;
-				zbk = this.controlScreenStandPos4;
-				this.menuPosition.transform.position = new Vector3(zbk,
+				this.menuPosition.transform.position = new Vector3(this.controlScreenStandPos4,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
 			break;
 			case "backcontroltoucheds":
-				int zbl;
-				zbl = this.chooseScreenPos;
-				this.menuPosition.transform.position = new Vector3(zbl,
+				this.menuPosition.transform.position = new Vector3(this.chooseScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -1073,9 +1031,7 @@ public class MenuController : MonoBehaviour {
 				this.state = "waiting_for_message";
 			break;
 			case "upgradenowtouched":
-				int zbm;
-				zbm = this.upgradeScreenPos;
-				this.menuPosition.transform.position = new Vector3(zbm,
+				this.menuPosition.transform.position = new Vector3(this.upgradeScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.nagScreen.SetActiveRecursively(false);
@@ -1087,18 +1043,14 @@ public class MenuController : MonoBehaviour {
 				this.state = "waiting_for_message";
 			break;
 			case "buyammotouched":
-				int zbn;
-				zbn = this.upgradeScreenPos;
-				this.menuPosition.transform.position = new Vector3(zbn,
+				this.menuPosition.transform.position = new Vector3(this.upgradeScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.ammoScreen.SetActiveRecursively(false);
 				this.state = "waiting_for_message";
 			break;
 			case "shoptouched":
-				int zbo;
-				zbo = this.iapScreenPos;
-				this.menuPosition.transform.position = new Vector3(zbo,
+				this.menuPosition.transform.position = new Vector3(this.iapScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -1519,9 +1471,7 @@ public class MenuController : MonoBehaviour {
 							this.state = "waiting_for_message";
 							break;
 			case "iapbacktouched":
-				int topos;
-				topos = this.upgradeScreenPos;
-				this.menuPosition.transform.position = new Vector3(topos,
+				this.menuPosition.transform.position = new Vector3(this.upgradeScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -1614,17 +1564,13 @@ public class MenuController : MonoBehaviour {
 				this.state = "waiting_for_message";
 			break;
 			case "buycoinstouched":
-				int cpos;
-				cpos = this.coinScreenPos;
-				this.menuPosition.transform.position = new Vector3(cpos,
+				this.menuPosition.transform.position = new Vector3(this.coinScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
 			break;
 			case "coinbacktouched":
-				int icpos;
-				icpos = this.iapScreenPos;
-				this.menuPosition.transform.position = new Vector3(icpos,
+				this.menuPosition.transform.position = new Vector3(this.iapScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				this.state = "waiting_for_message";
@@ -1688,9 +1634,7 @@ public class MenuController : MonoBehaviour {
 				this.state = "waiting_for_message";
 			break;
 			case "endgamebacktouched":
-				int egpos;
-				egpos = this.chooseScreenPos;
-				this.menuPosition.transform.position = new Vector3(egpos,
+				this.menuPosition.transform.position = new Vector3(this.chooseScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 				// This event uses the key "Back" rather than the "Screen" key used by the other
