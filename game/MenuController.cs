@@ -152,34 +152,34 @@ public class MenuController : MonoBehaviour {
 		// The store prefab comes with its manager and listener. Only the store component is kept
 		// in a field; the other two are created and left in the scene.
 		if(!amazon){
-			GameObject Droid;
-			Droid = (GameObject)Instantiate(this.storeDroid, this.transform.position, this.transform.rotation);
+			GameObject droidStoreCopy;
+			droidStoreCopy = (GameObject)Instantiate(this.storeDroid, this.transform.position, this.transform.rotation);
 			Instantiate(this.iabManager, this.transform.position, this.transform.rotation);
 			Instantiate(this.iabListener, this.transform.position, this.transform.rotation);
-			this.storeComponentDroid = Droid.GetComponent(typeof(PlayStore)) as PlayStore;
+			this.storeComponentDroid = droidStoreCopy.GetComponent(typeof(PlayStore)) as PlayStore;
 		} else {
-			GameObject Ama;
-			Ama = (GameObject)Instantiate(this.storeAmazon, this.transform.position, this.transform.rotation);
+			GameObject amazonStoreCopy;
+			amazonStoreCopy = (GameObject)Instantiate(this.storeAmazon, this.transform.position, this.transform.rotation);
 			Instantiate(this.amaManager, this.transform.position, this.transform.rotation);
 			Instantiate(this.amaListener, this.transform.position, this.transform.rotation);
-			this.storeComponentAmazon = Ama.GetComponent(typeof(AmazonStore)) as AmazonStore;
+			this.storeComponentAmazon = amazonStoreCopy.GetComponent(typeof(AmazonStore)) as AmazonStore;
 		}
-		int tk;
-		tk = PlayerPrefs.GetInt("cannonCoins");
+		int savedCoins;
+		savedCoins = PlayerPrefs.GetInt("cannonCoins");
 		// PlayerPrefs.GetInt returns 0 for a missing key, so 0 means either no coins or no save
 		// yet. In that case the key is written as 0 so that it exists. Update refreshes the coin
 		// label every frame either way.
-		if(tk != 0){
-			Global.player_cannon_coins = tk;
+		if(savedCoins != 0){
+			Global.player_cannon_coins = savedCoins;
 			this.coinText.text = Global.player_cannon_coins.ToString();
 		} else {
 			PlayerPrefs.SetInt("cannonCoins",0);
 		}
 		// ShowTip places the tip at y 4; here, and when the tip times out, it is placed at y 6.
-		float tipUpPos;
-		tipUpPos = 6;
+		float tipDownPos;
+		tipDownPos = 6;
 		this.tipMsg.transform.position = new Vector3(this.tipMsg.transform.position.x,
-							tipUpPos,
+							tipDownPos,
 							this.tipMsg.transform.position.z);
 	}
 	/// <summary>
@@ -458,73 +458,73 @@ public class MenuController : MonoBehaviour {
 		startScreen = this.menuStore.GetScreen();
 		switch(startScreen){
 			case 1:
-				int zed;
-				zed = this.chooseScreenPos;
-				this.menuPosition.transform.position = new Vector3(zed,
+				int chooseX;
+				chooseX = this.chooseScreenPos;
+				this.menuPosition.transform.position = new Vector3(chooseX,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 2:
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int zee;
-					zee = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(zee,
+					int levelSelectX;
+					levelSelectX = this.levelselectScreenPos;
+					this.menuPosition.transform.position = new Vector3(levelSelectX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int zef;
-					zef = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(zef,
+					int freeLevelX;
+					freeLevelX = this.freeLevelScreenPos;
+					this.menuPosition.transform.position = new Vector3(freeLevelX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
 			break;
 			case 3:
-				int zat;
-				zat = this.mineprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(zat,
+				int minePrevX;
+				minePrevX = this.mineprevScreenPos;
+				this.menuPosition.transform.position = new Vector3(minePrevX,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 4:
-				int zau;
-				zau = this.bridgeprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(zau,
+				int bridgePrevX;
+				bridgePrevX = this.bridgeprevScreenPos;
+				this.menuPosition.transform.position = new Vector3(bridgePrevX,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 5:
-				int zav;
-				zav = this.crossprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(zav,
+				int crossPrevX;
+				crossPrevX = this.crossprevScreenPos;
+				this.menuPosition.transform.position = new Vector3(crossPrevX,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 6:
-				int zaw;
-				zaw = this.harbprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(zaw,
+				int harbPrevX;
+				harbPrevX = this.harbprevScreenPos;
+				this.menuPosition.transform.position = new Vector3(harbPrevX,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 7:
-				int zax;
-				zax = this.sharkScreenPos;
-				this.menuPosition.transform.position = new Vector3(zax,
+				int sharkX;
+				sharkX = this.sharkScreenPos;
+				this.menuPosition.transform.position = new Vector3(sharkX,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 8:
-				int zay;
-				zay = this.endScreenPos;
-				this.menuPosition.transform.position = new Vector3(zay,
+				int endX;
+				endX = this.endScreenPos;
+				this.menuPosition.transform.position = new Vector3(endX,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 9:
-				int zaz;
-				zaz = this.iapScreenPos;
-				this.menuPosition.transform.position = new Vector3(zaz,
+				int iapX;
+				iapX = this.iapScreenPos;
+				this.menuPosition.transform.position = new Vector3(iapX,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
@@ -680,15 +680,15 @@ public class MenuController : MonoBehaviour {
 			case "confedflagtouched":
 				PlayerPrefs.SetString("team","confederate");
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int zad;
-					zad = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(zad,
+					int levelSelectX;
+					levelSelectX = this.levelselectScreenPos;
+					this.menuPosition.transform.position = new Vector3(levelSelectX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int zae;
-					zae = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(zae,
+					int freeLevelX;
+					freeLevelX = this.freeLevelScreenPos;
+					this.menuPosition.transform.position = new Vector3(freeLevelX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -702,15 +702,15 @@ public class MenuController : MonoBehaviour {
 			case "unionflagtouched":
 				PlayerPrefs.SetString("team","union");
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int zaa;
-					zaa = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(zaa,
+					int levelSelectX;
+					levelSelectX = this.levelselectScreenPos;
+					this.menuPosition.transform.position = new Vector3(levelSelectX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int zab;
-					zab = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(zab,
+					int freeLevelX;
+					freeLevelX = this.freeLevelScreenPos;
+					this.menuPosition.transform.position = new Vector3(freeLevelX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -825,13 +825,13 @@ public class MenuController : MonoBehaviour {
 				// a TextMesh.
 				if(PlayerPrefs.GetInt("skirmunlock") == 1){
 					if(PlayerPrefs.GetInt("gamemode") == 0){
-						foreach(GameObject skirm in this.skirmbuttonArray){
-							((TextMesh)skirm.GetComponent(typeof(TextMesh))).text = "on";
+						foreach(GameObject skirmButton in this.skirmbuttonArray){
+							((TextMesh)skirmButton.GetComponent(typeof(TextMesh))).text = "on";
 						}
 						PlayerPrefs.SetInt("gamemode", 1);
 					} else if(PlayerPrefs.GetInt("gamemode") == 1){
-						foreach(GameObject skirm in this.skirmbuttonArray){
-							((TextMesh)skirm.GetComponent(typeof(TextMesh))).text = "off";
+						foreach(GameObject skirmButton in this.skirmbuttonArray){
+							((TextMesh)skirmButton.GetComponent(typeof(TextMesh))).text = "off";
 						}
 						PlayerPrefs.SetInt("gamemode", 0);
 					}
@@ -850,15 +850,15 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "scoreboardbacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int zaw;
-					zaw = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(zaw,
+					int levelSelectX;
+					levelSelectX = this.levelselectScreenPos;
+					this.menuPosition.transform.position = new Vector3(levelSelectX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int zax;
-					zax = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(zax,
+					int freeLevelX;
+					freeLevelX = this.freeLevelScreenPos;
+					this.menuPosition.transform.position = new Vector3(freeLevelX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -888,15 +888,15 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "mineprevbacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int zay;
-					zay = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(zay,
+					int levelSelectX;
+					levelSelectX = this.levelselectScreenPos;
+					this.menuPosition.transform.position = new Vector3(levelSelectX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int zaz;
-					zaz = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(zaz,
+					int freeLevelX;
+					freeLevelX = this.freeLevelScreenPos;
+					this.menuPosition.transform.position = new Vector3(freeLevelX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -932,15 +932,15 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "crossprevbacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int zbb;
-					zbb = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(zbb,
+					int levelSelectX;
+					levelSelectX = this.levelselectScreenPos;
+					this.menuPosition.transform.position = new Vector3(levelSelectX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int zbc;
-					zbc = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(zbc,
+					int freeLevelX;
+					freeLevelX = this.freeLevelScreenPos;
+					this.menuPosition.transform.position = new Vector3(freeLevelX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -958,15 +958,15 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "harbprevbacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int zbd;
-					zbd = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(zbd,
+					int levelSelectX;
+					levelSelectX = this.levelselectScreenPos;
+					this.menuPosition.transform.position = new Vector3(levelSelectX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int zbe;
-					zbe = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(zbe,
+					int freeLevelX;
+					freeLevelX = this.freeLevelScreenPos;
+					this.menuPosition.transform.position = new Vector3(freeLevelX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -1061,15 +1061,15 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "upgradebacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int zbp;
-					zbp = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(zbp,
+					int levelSelectX;
+					levelSelectX = this.levelselectScreenPos;
+					this.menuPosition.transform.position = new Vector3(levelSelectX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int zbq;
-					zbq = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(zbq,
+					int freeLevelX;
+					freeLevelX = this.freeLevelScreenPos;
+					this.menuPosition.transform.position = new Vector3(freeLevelX,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -1651,7 +1651,7 @@ public class MenuController : MonoBehaviour {
 	/// Shows a two-line tip for 300 frames. A tap while a tip is already showing restarts the count
 	/// and replaces both lines.
 	/// </summary>
-	public virtual void ShowTip(string msg1, string msg2){
+	public virtual void ShowTip(string topLine, string bottomLine){
 		this.tipTimeOut = 300;
 		this.isShowingTip = true;
 		this.isTipMsg = true;
@@ -1660,8 +1660,8 @@ public class MenuController : MonoBehaviour {
 		this.tipMsg.transform.position = new Vector3(this.tipMsg.transform.position.x,
 							tipUpPos,
 							this.tipMsg.transform.position.z);
-		this.tipTopLineText.text = msg1;
-		this.tipBotLineText.text = msg2;
+		this.tipTopLineText.text = topLine;
+		this.tipBotLineText.text = bottomLine;
 	}
 	public virtual void OnGUI(){
 	}
