@@ -9,9 +9,9 @@ public class MenuStore : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 	}
 	
-	public void SetScreen(int scr)
+	public void SetScreen(int screenNumber)
 	{
-		screen = scr;
+		screen = screenNumber;
 	}
 	
 	public int GetScreen()
