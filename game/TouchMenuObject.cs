@@ -11,7 +11,7 @@ private MenuController menuCont;
 
  public virtual void  Start ()
 {
-menuCont = (( controller.GetComponent(typeof(MenuController)) ) as MenuController);
+menuCont = controller.GetComponent(typeof(MenuController)) as MenuController;
 }
 
  public virtual void  OnMouseDown ()
