@@ -70,7 +70,7 @@ public class SpawnPoint : MonoBehaviour {
 	public int noOfCavWaypoints = 6;
 	public GameObject unionCavalryLead;
 	public GameObject confedCavalryLead;
-	GameObject cavalary;
+	GameObject cavalry;
 	public GameObject unionCavalry;
 	public GameObject confedCavalry;
 	
@@ -260,7 +260,7 @@ public class SpawnPoint : MonoBehaviour {
 			sharkBoat = unionSharkBoat;
 			sharkBoatGuy = unionSharkBoatGuy;
 			cavalryLead = unionCavalryLead;
-			cavalary = unionCavalry;
+			cavalry = unionCavalry;
 		}
 		else if(PlayerPrefs.GetString("team") == "union"){
 			player = Instantiate(unionPlayer,playerPos.position, playerRot)  as GameObject;
@@ -273,7 +273,7 @@ public class SpawnPoint : MonoBehaviour {
 			enemyCannon = confedEnemyCannon;
 			sharkBoat = confedSharkBoat;
 			sharkBoatGuy = confedSharkBoatGuy;
-			cavalary = confedCavalry;
+			cavalry = confedCavalry;
 			cavalryLead = confedCavalryLead;
 		}
 		else{
@@ -287,7 +287,7 @@ public class SpawnPoint : MonoBehaviour {
 			enemyCannon = confedEnemyCannon;
 			sharkBoat = confedSharkBoat;
 			sharkBoatGuy = confedSharkBoatGuy;
-			cavalary = confedCavalry;
+			cavalry = confedCavalry;
 			cavalryLead = confedCavalryLead;
 			
 			// The fallback is persisted, so later reads of "team" return union.
@@ -1353,9 +1353,9 @@ public class SpawnPoint : MonoBehaviour {
 			case 1:
 				break;
 			case 2:
-				GameObject clone;
-				clone = Instantiate(doubleKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
-				Destroy(clone,3);
+				GameObject doubleKillPopup;
+				doubleKillPopup = Instantiate(doubleKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
+				Destroy(doubleKillPopup,3);
 				score += 200;
 				// With triple gains on, the coin award is three times the normal amount, and a
 				// matching coin popup is spawned at the last impact point. The popup is destroyed
@@ -1384,29 +1384,29 @@ public class SpawnPoint : MonoBehaviour {
 				
 				if(PlayerPrefs.GetInt("fiftydoubles") != 1)
 				{
-					int doubletemp = PlayerPrefs.GetInt("fiftydoublescount");
+					int doubleCount = PlayerPrefs.GetInt("fiftydoublescount");
 					
-					doubletemp++;
+					doubleCount++;
 					
 					// Achievement progress is reported as a percentage: each double is worth 2.
 					// For example, the 10th double reports 20, and the 50th reports 100 and sets
 					// the done flag.
-					if(doubletemp < 50)
-						GameCenterBinding.reportAchievement("fifty_doubles", doubletemp * 2);
-					else if(doubletemp == 50)
+					if(doubleCount < 50)
+						GameCenterBinding.reportAchievement("fifty_doubles", doubleCount * 2);
+					else if(doubleCount == 50)
 					{
 						GameCenterBinding.reportAchievement("fifty_doubles", 100);
 						PlayerPrefs.SetInt("fiftydoubles",1);
 					}
 					// The running count is stored even at 50. Once the done flag is set, this
 					// whole block is skipped, so the count stops growing.
-					PlayerPrefs.SetInt("fiftydoublescount",doubletemp);
+					PlayerPrefs.SetInt("fiftydoublescount",doubleCount);
 				}
 				break;
 			case 3:
-				GameObject clone2;
-				clone2 = Instantiate(tripleKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
-				Destroy(clone2,3);
+				GameObject tripleKillPopup;
+				tripleKillPopup = Instantiate(tripleKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
+				Destroy(tripleKillPopup,3);
 				score += 300;
 				if(Global.triplegains){
 					Global.player_cannon_coins += 6;
@@ -1429,26 +1429,26 @@ public class SpawnPoint : MonoBehaviour {
 				
 				if(PlayerPrefs.GetInt("fortytriples") != 1)
 				{
-					int tripletemp = PlayerPrefs.GetInt("fortytriplesscount");
+					int tripleCount = PlayerPrefs.GetInt("fortytriplesscount");
 					
-					tripletemp++;
+					tripleCount++;
 					
 					// Each triple is worth 2.5 percent. For example, the 16th triple reports 40,
 					// and the 40th reports 100.
-					if(tripletemp < 40)
-						GameCenterBinding.reportAchievement("forty_triples", tripletemp * 2.5f);
-					else if(tripletemp == 40)
+					if(tripleCount < 40)
+						GameCenterBinding.reportAchievement("forty_triples", tripleCount * 2.5f);
+					else if(tripleCount == 40)
 					{
 						GameCenterBinding.reportAchievement("forty_triples", 100);
 						PlayerPrefs.SetInt("fortytriples",1);
 					}
-					PlayerPrefs.SetInt("fortytriplesscount",tripletemp);
+					PlayerPrefs.SetInt("fortytriplesscount",tripleCount);
 				}
 				break;
 			case 4:
-				GameObject clone3;
-				clone3 = Instantiate(quadKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
-				Destroy(clone3,3);
+				GameObject quadKillPopup;
+				quadKillPopup = Instantiate(quadKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
+				Destroy(quadKillPopup,3);
 				score += 400;
 				if(Global.triplegains){
 					Global.player_cannon_coins += 12;
@@ -1471,20 +1471,20 @@ public class SpawnPoint : MonoBehaviour {
 				
 				if(PlayerPrefs.GetInt("25quads") != 1)
 				{
-					int quadtemp = PlayerPrefs.GetInt("25quadscount");
+					int quadCount = PlayerPrefs.GetInt("25quadscount");
 					
-					quadtemp++;
+					quadCount++;
 					
 					// Each quad is worth 4 percent. For example, the 5th quad reports 20, and the
 					// 25th reports 100.
-					if(quadtemp < 25)
-						GameCenterBinding.reportAchievement("25_quads", quadtemp * 4);
-					else if(quadtemp == 25)
+					if(quadCount < 25)
+						GameCenterBinding.reportAchievement("25_quads", quadCount * 4);
+					else if(quadCount == 25)
 					{
 						GameCenterBinding.reportAchievement("25_quads", 100);
 						PlayerPrefs.SetInt("25quads",1);
 					}
-					PlayerPrefs.SetInt("25quadscount",quadtemp);
+					PlayerPrefs.SetInt("25quadscount",quadCount);
 				}
 				break;
 			case 5:
@@ -1492,9 +1492,9 @@ public class SpawnPoint : MonoBehaviour {
 			case 7:
 			case 8:
 				
-				GameObject clone4;
-				clone4 = Instantiate(epicKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
-				Destroy(clone4,3);
+				GameObject epicKillPopup;
+				epicKillPopup = Instantiate(epicKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
+				Destroy(epicKillPopup,3);
 				score += 500;
 				if(Global.triplegains){
 					Global.player_cannon_coins += 15;
@@ -1516,19 +1516,19 @@ public class SpawnPoint : MonoBehaviour {
 				
 				if(PlayerPrefs.GetInt("10epics") != 1)
 				{
-					int epictemp = PlayerPrefs.GetInt("10epicscount");
+					int epicCount = PlayerPrefs.GetInt("10epicscount");
 					
-					epictemp++;
+					epicCount++;
 					
 					// Each epic is worth 10 percent, so the 10th epic completes the achievement.
-					if(epictemp < 10)
-						GameCenterBinding.reportAchievement("10_epics", epictemp * 10);
-					else if(epictemp == 10)
+					if(epicCount < 10)
+						GameCenterBinding.reportAchievement("10_epics", epicCount * 10);
+					else if(epicCount == 10)
 					{
 						GameCenterBinding.reportAchievement("10_epics", 100);
 						PlayerPrefs.SetInt("10epics",1);
 					}
-					PlayerPrefs.SetInt("10epicscount",epictemp);
+					PlayerPrefs.SetInt("10epicscount",epicCount);
 				}
 				break;
 		}
@@ -1538,9 +1538,9 @@ public class SpawnPoint : MonoBehaviour {
 		// block.
 		if(comboKillCount - previousComboKillCount >= 9)
 		{
-			GameObject clone6;
-			clone6 = Instantiate(legKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
-			Destroy(clone6,3);
+			GameObject legendKillPopup;
+			legendKillPopup = Instantiate(legKillCombo,lastImpactPoint,Quaternion.identity) as GameObject;
+			Destroy(legendKillPopup,3);
 			score += 1000;
 			if(Global.triplegains){
 				Global.player_cannon_coins += 30;
@@ -1563,20 +1563,20 @@ public class SpawnPoint : MonoBehaviour {
 				
 				if(PlayerPrefs.GetInt("5legends") != 1)
 				{
-					int legendtemp = PlayerPrefs.GetInt("5legendscount");
+					int legendCount = PlayerPrefs.GetInt("5legendscount");
 					
-					legendtemp++;
+					legendCount++;
 					
 					// Each legendary combo is worth 20 percent, so the 5th completes the
 					// achievement.
-					if(legendtemp < 5)
-						GameCenterBinding.reportAchievement("5_legends", legendtemp * 20);
-					else if(legendtemp == 5)
+					if(legendCount < 5)
+						GameCenterBinding.reportAchievement("5_legends", legendCount * 20);
+					else if(legendCount == 5)
 					{
 						GameCenterBinding.reportAchievement("5_legends", 100);
 						PlayerPrefs.SetInt("5legends",1);
 					}
-					PlayerPrefs.SetInt("5legendscount",legendtemp);
+					PlayerPrefs.SetInt("5legendscount",legendCount);
 				}
 		}
 		// This resets the baseline every frame, so the next frame's combo counts only new kills.
@@ -1718,35 +1718,35 @@ public class SpawnPoint : MonoBehaviour {
 		
 		GrabCavalryWayPoints();
 		
-		GameObject clone = null;
-		GameObject clone2 = null;
+		GameObject lead = null;
+		GameObject rider = null;
 		
-		clone = Instantiate(cavalryLead, cavalryWayPointPos.transform.position, Quaternion.identity) as GameObject;
-		((SeekerLoopingCavLead)clone.GetComponent(typeof(SeekerLoopingCavLead))).SetWaypoint(cavalryWayPoints);
-		((SeekerLoopingCavLead)clone.GetComponent(typeof(SeekerLoopingCavLead))).SetSpeed(Global.cavalry_current_walkspeed);
-		((CavDamageReceiver)clone.GetComponent(typeof(CavDamageReceiver))).SetHitPoints(Global.cavalry_current_health);
+		lead = Instantiate(cavalryLead, cavalryWayPointPos.transform.position, Quaternion.identity) as GameObject;
+		((SeekerLoopingCavLead)lead.GetComponent(typeof(SeekerLoopingCavLead))).SetWaypoint(cavalryWayPoints);
+		((SeekerLoopingCavLead)lead.GetComponent(typeof(SeekerLoopingCavLead))).SetSpeed(Global.cavalry_current_walkspeed);
+		((CavDamageReceiver)lead.GetComponent(typeof(CavDamageReceiver))).SetHitPoints(Global.cavalry_current_health);
 		
 		// Riders spawn at named child points on the lead ("cloneSpaceMid" and others). The cavalry
 		// prefab must contain these children, or Find returns null.
-		clone2 = Instantiate(cavalary, clone.transform.Find("cloneSpaceMid").position, Quaternion.identity) as GameObject;
-		((SeekerLoopingCav)clone2.GetComponent(typeof(SeekerLoopingCav))).SetWaypointClone(clone.transform.Find("cloneSpaceMid"));
-		((SeekerLoopingCav)clone2.GetComponent(typeof(SeekerLoopingCav))).SetOfficer(clone, 0);
-		((SeekerLoopingCav)clone2.GetComponent(typeof(SeekerLoopingCav))).SetSpeed(Global.cavalry_current_walkspeed);
-		((CavDamageReceiver)clone2.GetComponent(typeof(CavDamageReceiver))).SetHitPoints(Global.cavalry_current_health);
+		rider = Instantiate(cavalry, lead.transform.Find("cloneSpaceMid").position, Quaternion.identity) as GameObject;
+		((SeekerLoopingCav)rider.GetComponent(typeof(SeekerLoopingCav))).SetWaypointClone(lead.transform.Find("cloneSpaceMid"));
+		((SeekerLoopingCav)rider.GetComponent(typeof(SeekerLoopingCav))).SetOfficer(lead, 0);
+		((SeekerLoopingCav)rider.GetComponent(typeof(SeekerLoopingCav))).SetSpeed(Global.cavalry_current_walkspeed);
+		((CavDamageReceiver)rider.GetComponent(typeof(CavDamageReceiver))).SetHitPoints(Global.cavalry_current_health);
 		
 		
-		clone2 = Instantiate(cavalary, clone.transform.Find("cloneSpaceLeft_03").position, Quaternion.identity) as GameObject;
-		((SeekerLoopingCav)clone2.GetComponent(typeof(SeekerLoopingCav))).SetWaypointClone(clone.transform.Find("cloneSpaceLeft_03"));
-		((SeekerLoopingCav)clone2.GetComponent(typeof(SeekerLoopingCav))).SetOfficer(clone, 0);
-		((SeekerLoopingCav)clone2.GetComponent(typeof(SeekerLoopingCav))).SetSpeed(Global.cavalry_current_walkspeed);
-		((CavDamageReceiver)clone2.GetComponent(typeof(CavDamageReceiver))).SetHitPoints(Global.cavalry_current_health);
+		rider = Instantiate(cavalry, lead.transform.Find("cloneSpaceLeft_03").position, Quaternion.identity) as GameObject;
+		((SeekerLoopingCav)rider.GetComponent(typeof(SeekerLoopingCav))).SetWaypointClone(lead.transform.Find("cloneSpaceLeft_03"));
+		((SeekerLoopingCav)rider.GetComponent(typeof(SeekerLoopingCav))).SetOfficer(lead, 0);
+		((SeekerLoopingCav)rider.GetComponent(typeof(SeekerLoopingCav))).SetSpeed(Global.cavalry_current_walkspeed);
+		((CavDamageReceiver)rider.GetComponent(typeof(CavDamageReceiver))).SetHitPoints(Global.cavalry_current_health);
 		
 		
-		clone2 = Instantiate(cavalary, clone.transform.Find("cloneSpaceRight_02").position, Quaternion.identity) as GameObject;
-		((SeekerLoopingCav)clone2.GetComponent(typeof(SeekerLoopingCav))).SetWaypointClone(clone.transform.Find("cloneSpaceRight_02"));
-		((SeekerLoopingCav)clone2.GetComponent(typeof(SeekerLoopingCav))).SetOfficer(clone, 0);
-		((SeekerLoopingCav)clone2.GetComponent(typeof(SeekerLoopingCav))).SetSpeed(Global.cavalry_current_walkspeed);
-		((CavDamageReceiver)clone2.GetComponent(typeof(CavDamageReceiver))).SetHitPoints(Global.cavalry_current_health);
+		rider = Instantiate(cavalry, lead.transform.Find("cloneSpaceRight_02").position, Quaternion.identity) as GameObject;
+		((SeekerLoopingCav)rider.GetComponent(typeof(SeekerLoopingCav))).SetWaypointClone(lead.transform.Find("cloneSpaceRight_02"));
+		((SeekerLoopingCav)rider.GetComponent(typeof(SeekerLoopingCav))).SetOfficer(lead, 0);
+		((SeekerLoopingCav)rider.GetComponent(typeof(SeekerLoopingCav))).SetSpeed(Global.cavalry_current_walkspeed);
+		((CavDamageReceiver)rider.GetComponent(typeof(CavDamageReceiver))).SetHitPoints(Global.cavalry_current_health);
 		
 		// One lead plus three riders: the kill target rises by 4 so that each must be killed
 		// before the wave can end.
@@ -1768,8 +1768,8 @@ public class SpawnPoint : MonoBehaviour {
 			GrabSquadWaypoints();
 
 		
-		GameObject clone = null;
-		GameObject clone2 = null;
+		GameObject squadOfficer = null;
+		GameObject squadSoldier = null;
 		
 		// Mathf.Round on a uniform float from 0 to 2 gives 0 and 2 about a quarter of the time
 		// each and 1 about half the time. Cases 1 and 2 both give a regular officer, so a flag
@@ -1781,99 +1781,99 @@ public class SpawnPoint : MonoBehaviour {
 			// The flag officer branch skips the MachineGun damage and ROF setup that the regular
 			// officer receives.
 			if(init)
-				clone = Instantiate(flagOfficer, pos.position, Quaternion.identity) as GameObject;
+				squadOfficer = Instantiate(flagOfficer, pos.position, Quaternion.identity) as GameObject;
 			else
-				clone = Instantiate(flagOfficer, squadWaypointPos.transform.position, Quaternion.identity) as GameObject;
+				squadOfficer = Instantiate(flagOfficer, squadWaypointPos.transform.position, Quaternion.identity) as GameObject;
 			break;
 		case 1:
 		case 2:
 			if(init){
-				clone = Instantiate(officer, pos.position, Quaternion.identity) as GameObject;
-				((MachineGun)clone.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.officer_current_damage);
-				((MachineGun)clone.GetComponent(typeof(MachineGun))).SetROF(Global.officer_current_ROF);
+				squadOfficer = Instantiate(officer, pos.position, Quaternion.identity) as GameObject;
+				((MachineGun)squadOfficer.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.officer_current_damage);
+				((MachineGun)squadOfficer.GetComponent(typeof(MachineGun))).SetROF(Global.officer_current_ROF);
 			}
 			else{
-				clone = Instantiate(officer, squadWaypointPos.transform.position, Quaternion.identity) as GameObject;
-				((MachineGun)clone.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.officer_current_damage);
-				((MachineGun)clone.GetComponent(typeof(MachineGun))).SetROF(Global.officer_current_ROF);
+				squadOfficer = Instantiate(officer, squadWaypointPos.transform.position, Quaternion.identity) as GameObject;
+				((MachineGun)squadOfficer.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.officer_current_damage);
+				((MachineGun)squadOfficer.GetComponent(typeof(MachineGun))).SetROF(Global.officer_current_ROF);
 			}
 			break;
 		}
 
 		
 		
-		((SeekerLoopingOfficer)clone.GetComponent(typeof(SeekerLoopingOfficer))).SetWaypoint(squadWaypoints);
-		((SeekerLoopingOfficer)clone.GetComponent(typeof(SeekerLoopingOfficer))).SetSpeed(Global.officer_current_walkspeed);
+		((SeekerLoopingOfficer)squadOfficer.GetComponent(typeof(SeekerLoopingOfficer))).SetWaypoint(squadWaypoints);
+		((SeekerLoopingOfficer)squadOfficer.GetComponent(typeof(SeekerLoopingOfficer))).SetSpeed(Global.officer_current_walkspeed);
 		// The officer is turned 180° after spawning, before its hit points are set.
-		clone.transform.Rotate(0,180,0);
-		((OfficerDamageReceiver)clone.GetComponent(typeof(OfficerDamageReceiver))).SetHitPoints(Global.officer_current_health);
+		squadOfficer.transform.Rotate(0,180,0);
+		((OfficerDamageReceiver)squadOfficer.GetComponent(typeof(OfficerDamageReceiver))).SetHitPoints(Global.officer_current_health);
 		
 		
 		
 		// One random value in [minRange, maxRange] is shared by every squad member of this
 		// officer.
-		float temp = Random.Range(minRange, maxRange);
+		float range = Random.Range(minRange, maxRange);
 		Random.seed = (int)Time.time;
 		
 		// On screens 480 pixels wide or narrower, squads are smaller: officer plus 2 (3 kills).
 		// Wider screens get officer plus 4 (5 kills).
 		if(Screen.width <= 480){
-			clone2 = Instantiate(squadMember, clone.transform.Find("cloneSpaceLeft_01").position, Quaternion.identity) as GameObject;
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(clone.transform.Find("cloneSpaceLeft_01"));
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(clone, temp);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
-			((DamageReceiver)clone2.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
+			squadSoldier = Instantiate(squadMember, squadOfficer.transform.Find("cloneSpaceLeft_01").position, Quaternion.identity) as GameObject;
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(squadOfficer.transform.Find("cloneSpaceLeft_01"));
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(squadOfficer, range);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
+			((DamageReceiver)squadSoldier.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
 			
-			clone2 = Instantiate(squadMember, clone.transform.Find("cloneSpaceRight_01").position, Quaternion.identity) as GameObject;
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(clone.transform.Find("cloneSpaceRight_01"));
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(clone, temp);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
-			((DamageReceiver)clone2.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
+			squadSoldier = Instantiate(squadMember, squadOfficer.transform.Find("cloneSpaceRight_01").position, Quaternion.identity) as GameObject;
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(squadOfficer.transform.Find("cloneSpaceRight_01"));
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(squadOfficer, range);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
+			((DamageReceiver)squadSoldier.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
 			
 			killTarget += 3;
 		}
 		else{
-			clone2 = Instantiate(squadMember, clone.transform.Find("cloneSpaceMid").position, Quaternion.identity) as GameObject;
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(clone.transform.Find("cloneSpaceMid"));
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(clone, temp);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
-			((DamageReceiver)clone2.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
+			squadSoldier = Instantiate(squadMember, squadOfficer.transform.Find("cloneSpaceMid").position, Quaternion.identity) as GameObject;
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(squadOfficer.transform.Find("cloneSpaceMid"));
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(squadOfficer, range);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
+			((DamageReceiver)squadSoldier.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
 			
-			clone2 = Instantiate(squadMember, clone.transform.Find("cloneSpaceRight_01").position, Quaternion.identity) as GameObject;
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(clone.transform.Find("cloneSpaceRight_01"));
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(clone, temp);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
-			((DamageReceiver)clone2.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
+			squadSoldier = Instantiate(squadMember, squadOfficer.transform.Find("cloneSpaceRight_01").position, Quaternion.identity) as GameObject;
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(squadOfficer.transform.Find("cloneSpaceRight_01"));
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(squadOfficer, range);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
+			((DamageReceiver)squadSoldier.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
 			
-			clone2 = Instantiate(squadMember, clone.transform.Find("cloneSpaceLeft_01").position, Quaternion.identity) as GameObject;
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(clone.transform.Find("cloneSpaceLeft_01"));
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(clone, temp);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
-			((DamageReceiver)clone2.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
+			squadSoldier = Instantiate(squadMember, squadOfficer.transform.Find("cloneSpaceLeft_01").position, Quaternion.identity) as GameObject;
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(squadOfficer.transform.Find("cloneSpaceLeft_01"));
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(squadOfficer, range);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
+			((DamageReceiver)squadSoldier.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
 			
-			clone2 = Instantiate(squadMember, clone.transform.Find("cloneSpaceLeft_02").position, Quaternion.identity) as GameObject;
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(clone.transform.Find("cloneSpaceLeft_02"));
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(clone, temp);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
-			((SeekerLoopingClone)clone2.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
-			((DamageReceiver)clone2.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
-			((MachineGun)clone2.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
+			squadSoldier = Instantiate(squadMember, squadOfficer.transform.Find("cloneSpaceLeft_02").position, Quaternion.identity) as GameObject;
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetWaypointClone(squadOfficer.transform.Find("cloneSpaceLeft_02"));
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetOfficer(squadOfficer, range);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetSpeed(Global.soldier_current_walkspeed);
+			((SeekerLoopingClone)squadSoldier.GetComponent(typeof(SeekerLoopingClone))).SetRunSpeed(Global.soldier_current_runspeed);
+			((DamageReceiver)squadSoldier.GetComponent(typeof(DamageReceiver))).SetHitPoints(Global.soldier_current_health);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).IncreaseDamage(Global.soldier_current_damage);
+			((MachineGun)squadSoldier.GetComponent(typeof(MachineGun))).SetROF(Global.soldier_current_ROF);
 			
 			killTarget += 5;
 		}
@@ -1907,8 +1907,8 @@ public class SpawnPoint : MonoBehaviour {
 			// The ship path always starts and ends at fixed named scene objects. All five must
 			// exist in the scene.
 			GameObject[] wayPoints = new GameObject[5];
-			GameObject tempShipWait = GameObject.Find("shipwaypoint1");
-			wayPoints[0] = tempShipWait;
+			GameObject shipStart = GameObject.Find("shipwaypoint1");
+			wayPoints[0] = shipStart;
 			wayPoints[1] = GameObject.Find("shipwaypoint11");
 			wayPoints[2] = GameObject.Find("shipwaypoint12");
 			wayPoints[3] = GameObject.Find("shipwaypoint13");
@@ -1916,7 +1916,7 @@ public class SpawnPoint : MonoBehaviour {
 			
 			GameObject clone;
 			
-			clone = Instantiate(ship, tempShipWait.transform.position, Quaternion.identity) as GameObject;
+			clone = Instantiate(ship, shipStart.transform.position, Quaternion.identity) as GameObject;
 			 ((SeekerLoopingShip)clone.GetComponent(typeof(SeekerLoopingShip))).SetWaypoint(wayPoints);
 			((EnemyShipLauncher)clone.GetComponent(typeof(EnemyShipLauncher))).SetDamage(Global.ship_current_damage);
 			((SeekerLoopingShip)clone.GetComponent(typeof(SeekerLoopingShip))).SetSpeed(Global.ship_current_walkspeed);
@@ -1930,23 +1930,23 @@ public class SpawnPoint : MonoBehaviour {
 	public virtual void SpawnSharkShip(){
 		
 		// Rounding a uniform float from 0 to 1 picks either shark ship with roughly equal odds.
-		float ship = Mathf.Round(Random.Range(0.0f, 1.0f));
+		float shipChoice = Mathf.Round(Random.Range(0.0f, 1.0f));
 		
-		switch((int)ship)
+		switch((int)shipChoice)
 		{
 		case 0:
-			GameObject clone = Instantiate(sharkShip, sharkShipSpawnPos.position, Quaternion.identity) as GameObject;
-			((EnemyShipLauncher)clone.GetComponent(typeof(EnemyShipLauncher))).SetDamage(Global.ship_current_damage);
-			((SharkShip)clone.GetComponent(typeof(SharkShip))).SetSpeed(Global.ship_current_walkspeed);
-			((SharkShip)clone.GetComponent(typeof(SharkShip))).SetInterval(Global.ship_current_droprate);
-			((ShipDamageReceiver)clone.GetComponent(typeof(ShipDamageReceiver))).SetHitPoints(Global.ship_current_health);
+			GameObject sharkShipClone = Instantiate(sharkShip, sharkShipSpawnPos.position, Quaternion.identity) as GameObject;
+			((EnemyShipLauncher)sharkShipClone.GetComponent(typeof(EnemyShipLauncher))).SetDamage(Global.ship_current_damage);
+			((SharkShip)sharkShipClone.GetComponent(typeof(SharkShip))).SetSpeed(Global.ship_current_walkspeed);
+			((SharkShip)sharkShipClone.GetComponent(typeof(SharkShip))).SetInterval(Global.ship_current_droprate);
+			((ShipDamageReceiver)sharkShipClone.GetComponent(typeof(ShipDamageReceiver))).SetHitPoints(Global.ship_current_health);
 			break;
 		case 1:
-			GameObject clone2 = Instantiate(sharkShip2, sharkShipSpawnPos2.position, Quaternion.identity) as GameObject;
-			((EnemyShipLauncher)clone2.GetComponent(typeof(EnemyShipLauncher))).SetDamage(Global.ship_current_damage);
-			((SharkShip)clone2.GetComponent(typeof(SharkShip))).SetSpeed(Global.ship_current_walkspeed);
-			((SharkShip)clone2.GetComponent(typeof(SharkShip))).SetInterval(Global.ship_current_droprate);
-			((ShipDamageReceiver)clone2.GetComponent(typeof(ShipDamageReceiver))).SetHitPoints(Global.ship_current_health);
+			GameObject sharkShip2Clone = Instantiate(sharkShip2, sharkShipSpawnPos2.position, Quaternion.identity) as GameObject;
+			((EnemyShipLauncher)sharkShip2Clone.GetComponent(typeof(EnemyShipLauncher))).SetDamage(Global.ship_current_damage);
+			((SharkShip)sharkShip2Clone.GetComponent(typeof(SharkShip))).SetSpeed(Global.ship_current_walkspeed);
+			((SharkShip)sharkShip2Clone.GetComponent(typeof(SharkShip))).SetInterval(Global.ship_current_droprate);
+			((ShipDamageReceiver)sharkShip2Clone.GetComponent(typeof(ShipDamageReceiver))).SetHitPoints(Global.ship_current_health);
 			break;
 		}
 		
