@@ -1342,7 +1342,7 @@ public class SpawnPoint : MonoBehaviour {
 	
 	public virtual void LateUpdate(){
 		
-		object temp;
+		GameObject coinPopup;
 		
 		// The combo size is the number of kills scored since the previous LateUpdate. Kills
 		// reported in the same frame count as one combo. For example, if a single ball reports 3
@@ -1362,13 +1362,13 @@ public class SpawnPoint : MonoBehaviour {
 				// after 3 seconds.
 				if(Global.triplegains){
 					Global.player_cannon_coins += 3;
-					 temp = (GameObject) Instantiate (threeDollar, lastImpactPoint, Quaternion.identity);
-					Destroy ((GameObject) temp, 3);
+					 coinPopup = (GameObject) Instantiate (threeDollar, lastImpactPoint, Quaternion.identity);
+					Destroy (coinPopup, 3);
 				}
 				else{
 					Global.player_cannon_coins += 1;
-					temp = (GameObject) Instantiate (oneDollar, lastImpactPoint, Quaternion.identity);
-					Destroy ((GameObject) temp, 3);
+					coinPopup = (GameObject) Instantiate (oneDollar, lastImpactPoint, Quaternion.identity);
+					Destroy (coinPopup, 3);
 					
 				}
 				
@@ -1410,13 +1410,13 @@ public class SpawnPoint : MonoBehaviour {
 				score += 300;
 				if(Global.triplegains){
 					Global.player_cannon_coins += 6;
-					temp = (GameObject) Instantiate (sixDollar, lastImpactPoint, Quaternion.identity);
-					Destroy ((GameObject) temp, 3);
+					coinPopup = (GameObject) Instantiate (sixDollar, lastImpactPoint, Quaternion.identity);
+					Destroy (coinPopup, 3);
 				}
 				else{
 					Global.player_cannon_coins += 2;
-					temp = (GameObject) Instantiate (twoDollar, lastImpactPoint, Quaternion.identity);
-					Destroy ((GameObject) temp, 3);
+					coinPopup = (GameObject) Instantiate (twoDollar, lastImpactPoint, Quaternion.identity);
+					Destroy (coinPopup, 3);
 				}
 				
 				totalTripleKills++;
@@ -1452,13 +1452,13 @@ public class SpawnPoint : MonoBehaviour {
 				score += 400;
 				if(Global.triplegains){
 					Global.player_cannon_coins += 12;
-					temp = (GameObject) Instantiate (twelveDollar, lastImpactPoint, Quaternion.identity);
-					Destroy ((GameObject) temp, 3);
+					coinPopup = (GameObject) Instantiate (twelveDollar, lastImpactPoint, Quaternion.identity);
+					Destroy (coinPopup, 3);
 				}
 				else{
 					Global.player_cannon_coins += 4;
-					temp = (GameObject) Instantiate (fourDollar, lastImpactPoint, Quaternion.identity);
-					Destroy ((GameObject) temp, 3);
+					coinPopup = (GameObject) Instantiate (fourDollar, lastImpactPoint, Quaternion.identity);
+					Destroy (coinPopup, 3);
 				}
 				
 				totalQuadKills++;
@@ -1498,13 +1498,13 @@ public class SpawnPoint : MonoBehaviour {
 				score += 500;
 				if(Global.triplegains){
 					Global.player_cannon_coins += 15;
-					temp = (GameObject) Instantiate(fifteenDollar, lastImpactPoint, Quaternion.identity);
-					Destroy((GameObject) temp, 3);
+					coinPopup = (GameObject) Instantiate(fifteenDollar, lastImpactPoint, Quaternion.identity);
+					Destroy(coinPopup, 3);
 				}
 				else{
 					Global.player_cannon_coins += 5;
-					temp = (GameObject) Instantiate(fiveDollar, lastImpactPoint, Quaternion.identity);
-					Destroy((GameObject) temp, 3);
+					coinPopup = (GameObject) Instantiate(fiveDollar, lastImpactPoint, Quaternion.identity);
+					Destroy(coinPopup, 3);
 				}
 				totalEpicKills++;
 				
@@ -1544,13 +1544,13 @@ public class SpawnPoint : MonoBehaviour {
 			score += 1000;
 			if(Global.triplegains){
 				Global.player_cannon_coins += 30;
-				temp = (GameObject) Instantiate(thirtyDollar, lastImpactPoint, Quaternion.identity);
-				Destroy((GameObject) temp, 3);
+				coinPopup = (GameObject) Instantiate(thirtyDollar, lastImpactPoint, Quaternion.identity);
+				Destroy(coinPopup, 3);
 			}
 			else{
 				Global.player_cannon_coins += 10;
-				temp = (GameObject) Instantiate(tenDollar, lastImpactPoint, Quaternion.identity);
-				Destroy((GameObject) temp, 3);
+				coinPopup = (GameObject) Instantiate(tenDollar, lastImpactPoint, Quaternion.identity);
+				Destroy(coinPopup, 3);
 			}
 				
 				totalLegendKills++;
@@ -1588,17 +1588,17 @@ public class SpawnPoint : MonoBehaviour {
 	/// Payout for a ship: 10 coins, or 30 with triple gains.
 	/// </summary>
 	public virtual void ShipMoney(){
-		 object temp;
+		GameObject coinPopup;
 		
 		if(Global.triplegains){
 			Global.player_cannon_coins += 30;
-			temp = (GameObject) Instantiate(thirtyDollar, lastImpactPoint, Quaternion.identity);
-			Destroy((GameObject) temp, 3);
+			coinPopup = (GameObject) Instantiate(thirtyDollar, lastImpactPoint, Quaternion.identity);
+			Destroy(coinPopup, 3);
 		}
 		else{
 			Global.player_cannon_coins += 10;
-			temp = (GameObject) Instantiate(tenDollar, lastImpactPoint, Quaternion.identity);
-			Destroy((GameObject) temp, 3);
+			coinPopup = (GameObject) Instantiate(tenDollar, lastImpactPoint, Quaternion.identity);
+			Destroy(coinPopup, 3);
 		}
 	}
 	
@@ -1606,17 +1606,17 @@ public class SpawnPoint : MonoBehaviour {
 	/// Payout for a boat: 4 coins, or 12 with triple gains.
 	/// </summary>
 	public virtual void BoatMoney(){
-		object temp;
+		GameObject coinPopup;
 		
 		if(Global.triplegains){
 			Global.player_cannon_coins += 12;
-			temp = (GameObject) Instantiate(twelveDollar, lastImpactPoint, Quaternion.identity);
-			Destroy((GameObject) temp, 3);
+			coinPopup = (GameObject) Instantiate(twelveDollar, lastImpactPoint, Quaternion.identity);
+			Destroy(coinPopup, 3);
 		}
 		else{
 			Global.player_cannon_coins += 4;
-			temp = (GameObject) Instantiate(fourDollar, lastImpactPoint, Quaternion.identity);
-			Destroy((GameObject) temp, 3);
+			coinPopup = (GameObject) Instantiate(fourDollar, lastImpactPoint, Quaternion.identity);
+			Destroy(coinPopup, 3);
 		}
 	}
 	
