@@ -430,7 +430,7 @@ public class SpawnPoint : MonoBehaviour {
 			// A resumed run skips the opening delay and goes straight to STARTNEXTWAVE at the
 			// saved wave.
 			gameState = "STARTNEXTWAVE";
-			currentWave = (int)PlayerPrefs.GetInt("cont"+logLevel);
+			currentWave = PlayerPrefs.GetInt("cont"+logLevel);
 		}
 		else{
 			// A fresh run loads each level's starting stats from Global, then waits out the
@@ -1038,20 +1038,20 @@ public class SpawnPoint : MonoBehaviour {
 				// resuming, so a continued run begins at this best score.
 				if(score > PlayerPrefs.GetInt(logLevel+"currentscore")){
 					if(logLevel == "mine"){
-						GameCenterBinding.reportScore((long)score,"mine_highscore");
+						GameCenterBinding.reportScore(score,"mine_highscore");
 					}
 					else if(logLevel == "china"){
-						GameCenterBinding.reportScore((long)score,"cross_highscore");
+						GameCenterBinding.reportScore(score,"cross_highscore");
 						
 					}
 					else if(logLevel == "harbour"){
-						GameCenterBinding.reportScore((long)score,"harbour_highscore");
+						GameCenterBinding.reportScore(score,"harbour_highscore");
 					}
 					else if(logLevel == "valley"){
-						GameCenterBinding.reportScore((long)score,"valley_highscore");
+						GameCenterBinding.reportScore(score,"valley_highscore");
 					}
 					else if(logLevel == "shark"){
-						GameCenterBinding.reportScore((long)score,"fort_highscore");
+						GameCenterBinding.reportScore(score,"fort_highscore");
 					}
 					PlayerPrefs.SetInt(logLevel+"currentscore", score);
 				}
@@ -1134,7 +1134,7 @@ public class SpawnPoint : MonoBehaviour {
 				
 			// On a win, the stored best score is reported, not the score of this run.
 			if(logLevel == "mine"){
-				GameCenterBinding.reportScore((long)PlayerPrefs.GetInt(logLevel+"currentscore"),"mine_highscore");
+				GameCenterBinding.reportScore(PlayerPrefs.GetInt(logLevel+"currentscore"),"mine_highscore");
 				
 				if(PlayerPrefs.GetInt("20minewavescomplete") != 1)
 				{
@@ -1144,7 +1144,7 @@ public class SpawnPoint : MonoBehaviour {
 				
 			}
 			else if(logLevel == "china"){
-				GameCenterBinding.reportScore((long)PlayerPrefs.GetInt(logLevel+"currentscore"),"cross_highscore");
+				GameCenterBinding.reportScore(PlayerPrefs.GetInt(logLevel+"currentscore"),"cross_highscore");
 				
 				if(PlayerPrefs.GetInt("20crosswavescomplete") != 1)
 				{
@@ -1153,7 +1153,7 @@ public class SpawnPoint : MonoBehaviour {
 				}
 			}
 			else if(logLevel == "harbour"){
-				GameCenterBinding.reportScore((long)PlayerPrefs.GetInt(logLevel+"currentscore"),"harbour_highscore");
+				GameCenterBinding.reportScore(PlayerPrefs.GetInt(logLevel+"currentscore"),"harbour_highscore");
 				
 				if(PlayerPrefs.GetInt("20harbourwavescomplete") != 1)
 				{
@@ -1162,7 +1162,7 @@ public class SpawnPoint : MonoBehaviour {
 				}
 			}
 			else if(logLevel == "valley"){
-				GameCenterBinding.reportScore((long)PlayerPrefs.GetInt(logLevel+"currentscore"),"valley_highscore");
+				GameCenterBinding.reportScore(PlayerPrefs.GetInt(logLevel+"currentscore"),"valley_highscore");
 				
 				if(PlayerPrefs.GetInt("20valleywavescomplete") != 1)
 				{
@@ -1171,7 +1171,7 @@ public class SpawnPoint : MonoBehaviour {
 				}
 			}
 			else if(logLevel == "shark"){
-				GameCenterBinding.reportScore((long)PlayerPrefs.GetInt(logLevel+"currentscore"),"fort_highscore");
+				GameCenterBinding.reportScore(PlayerPrefs.GetInt(logLevel+"currentscore"),"fort_highscore");
 				
 				if(PlayerPrefs.GetInt("20fortwavescomplete") != 1)
 				{
