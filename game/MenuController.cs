@@ -458,73 +458,53 @@ public class MenuController : MonoBehaviour {
 		startScreen = this.menuStore.GetScreen();
 		switch(startScreen){
 			case 1:
-				int chooseX;
-				chooseX = this.chooseScreenPos;
-				this.menuPosition.transform.position = new Vector3(chooseX,
+				this.menuPosition.transform.position = new Vector3(this.chooseScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 2:
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int levelSelectX;
-					levelSelectX = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(levelSelectX,
+					this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int freeLevelX;
-					freeLevelX = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(freeLevelX,
+					this.menuPosition.transform.position = new Vector3(this.freeLevelScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
 			break;
 			case 3:
-				int minePrevX;
-				minePrevX = this.mineprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(minePrevX,
+				this.menuPosition.transform.position = new Vector3(this.mineprevScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 4:
-				int bridgePrevX;
-				bridgePrevX = this.bridgeprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(bridgePrevX,
+				this.menuPosition.transform.position = new Vector3(this.bridgeprevScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 5:
-				int crossPrevX;
-				crossPrevX = this.crossprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(crossPrevX,
+				this.menuPosition.transform.position = new Vector3(this.crossprevScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 6:
-				int harbPrevX;
-				harbPrevX = this.harbprevScreenPos;
-				this.menuPosition.transform.position = new Vector3(harbPrevX,
+				this.menuPosition.transform.position = new Vector3(this.harbprevScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 7:
-				int sharkX;
-				sharkX = this.sharkScreenPos;
-				this.menuPosition.transform.position = new Vector3(sharkX,
+				this.menuPosition.transform.position = new Vector3(this.sharkScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 8:
-				int endX;
-				endX = this.endScreenPos;
-				this.menuPosition.transform.position = new Vector3(endX,
+				this.menuPosition.transform.position = new Vector3(this.endScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
 			case 9:
-				int iapX;
-				iapX = this.iapScreenPos;
-				this.menuPosition.transform.position = new Vector3(iapX,
+				this.menuPosition.transform.position = new Vector3(this.iapScreenPos,
 													this.menuPosition.transform.position.y,
 													this.menuPosition.transform.position.z);
 			break;
@@ -680,15 +660,11 @@ public class MenuController : MonoBehaviour {
 			case "confedflagtouched":
 				PlayerPrefs.SetString("team","confederate");
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int levelSelectX;
-					levelSelectX = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(levelSelectX,
+					this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int freeLevelX;
-					freeLevelX = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(freeLevelX,
+					this.menuPosition.transform.position = new Vector3(this.freeLevelScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -702,15 +678,11 @@ public class MenuController : MonoBehaviour {
 			case "unionflagtouched":
 				PlayerPrefs.SetString("team","union");
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int levelSelectX;
-					levelSelectX = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(levelSelectX,
+					this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int freeLevelX;
-					freeLevelX = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(freeLevelX,
+					this.menuPosition.transform.position = new Vector3(this.freeLevelScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -850,15 +822,11 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "scoreboardbacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int levelSelectX;
-					levelSelectX = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(levelSelectX,
+					this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int freeLevelX;
-					freeLevelX = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(freeLevelX,
+					this.menuPosition.transform.position = new Vector3(this.freeLevelScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -888,15 +856,11 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "mineprevbacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int levelSelectX;
-					levelSelectX = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(levelSelectX,
+					this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int freeLevelX;
-					freeLevelX = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(freeLevelX,
+					this.menuPosition.transform.position = new Vector3(this.freeLevelScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -932,15 +896,11 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "crossprevbacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int levelSelectX;
-					levelSelectX = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(levelSelectX,
+					this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int freeLevelX;
-					freeLevelX = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(freeLevelX,
+					this.menuPosition.transform.position = new Vector3(this.freeLevelScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -958,15 +918,11 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "harbprevbacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int levelSelectX;
-					levelSelectX = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(levelSelectX,
+					this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int freeLevelX;
-					freeLevelX = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(freeLevelX,
+					this.menuPosition.transform.position = new Vector3(this.freeLevelScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
@@ -1061,15 +1017,11 @@ public class MenuController : MonoBehaviour {
 			break;
 			case "upgradebacktouched":
 				if(PlayerPrefs.GetInt("extralevels") == 1){
-					int levelSelectX;
-					levelSelectX = this.levelselectScreenPos;
-					this.menuPosition.transform.position = new Vector3(levelSelectX,
+					this.menuPosition.transform.position = new Vector3(this.levelselectScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				} else {
-					int freeLevelX;
-					freeLevelX = this.freeLevelScreenPos;
-					this.menuPosition.transform.position = new Vector3(freeLevelX,
+					this.menuPosition.transform.position = new Vector3(this.freeLevelScreenPos,
 														this.menuPosition.transform.position.y,
 														this.menuPosition.transform.position.z);
 				}
