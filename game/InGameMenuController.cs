@@ -133,38 +133,34 @@ public class InGameMenuController : MonoBehaviour
 	public virtual void Start() {
 		// Needs an object named "SpawnPoint" with a SpawnPoint component in the scene, or the
 		// lookup fails here.
-		spawnPoint = ((SpawnPoint)(GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))));
+		spawnPoint = (SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint));
 		defLevelText.text=Global.player_defence_reduction_level.ToString();
 		canLevelText.text=Global.player_cannon_damage_level.ToString();
 		rofLevelText.text=Global.player_rof_level.ToString();
 		radLevelText.text=Global.player_explosion_radius_level.ToString();
-		float num = ((float)(Global.player_defence_reduction_level));
-		if(num==0f) defCostText.text = "Cost: "+Global.defence_level_cost_one;
-		else if(num==1f) defCostText.text = "Cost: "+Global.defence_level_cost_two;
-		else if(num==2f) defCostText.text = "Cost: "+Global.defence_level_cost_three;
-		else if(num==3f) defCostText.text = "Cost: "+Global.defence_level_cost_four;
-		else if(num==4f) defCostText.text = "MAX";
+		if(Global.player_defence_reduction_level==0) defCostText.text = "Cost: "+Global.defence_level_cost_one;
+		else if(Global.player_defence_reduction_level==1) defCostText.text = "Cost: "+Global.defence_level_cost_two;
+		else if(Global.player_defence_reduction_level==2) defCostText.text = "Cost: "+Global.defence_level_cost_three;
+		else if(Global.player_defence_reduction_level==3) defCostText.text = "Cost: "+Global.defence_level_cost_four;
+		else if(Global.player_defence_reduction_level==4) defCostText.text = "MAX";
 		
-		float num2 = ((float)(Global.player_cannon_damage_level));
-		if(num2==0f) canCostText.text = "Cost: "+Global.cannon_level_cost_one;
-		else if(num2==1f) canCostText.text = "Cost: "+Global.cannon_level_cost_two;
-		else if(num2==2f) canCostText.text = "Cost: "+Global.cannon_level_cost_three;
-		else if(num2==3f) canCostText.text = "Cost: "+Global.cannon_level_cost_four;
-		else if(num2==4f) canCostText.text = "MAX";
+		if(Global.player_cannon_damage_level==0) canCostText.text = "Cost: "+Global.cannon_level_cost_one;
+		else if(Global.player_cannon_damage_level==1) canCostText.text = "Cost: "+Global.cannon_level_cost_two;
+		else if(Global.player_cannon_damage_level==2) canCostText.text = "Cost: "+Global.cannon_level_cost_three;
+		else if(Global.player_cannon_damage_level==3) canCostText.text = "Cost: "+Global.cannon_level_cost_four;
+		else if(Global.player_cannon_damage_level==4) canCostText.text = "MAX";
 		
-		float num3 = ((float)(Global.player_rof_level));
-		if(num3==0f) rofCostText.text = "Cost: "+Global.rof_level_cost_one;
-		else if(num3==1f) rofCostText.text = "Cost: "+Global.rof_level_cost_two;
-		else if(num3==2f) rofCostText.text = "Cost: "+Global.rof_level_cost_three;
-		else if(num3==3f) rofCostText.text = "Cost: "+Global.rof_level_cost_four;
-		else if(num3==4f) rofCostText.text = "MAX";
+		if(Global.player_rof_level==0) rofCostText.text = "Cost: "+Global.rof_level_cost_one;
+		else if(Global.player_rof_level==1) rofCostText.text = "Cost: "+Global.rof_level_cost_two;
+		else if(Global.player_rof_level==2) rofCostText.text = "Cost: "+Global.rof_level_cost_three;
+		else if(Global.player_rof_level==3) rofCostText.text = "Cost: "+Global.rof_level_cost_four;
+		else if(Global.player_rof_level==4) rofCostText.text = "MAX";
 		
-		float num4 = ((float)(Global.player_explosion_radius_level));
-		if(num4==0f) radCostText.text = "Cost: "+Global.exprad_level_cost_one;
-		else if(num4==1f) radCostText.text = "Cost: "+Global.exprad_level_cost_two;
-		else if(num4==2f) radCostText.text = "Cost: "+Global.exprad_level_cost_three;
-		else if(num4==3f) radCostText.text = "Cost: "+Global.exprad_level_cost_four;
-		else if(num4==4f) radCostText.text = "MAX";
+		if(Global.player_explosion_radius_level==0) radCostText.text = "Cost: "+Global.exprad_level_cost_one;
+		else if(Global.player_explosion_radius_level==1) radCostText.text = "Cost: "+Global.exprad_level_cost_two;
+		else if(Global.player_explosion_radius_level==2) radCostText.text = "Cost: "+Global.exprad_level_cost_three;
+		else if(Global.player_explosion_radius_level==3) radCostText.text = "Cost: "+Global.exprad_level_cost_four;
+		else if(Global.player_explosion_radius_level==4) radCostText.text = "MAX";
 		
 		healthCostText.text = "Cost: "+Global.healthpack_cost;
 		ammoCostText.text = "Cost: "+Global.ammo_cost;
@@ -214,7 +210,7 @@ public class InGameMenuController : MonoBehaviour
 			tipTimeOut--;
 			if(tipTimeOut>0);
 			else {
-				float y = ((float)(transform.position.y + 6));
+				float y = transform.position.y + 6;
 				Vector3 temp = tipMsg.transform.position;
 				temp.y=y;
 				tipMsg.transform.position=temp;
