@@ -120,9 +120,9 @@ public class InGameMenuController : MonoBehaviour
 		// Parks the tip 6 units above this menu, which is its hidden position. ShowTip moves it to
 		// +4, and Update returns it to +6 when the timeout ends.
 		float y = transform.position.y + 6;
-		Vector3 temp = tipMsg.transform.position;
-		temp.y=y;
-		tipMsg.transform.position=temp;
+		Vector3 tipPos = tipMsg.transform.position;
+		tipPos.y=y;
+		tipMsg.transform.position=tipPos;
 	}
 	
 	/// <summary>
@@ -174,10 +174,9 @@ public class InGameMenuController : MonoBehaviour
 		if(Global.player_zoom_unlock==0) zoomText.text = "locked"; else zoomText.text = "unlocked";
 		
 		// The menu always opens on the upgrade screen.
-		int num5 = upgradeScreenPos;
-		Vector3 temp = menuPosition.transform.position;
-		temp.x=num5;
-		menuPosition.transform.position=temp;
+		Vector3 menuPos = menuPosition.transform.position;
+		menuPos.x=upgradeScreenPos;
+		menuPosition.transform.position=menuPos;
 	}
 	
 	/// <summary>
@@ -211,9 +210,9 @@ public class InGameMenuController : MonoBehaviour
 			if(tipTimeOut>0);
 			else {
 				float y = transform.position.y + 6;
-				Vector3 temp = tipMsg.transform.position;
-				temp.y=y;
-				tipMsg.transform.position=temp;
+				Vector3 tipPos = tipMsg.transform.position;
+				tipPos.y=y;
+				tipMsg.transform.position=tipPos;
 				isShowingTip=false;
 				isTipMsg=false;
 			}
@@ -252,18 +251,16 @@ public class InGameMenuController : MonoBehaviour
 		break;
 		
 		case "getcoinstouched":
-			int num = coinScreenPos;
-			Vector3 temp = menuPosition.transform.position;
-			temp.x=num;
-			menuPosition.transform.position=temp;
+			Vector3 getCoinsMenuPos = menuPosition.transform.position;
+			getCoinsMenuPos.x=coinScreenPos;
+			menuPosition.transform.position=getCoinsMenuPos;
 			state="waiting_for_message";
 		break;
 		
 		case "coinbacktouched":
-			int num2 = upgradeScreenPos;
-			Vector3 temp2 = menuPosition.transform.position;
-			temp2.x=num2;
-			menuPosition.transform.position=temp2;
+			Vector3 coinBackMenuPos = menuPosition.transform.position;
+			coinBackMenuPos.x=upgradeScreenPos;
+			menuPosition.transform.position=coinBackMenuPos;
 			state="waiting_for_message";
 		break;
 		
@@ -308,10 +305,9 @@ public class InGameMenuController : MonoBehaviour
 					
 				} else {
 					// Not enough coins: the menu slides to the coin-pack screen instead of buying.
-					int num4 = coinScreenPos;
-					Vector3 temp3 = menuPosition.transform.position;
-					temp3.x=num4;
-					menuPosition.transform.position=temp3;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num3==1){
 				if(Global.player_cannon_coins>=Global.defence_level_cost_two){
@@ -326,10 +322,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					defCostText.text = "Cost: "+Global.defence_level_cost_three;
 				} else {
-					int num5 = coinScreenPos;
-					Vector3 temp4 = menuPosition.transform.position;
-					temp4.x=num5;
-					menuPosition.transform.position=temp4;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num3==2){
 				if(Global.player_cannon_coins>=Global.defence_level_cost_three){
@@ -344,10 +339,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					defCostText.text = "Cost: "+Global.defence_level_cost_four;
 				} else {
-					int num6 = coinScreenPos;
-					Vector3 temp5 = menuPosition.transform.position;
-					temp5.x=num6;
-					menuPosition.transform.position=temp5;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num3==3){
 				if(Global.player_cannon_coins>=Global.defence_level_cost_four){
@@ -362,10 +356,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					defCostText.text = "MAX";
 				} else {
-					int num7 = coinScreenPos;
-					Vector3 temp13 = menuPosition.transform.position;
-					temp13.x=num7;
-					menuPosition.transform.position=temp13;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num3==4){
 			}
@@ -399,10 +392,9 @@ public class InGameMenuController : MonoBehaviour
 						PlayerPrefs.SetInt("firstupgrade",1);
 					}
 				} else {
-					int num9 = coinScreenPos;
-					Vector3 temp14 = menuPosition.transform.position;
-					temp14.x=num9;
-					menuPosition.transform.position=temp14;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num8==1){
 				if(Global.player_cannon_coins>=Global.cannon_level_cost_two){
@@ -417,10 +409,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					canCostText.text = "Cost: "+Global.cannon_level_cost_three;
 				} else {
-					int num10 = coinScreenPos;
-					Vector3 temp3 = menuPosition.transform.position;
-					temp3.x=num10;
-					menuPosition.transform.position=temp3;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num8==2){
 				if(Global.player_cannon_coins>=Global.cannon_level_cost_three){
@@ -435,10 +426,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					canCostText.text = "Cost: "+Global.cannon_level_cost_four;
 				} else {
-					int num11 = coinScreenPos;
-					Vector3 temp4 = menuPosition.transform.position;
-					temp4.x=num11;
-					menuPosition.transform.position=temp4;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num8==3){
 				if(Global.player_cannon_coins>=Global.cannon_level_cost_four){
@@ -453,10 +443,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					canCostText.text = "MAX";
 				} else {
-					int num12 = coinScreenPos;
-					Vector3 temp5 = menuPosition.transform.position;
-					temp5.x=num12;
-					menuPosition.transform.position=temp5;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num8==4){
 			}
@@ -487,10 +476,9 @@ public class InGameMenuController : MonoBehaviour
 						PlayerPrefs.SetInt("firstupgrade",1);
 					}
 				} else {
-					int num14 = coinScreenPos;
-					Vector3 temp6 = menuPosition.transform.position;
-					temp6.x=num14;
-					menuPosition.transform.position=temp6;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num13==1){
 				if(Global.player_cannon_coins>=Global.rof_level_cost_two){
@@ -505,10 +493,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					rofCostText.text = "Cost: "+Global.rof_level_cost_three;
 				} else {
-					int num15 = coinScreenPos;
-					Vector3 temp7 = menuPosition.transform.position;
-					temp7.x=num15;
-					menuPosition.transform.position=temp7;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num13==2){
 				if(Global.player_cannon_coins>=Global.rof_level_cost_three){
@@ -523,10 +510,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					rofCostText.text = "Cost: "+Global.rof_level_cost_four;
 				} else {
-					int num16 = coinScreenPos;
-					Vector3 temp8 = menuPosition.transform.position;
-					temp8.x=num16;
-					menuPosition.transform.position=temp8;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num13==3){
 				if(Global.player_cannon_coins>=Global.rof_level_cost_four){
@@ -541,10 +527,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					rofCostText.text = "MAX";
 				} else {
-					int num17 = coinScreenPos;
-					Vector3 temp9 = menuPosition.transform.position;
-					temp9.x=num17;
-					menuPosition.transform.position=temp9;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num13==4){
 			}
@@ -575,10 +560,9 @@ public class InGameMenuController : MonoBehaviour
 						PlayerPrefs.SetInt("firstupgrade",1);
 					}
 				} else {
-					int num19 = coinScreenPos;
-					Vector3 temp10 = menuPosition.transform.position;
-					temp10.x=num19;
-					menuPosition.transform.position=temp10;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num18==1){
 				if(Global.player_cannon_coins>=Global.exprad_level_cost_two){
@@ -593,10 +577,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					radCostText.text = "Cost: "+Global.exprad_level_cost_three;
 				} else {
-					int num20 = coinScreenPos;
-					Vector3 temp11 = menuPosition.transform.position;
-					temp11.x=num20;
-					menuPosition.transform.position=temp11;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num18==2){
 				if(Global.player_cannon_coins>=Global.exprad_level_cost_three){
@@ -611,10 +594,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					radCostText.text = "Cost: "+Global.exprad_level_cost_four;
 				} else {
-					int num21 = coinScreenPos;
-					Vector3 temp15 = menuPosition.transform.position;
-					temp15.x=num21;
-					menuPosition.transform.position=temp15;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num18==3){
 				if(Global.player_cannon_coins>=Global.exprad_level_cost_four){
@@ -629,10 +611,9 @@ public class InGameMenuController : MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					radCostText.text = "MAX";
 				} else {
-					int num22 = coinScreenPos;
-					Vector3 temp3 = menuPosition.transform.position;
-					temp3.x=num22;
-					menuPosition.transform.position=temp3;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			} else if(num18==4){
 			}
@@ -659,10 +640,9 @@ public class InGameMenuController : MonoBehaviour
 				healthQtyText.text = "Qty: "+Global.player_health_pack_amount.ToString();
 				coinText.text=Global.player_cannon_coins.ToString();
 			} else {
-				int num23 = coinScreenPos;
-				Vector3 temp16 = menuPosition.transform.position;
-				temp16.x=num23;
-				menuPosition.transform.position=temp16;
+				Vector3 menuPos = menuPosition.transform.position;
+				menuPos.x=coinScreenPos;
+				menuPosition.transform.position=menuPos;
 			}
 			state="waiting_for_message";
 		break;
@@ -683,10 +663,9 @@ public class InGameMenuController : MonoBehaviour
 				ammoQtyText.text = "Qty: "+Global.player_ammo_amount.ToString();
 				coinText.text=Global.player_cannon_coins.ToString();
 			} else {
-				int num24 = coinScreenPos;
-				Vector3 temp3 = menuPosition.transform.position;
-				temp3.x=num24;
-				menuPosition.transform.position=temp3;
+				Vector3 menuPos = menuPosition.transform.position;
+				menuPos.x=coinScreenPos;
+				menuPosition.transform.position=menuPos;
 			}
 			state="waiting_for_message";
 		break;
@@ -706,10 +685,9 @@ public class InGameMenuController : MonoBehaviour
 				mortQtyText.text = "Qty: "+Global.player_mortar_amount.ToString();
 				coinText.text=Global.player_cannon_coins.ToString();
 			} else {
-				int num25 = coinScreenPos;
-				Vector3 temp4 = menuPosition.transform.position;
-				temp4.x=num25;
-				menuPosition.transform.position=temp4;
+				Vector3 menuPos = menuPosition.transform.position;
+				menuPos.x=coinScreenPos;
+				menuPosition.transform.position=menuPos;
 			}
 			state="waiting_for_message";
 		break;
@@ -735,10 +713,9 @@ public class InGameMenuController : MonoBehaviour
 					zoomText.text = "unlocked";
 					coinText.text=Global.player_cannon_coins.ToString();
 				} else {
-					int num26 = coinScreenPos;
-					Vector3 temp5 = menuPosition.transform.position;
-					temp5.x=num26;
-					menuPosition.transform.position=temp5;
+					Vector3 menuPos = menuPosition.transform.position;
+					menuPos.x=coinScreenPos;
+					menuPosition.transform.position=menuPos;
 				}
 			}
 			state="waiting_for_message";
@@ -746,10 +723,9 @@ public class InGameMenuController : MonoBehaviour
 		
 		
 		case "buycoinstouched":
-			int num27 = coinScreenPos;
-			Vector3 temp12 = menuPosition.transform.position;
-			temp12.x=num27;
-			menuPosition.transform.position=temp12;
+			Vector3 buyCoinsMenuPos = menuPosition.transform.position;
+			buyCoinsMenuPos.x=coinScreenPos;
+			menuPosition.transform.position=buyCoinsMenuPos;
 			state="waiting_for_message";
 		break;
 		
@@ -816,9 +792,9 @@ public class InGameMenuController : MonoBehaviour
 		isTipMsg=true;
 		
 		float y = transform.position.y + 4;
-		Vector3 temp = tipMsg.transform.position;
-		temp.y=y;
-		tipMsg.transform.position=temp;
+		Vector3 tipPos = tipMsg.transform.position;
+		tipPos.y=y;
+		tipMsg.transform.position=tipPos;
 		tipTopLineText.text=msg1;
 		tipBotLineText.text=msg2;
 	}
