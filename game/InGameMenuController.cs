@@ -277,8 +277,8 @@ public class InGameMenuController : MonoBehaviour
 		case "defredtouched":
 			// The tip shows on every tap, whether or not the purchase goes through.
 			ShowTip("each level adds 25 percent damage","reduction to your cannon");
-			int num3=PlayerPrefs.GetInt("deflevel");
-			if(num3==0){
+			int defLevel=PlayerPrefs.GetInt("deflevel");
+			if(defLevel==0){
 				if(Global.player_cannon_coins>=Global.defence_level_cost_one){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","DefenceLevel-One");
@@ -309,7 +309,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num3==1){
+			} else if(defLevel==1){
 				if(Global.player_cannon_coins>=Global.defence_level_cost_two){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","DefenceLevel-Two");
@@ -326,7 +326,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num3==2){
+			} else if(defLevel==2){
 				if(Global.player_cannon_coins>=Global.defence_level_cost_three){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","DefenceLevel-Three");
@@ -343,7 +343,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num3==3){
+			} else if(defLevel==3){
 				if(Global.player_cannon_coins>=Global.defence_level_cost_four){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","DefenceLevel-Four");
@@ -360,7 +360,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num3==4){
+			} else if(defLevel==4){
 			}
 			
 			// These labels are refreshed even when nothing was bought, so they always match Global
@@ -372,8 +372,8 @@ public class InGameMenuController : MonoBehaviour
 		
 		case "candamtouched":
 			ShowTip("each level adds 25 percent damage","increase to your cannon");
-			int num8 = PlayerPrefs.GetInt("canlevel");
-			if(num8==0){
+			int canLevel = PlayerPrefs.GetInt("canlevel");
+			if(canLevel==0){
 				if(Global.player_cannon_coins>=Global.cannon_level_cost_one){
 					
 					customAttributes.Add("type","UpgradeBought");
@@ -396,7 +396,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num8==1){
+			} else if(canLevel==1){
 				if(Global.player_cannon_coins>=Global.cannon_level_cost_two){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","DamageLevel-Two");
@@ -413,7 +413,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num8==2){
+			} else if(canLevel==2){
 				if(Global.player_cannon_coins>=Global.cannon_level_cost_three){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","DamageLevel-Three");
@@ -430,7 +430,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num8==3){
+			} else if(canLevel==3){
 				if(Global.player_cannon_coins>=Global.cannon_level_cost_four){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","DamageLevel-Four");
@@ -447,7 +447,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num8==4){
+			} else if(canLevel==4){
 			}
 			
 			canLevelText.text=Global.player_cannon_damage_level.ToString();
@@ -457,8 +457,8 @@ public class InGameMenuController : MonoBehaviour
 		
 		case "roftouched":
 			ShowTip("each level adds 25 percent increase","in the rate of fire of your cannon");
-			int num13 = PlayerPrefs.GetInt("roflevel");
-			if(num13==0){
+			int rofLevel = PlayerPrefs.GetInt("roflevel");
+			if(rofLevel==0){
 				if(Global.player_cannon_coins>=Global.rof_level_cost_one){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","ROFLevel-One");
@@ -480,7 +480,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num13==1){
+			} else if(rofLevel==1){
 				if(Global.player_cannon_coins>=Global.rof_level_cost_two){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","ROFLevel-Two");
@@ -497,7 +497,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num13==2){
+			} else if(rofLevel==2){
 				if(Global.player_cannon_coins>=Global.rof_level_cost_three){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","ROFLevel-Three");
@@ -514,7 +514,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num13==3){
+			} else if(rofLevel==3){
 				if(Global.player_cannon_coins>=Global.rof_level_cost_four){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","ROFLevel-Four");
@@ -531,7 +531,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num13==4){
+			} else if(rofLevel==4){
 			}
 			
 			rofLevelText.text=Global.player_rof_level.ToString();
@@ -541,8 +541,8 @@ public class InGameMenuController : MonoBehaviour
 		
 		case "expradiustouched":
 			ShowTip("each level adds 25 percent increase","in the radius of your explosions");
-			int num18 = PlayerPrefs.GetInt("radlevel");
-			if(num18==0){
+			int radLevel = PlayerPrefs.GetInt("radlevel");
+			if(radLevel==0){
 				if(Global.player_cannon_coins>=Global.exprad_level_cost_one){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","RadiusLevel-One");
@@ -564,7 +564,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num18==1){
+			} else if(radLevel==1){
 				if(Global.player_cannon_coins>=Global.exprad_level_cost_two){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","RadiusLevel-Two");
@@ -581,7 +581,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num18==2){
+			} else if(radLevel==2){
 				if(Global.player_cannon_coins>=Global.exprad_level_cost_three){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","RadiusLevel-Three");
@@ -598,7 +598,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num18==3){
+			} else if(radLevel==3){
 				if(Global.player_cannon_coins>=Global.exprad_level_cost_four){
 					customAttributes.Add("type","UpgradeBought");
 					customAttributes.Add("Upgrade","RadiusLevel-Four");
@@ -615,7 +615,7 @@ public class InGameMenuController : MonoBehaviour
 					menuPos.x=coinScreenPos;
 					menuPosition.transform.position=menuPos;
 				}
-			} else if(num18==4){
+			} else if(radLevel==4){
 			}
 			
 			radLevelText.text=Global.player_explosion_radius_level.ToString();
