@@ -335,9 +335,6 @@ public class InGameGUI : UnityEngine.MonoBehaviour
 		//renders the gui textures and labels
 		public void OnGUI(){
 			
-			// Always true; the muted == @as checks are equivalent to muted being true.
-			bool @as  = true;
-			
 			//how much hp do i have left
 			float health = Global.player_total_health_current;
 			
@@ -411,24 +408,24 @@ public class InGameGUI : UnityEngine.MonoBehaviour
 					//save progress
 					PlayerPrefs.SetInt("ammoamount",Global.player_ammo_amount);
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
-					var menuAction4  = PlayerPrefs.GetString("level");
+					var level  = PlayerPrefs.GetString("level");
 					// Chooses the next level and the menu screen to open after reloading scene 0;
 					// an unlisted level name makes Continue do nothing.
-					if(menuAction4 == "mine")
+					if(level == "mine")
 					{
 						PlayerPrefs.SetString("level","china");
 						(GameObject.Find("MenuStore(Clone)").GetComponent(typeof(MenuStore))as MenuStore).SetScreen(5);
 						//reload the level
 						Application.LoadLevel(0);
 					}
-					else if(menuAction4 == "china")
+					else if(level == "china")
 					{
 						PlayerPrefs.SetString("level","harbour");
 						(GameObject.Find("MenuStore(Clone)").GetComponent(typeof(MenuStore))as MenuStore).SetScreen(6);
 						//reload the level
 						Application.LoadLevel(0);
 					}
-					else if(menuAction4 == "harbour")
+					else if(level == "harbour")
 					{
 						//if skirmish/extra levels is unlocked
 						if(PlayerPrefs.GetInt("extralevels") == 1)
@@ -446,7 +443,7 @@ public class InGameGUI : UnityEngine.MonoBehaviour
 							Application.LoadLevel(0);
 						}
 					}
-					else if(menuAction4 == "valley")
+					else if(level == "valley")
 					{
 						//if skirmish/extra levels is unlocked
 						if(PlayerPrefs.GetInt("extralevels") == 1)
@@ -462,7 +459,7 @@ public class InGameGUI : UnityEngine.MonoBehaviour
 							Application.LoadLevel(0);
 						}
 					}
-					else if(menuAction4 == "shark")
+					else if(level == "shark")
 					{
 						//show the end screen
 						(GameObject.Find("MenuStore(Clone)").GetComponent(typeof(MenuStore))as MenuStore).SetScreen(8);
@@ -485,24 +482,24 @@ public class InGameGUI : UnityEngine.MonoBehaviour
 					PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
 					spawnPoint.SaveCurrentWave();
 					
-					var menuAction5  = PlayerPrefs.GetString("level");
-					if(menuAction5 == "mine")
+					var level  = PlayerPrefs.GetString("level");
+					if(level == "mine")
 					{
 						Application.LoadLevel(1);
 						}
-					else if(menuAction5 == "valley")
+					else if(level == "valley")
 					{
 						Application.LoadLevel(2);
 						}
-					else if(menuAction5 == "china")
+					else if(level == "china")
 					{
 						Application.LoadLevel(3);
 						}
-					else if(menuAction5 == "harbour")
+					else if(level == "harbour")
 					{
 						Application.LoadLevel(4);
 						}
-					else if(menuAction5 == "shark")
+					else if(level == "shark")
 					{
 						Application.LoadLevel(5);
 						}
@@ -720,7 +717,7 @@ public class InGameGUI : UnityEngine.MonoBehaviour
 							muted = true;
 						}
 					}
-					else if(muted == @as)
+					else if(muted)
 					{
 						if(GUI.Button(new Rect(Screen.width/2-340,100,680,100),"Unmute Sound"))
 						{
@@ -759,7 +756,7 @@ public class InGameGUI : UnityEngine.MonoBehaviour
 							muted = true;
 						}
 					}
-					else if(muted == @as)
+					else if(muted)
 					{
 						if(GUI.Button(new Rect(Screen.width/2-170,100,340,50),"Unmute Sound"))
 						{
