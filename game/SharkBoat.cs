@@ -39,7 +39,7 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 
 	private float startTime;
 
-	private float spawnTime;
+	private float destroyCountdown;
 
 	private float elapsedTime;
 
@@ -82,7 +82,7 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 
 	public virtual void Awake()
 	{
-		spawnTime = 3000f;
+		destroyCountdown = 3000f;
 		startTime = UnityEngine.Time.time;
 		elapsedTime = startTime;
 		seekState = NEXTWAYPOINT;
@@ -97,10 +97,10 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 		// and the lines after this loop throw.
 		float shortestDistance = 1000;
 		int i = 0;
-		int managerArrayLength = ((System.Array)landingPoints).Length;
-		while (i < managerArrayLength)
+		int pointCount = landingPoints.Length;
+		while (i < pointCount)
 		{
-			float testDistance = UnityEngine.Vector3.Distance(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, landingPoints[i].position);
+			float testDistance = UnityEngine.Vector3.Distance(transform.position, landingPoints[i].position);
 			if (!(testDistance >= shortestDistance))
 			{
 				shortestDistance = testDistance;
@@ -119,12 +119,12 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		object obj = seekState;
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, NEXTWAYPOINT))
+		object state = seekState;
+		if (object.Equals(state, NEXTWAYPOINT))
 		{
-			moveDirection.x = target.x - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.x;
-			moveDirection.z = target.z - ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position.z;
-			velocity = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity;
+			moveDirection.x = target.x - transform.position.x;
+			moveDirection.z = target.z - transform.position.z;
+			velocity = rigidbody.velocity;
 			if (!(moveDirection.magnitude >= 1))
 			{
 				velocity = UnityEngine.Vector3.zero;
@@ -137,60 +137,60 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, ENDWAYPOINTREACHED))
+			if (object.Equals(state, ENDWAYPOINTREACHED))
 			{
-				((SharkBoatDamageReceiver)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).GetComponent(typeof(SharkBoatDamageReceiver))).NoGuys();
-				// Hides the spawnPos field. Each soldier is offset from the one before on x and z,
-				// so the spread drifts by up to 6 per step.
-				UnityEngine.Vector3 spawnPos = target;
-				spawnPos.x = spawnPos.x + UnityEngine.Random.Range(-6f, 6f);
-				spawnPos.z = spawnPos.z + UnityEngine.Random.Range(-6f, 6f);
-				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(spawnPos);
-				spawnPos.x = spawnPos.x + UnityEngine.Random.Range(-6f, 6f);
-				spawnPos.z = spawnPos.z + UnityEngine.Random.Range(-6f, 6f);
-				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(spawnPos);
-				spawnPos.x = spawnPos.x + UnityEngine.Random.Range(-6f, 6f);
-				spawnPos.z = spawnPos.z + UnityEngine.Random.Range(-6f, 6f);
-				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(spawnPos);
-				spawnPos.x = spawnPos.x + UnityEngine.Random.Range(-6f, 6f);
-				spawnPos.z = spawnPos.z + UnityEngine.Random.Range(-6f, 6f);
-				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(spawnPos);
-				UnityEngine.Object.Destroy((UnityEngine.Object)manOne);
-				UnityEngine.Object.Destroy((UnityEngine.Object)manTwo);
-				UnityEngine.Object.Destroy((UnityEngine.Object)manThree);
-				UnityEngine.Object.Destroy((UnityEngine.Object)manFour);
-				spawnTime = 3000;
+				((SharkBoatDamageReceiver)GetComponent(typeof(SharkBoatDamageReceiver))).NoGuys();
+				// Each soldier is offset from the one before on x and z, so the spread drifts by
+				// up to 6 per step.
+				UnityEngine.Vector3 guyPos = target;
+				guyPos.x = guyPos.x + UnityEngine.Random.Range(-6f, 6f);
+				guyPos.z = guyPos.z + UnityEngine.Random.Range(-6f, 6f);
+				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(guyPos);
+				guyPos.x = guyPos.x + UnityEngine.Random.Range(-6f, 6f);
+				guyPos.z = guyPos.z + UnityEngine.Random.Range(-6f, 6f);
+				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(guyPos);
+				guyPos.x = guyPos.x + UnityEngine.Random.Range(-6f, 6f);
+				guyPos.z = guyPos.z + UnityEngine.Random.Range(-6f, 6f);
+				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(guyPos);
+				guyPos.x = guyPos.x + UnityEngine.Random.Range(-6f, 6f);
+				guyPos.z = guyPos.z + UnityEngine.Random.Range(-6f, 6f);
+				((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).SpawnSharkBoatGuy(guyPos);
+				UnityEngine.Object.Destroy(manOne);
+				UnityEngine.Object.Destroy(manTwo);
+				UnityEngine.Object.Destroy(manThree);
+				UnityEngine.Object.Destroy(manFour);
+				destroyCountdown = 3000;
 				// From here the boat waits and then scores one point and removes itself.
 				seekState = DESTROYBOAT;
 			}
 			else
 			{
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, DESTROYBOAT))
+				if (object.Equals(state, DESTROYBOAT))
 				{
 					elapsedTime = UnityEngine.Time.time - startTime;
 					// Same drain as the ship: the time since Awake is subtracted every frame, so
 					// 3000 goes quickly after a long trip.
-					spawnTime -= elapsedTime;
-					if (!(spawnTime >= 0))
+					destroyCountdown -= elapsedTime;
+					if (!(destroyCountdown >= 0))
 					{
 						((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).IncreaseScore(1);
-						if ((bool)deadReplacement)
+						if (deadReplacement)
 						{
-							UnityEngine.Rigidbody clone = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate((UnityEngine.Object)deadReplacement, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation);
+							UnityEngine.Object.Instantiate(deadReplacement, transform.position, transform.rotation);
 						}
-						UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).gameObject);
+						UnityEngine.Object.Destroy(gameObject);
 					}
 				}
 			}
 		}
 		// Boats stay at water level 0 rather than following the terrain.
 		int heightOffWater = 0;
-		UnityEngine.Vector3 newPosition = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position;
+		UnityEngine.Vector3 newPosition = transform.position;
 		newPosition.y = heightOffWater;
-		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position = newPosition;
-		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.velocity = velocity;
-		target.y = ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).rigidbody.position.y;
-		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.LookAt(target);
+		transform.position = newPosition;
+		rigidbody.velocity = velocity;
+		target.y = rigidbody.position.y;
+		transform.LookAt(target);
 	}
 
 	/// <summary>
