@@ -41,8 +41,8 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 		hitPoints -= damage;
 		if (!(hitPoints > 0))
 		{
-			UnityEngine.ParticleEmitter emitter = (UnityEngine.ParticleEmitter)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).GetComponentInChildren(typeof(UnityEngine.ParticleEmitter));
-			if ((bool)emitter)
+			UnityEngine.ParticleEmitter emitter = (UnityEngine.ParticleEmitter)GetComponentInChildren(typeof(UnityEngine.ParticleEmitter));
+			if (emitter)
 			{
 				emitter.emit = true;
 			}
@@ -52,9 +52,9 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 		}
 	}
 
-	public virtual void SetExplosionPos(UnityEngine.Vector3 explostionPos)
+	public virtual void SetExplosionPos(UnityEngine.Vector3 explosionPos)
 	{
-		explosionPosition = explostionPos;
+		explosionPosition = explosionPos;
 	}
 
 	public virtual void NoGuys()
@@ -65,34 +65,34 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 
 	public virtual int GetNumOfMen()
 	{
-		return ((SharkBoat)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).GetComponent(typeof(SharkBoat))).GetNumOfMen();
+		return ((SharkBoat)GetComponent(typeof(SharkBoat))).GetNumOfMen();
 	}
 
 	public virtual void DelayedDetonate()
 	{
-		((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).BroadcastMessage("Detonate");
+		BroadcastMessage("Detonate");
 	}
 
 	public virtual void Detonate()
 	{
 		// Destroy takes effect at the end of the frame, so the position reads below still work.
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 		((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).IncreaseScore(killScore);
 		((SpawnPoint)UnityEngine.GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).BoatMoney();
-		UnityEngine.GameObject pointsComboClone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)pointsCombo, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, UnityEngine.Quaternion.identity);
-		UnityEngine.Object.Destroy((UnityEngine.Object)pointsComboClone, 5f);
+		UnityEngine.GameObject pointsComboClone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(pointsCombo, transform.position, UnityEngine.Quaternion.identity);
+		UnityEngine.Object.Destroy(pointsComboClone, 5f);
 		if (isGuys)
 		{
-			if ((bool)deadReplacement)
+			if (deadReplacement)
 			{
-				UnityEngine.Rigidbody clone = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate((UnityEngine.Object)deadReplacement, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation);
+				UnityEngine.Object.Instantiate(deadReplacement, transform.position, transform.rotation);
 			}
 			UnityEngine.GameObject halfManClone = null;
 			UnityEngine.Vector3 blastPosition = explosionPosition;
 			// One half body is thrown per man GetNumOfMen counts (a SharkBoat's, by default).
 			for (int i = 0; i < GetNumOfMen(); i++)
 			{
-				halfManClone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)halfMan, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, ((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.rotation);
+				halfManClone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(halfMan, transform.position, transform.rotation);
 				explosionPosition = blastPosition;
 				// Each axis is a throw speed: between 0 and 1 gives +50, between -1 and 0 gives
 				// -50, otherwise 50 divided by the value. 2 gives 25, and -10 gives -5.
@@ -110,7 +110,7 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 				}
 				// The distance is scaled by 1/20 and offset to avoid dividing by zero; 40 units
 				// away gives y = 50/2 = 25.
-				float distance = (UnityEngine.Vector3.Distance(((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).transform.position, blastPosition) + 0.0001f) / 20;
+				float distance = (UnityEngine.Vector3.Distance(transform.position, blastPosition) + 0.0001f) / 20;
 				explosionPosition.y = explosionPower / distance;
 				if (!(explosionPosition.z >= 1f) && !(explosionPosition.z < 0))
 				{
@@ -128,11 +128,11 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 				halfManClone.rigidbody.velocity = explosionPosition;
 			}
 		}
-		UnityEngine.ParticleEmitter emitter = (UnityEngine.ParticleEmitter)((UnityEngine.Component)(UnityEngine.MonoBehaviour)this).GetComponentInChildren(typeof(UnityEngine.ParticleEmitter));
-		if ((bool)emitter)
+		UnityEngine.ParticleEmitter emitter = (UnityEngine.ParticleEmitter)GetComponentInChildren(typeof(UnityEngine.ParticleEmitter));
+		if (emitter)
 		{
 			emitter.emit = false;
-			((UnityEngine.Component)emitter).transform.parent = null;
+			emitter.transform.parent = null;
 		}
 	}
 
