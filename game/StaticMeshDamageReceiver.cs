@@ -20,15 +20,15 @@ private float explosionPower = 20f;
  public virtual void  ApplyDamage ( float damage   )
 {
 // Damage after death is ignored, so the detonation is scheduled only once.
-if ( !( ( hitPoints > 0 ) ) )
+if ( !( hitPoints > 0 ) )
 {
 return;
 }
 hitPoints -= damage;
-if ( !( ( hitPoints > 0 ) ) )
+if ( !( hitPoints > 0 ) )
 {
 var emitter = (( this.GetComponentInChildren(typeof(ParticleEmitter)) ) as ParticleEmitter);
-if ( (UnityEngine.Object) (emitter) )
+if ( emitter )
 {
 emitter.emit = true;
 }
@@ -43,9 +43,9 @@ Invoke ("DelayedDetonate", detonationDelay);
 BroadcastMessage ("Detonate") ;
 }
 
- public virtual void  SetExplosionPos ( Vector3 explostionPos   )
+ public virtual void  SetExplosionPos ( Vector3 explosionPos   )
 {
-explosionPosition = explostionPos;
+explosionPosition = explosionPos;
 }
 
  public virtual void  Detonate ()
@@ -53,24 +53,23 @@ explosionPosition = explostionPos;
 // Destroy takes effect at the end of the frame, so the transform is still readable for the spawns
 // below.
 UnityEngine.Object.Destroy(this.gameObject);
-var Sound = (UnityEngine.Object) (sound) ? (( UnityEngine.Object.Instantiate(sound, this.transform.position, this.transform.rotation) ) as GameObject) : null;
-GameObject ReplacementPieces;
+var soundClone = sound ? (( UnityEngine.Object.Instantiate(sound, this.transform.position, this.transform.rotation) ) as GameObject) : null;
 // Each piece's velocity is worked out from the blast point itself, not from the piece before.
 var blastPosition = explosionPosition;
-if ( (UnityEngine.Object) (deadReplacement) )
+if ( deadReplacement )
 {
-ReplacementPieces = (( UnityEngine.Object.Instantiate(deadReplacement, this.transform.position, this.transform.rotation) ) as GameObject);
+UnityEngine.Object.Instantiate(deadReplacement, this.transform.position, this.transform.rotation);
 }
 for ( var i = 0; i < replacement.Length; i++ )
 {
-var _replacement = (( UnityEngine.Object.Instantiate(replacement[i], this.transform.position, this.transform.rotation) ) as Rigidbody);
+var piece = (( UnityEngine.Object.Instantiate(replacement[i], this.transform.position, this.transform.rotation) ) as Rigidbody);
 explosionPosition = blastPosition;
-var dir = new Vector3 ();
-dir.x = UnityEngine.Random.Range((-20),20.5f);
+var spin = new Vector3 ();
+spin.x = UnityEngine.Random.Range(-20,20.5f);
 UnityEngine.Random.seed = (int)(Time.time * i);
-dir.y = UnityEngine.Random.Range(10,20.5f);
+spin.y = UnityEngine.Random.Range(10,20.5f);
 UnityEngine.Random.seed = (int)(Time.time * i + 234132);
-dir.z = UnityEngine.Random.Range((-20),20.5f);
+spin.z = UnityEngine.Random.Range(-20,20.5f);
 UnityEngine.Random.seed = (int)(Time.time * i + 4563);
 // Offsets within 1 of zero get full power with their sign, x in [0,1) gives +20; larger ones get
 // power over offset, x = 4 gives 5.
@@ -106,12 +105,12 @@ else
 explosionPosition.z = explosionPower / explosionPosition.z;
 }
 }
-_replacement.rigidbody.velocity = explosionPosition;
-_replacement.rigidbody.angularVelocity = this.rigidbody.angularVelocity + dir;
+piece.rigidbody.velocity = explosionPosition;
+piece.rigidbody.angularVelocity = this.rigidbody.angularVelocity + spin;
 }
 // Unparenting the emitter lets its particles outlive the destroyed object.
 var emitter = (( this.GetComponentInChildren(typeof(ParticleEmitter)) ) as ParticleEmitter);
-if ( (UnityEngine.Object) (emitter) )
+if ( emitter )
 {
 emitter.emit = false;
 emitter.transform.parent = null;
