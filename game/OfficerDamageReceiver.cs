@@ -26,13 +26,13 @@ public class OfficerDamageReceiver : MonoBehaviour
             if (emitter)
                 emitter.emit = true;
             // The string must match the method name for Invoke to find it.
-            Invoke(("DelayedDetonate"), detonationDelay);
+            Invoke("DelayedDetonate", detonationDelay);
         }
     }
 
-    public void SetExplosionPos(Vector3 explostionPos)
+    public void SetExplosionPos(Vector3 explosionPos)
     {
-        explosionPosition = explostionPos;
+        explosionPosition = explosionPos;
     }
 
     // This lets you set the hitpoints for each enemy (call from the BroadcastMessage)
@@ -62,8 +62,8 @@ public class OfficerDamageReceiver : MonoBehaviour
         if (pointsCombo)
         {
             //Instanciate pointsCombo
-            GameObject pc = (GameObject)Instantiate(pointsCombo, transform.position, Quaternion.identity);
-            Destroy(pc, 5);
+            GameObject comboClone = (GameObject)Instantiate(pointsCombo, transform.position, Quaternion.identity);
+            Destroy(comboClone, 5);
         }
 
         if (deadReplacement)
@@ -101,12 +101,12 @@ public class OfficerDamageReceiver : MonoBehaviour
         }
 
         //Stop emitter
-        ParticleEmitter em = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
-        if (em)
+        ParticleEmitter emitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+        if (emitter)
         {
-            em.emit = false;
+            emitter.emit = false;
             // Unparenting keeps the emitter when this object is destroyed.
-            em.transform.parent = null;
+            emitter.transform.parent = null;
         }
     }
 }
