@@ -29,11 +29,11 @@ public class PlayerDamageReceiver : MonoBehaviour
             return;
         Global.player_total_health_current -= damage;
         if (Global.player_total_health_current <= 0.0)
-            Invoke(("DelayedDetonate"), detonationDelay);
+            Invoke("DelayedDetonate", detonationDelay);
         // Hit feedback shows for every hit, the fatal one included; this needs an object named
         // Camera with InGameGUI.
-        InGameGUI script = (InGameGUI)playerCamera.GetComponent(typeof(InGameGUI));
-    	script.SetHit();
+        InGameGUI gui = (InGameGUI)playerCamera.GetComponent(typeof(InGameGUI));
+    	gui.SetHit();
     }
 
     public void DelayedDetonate()
@@ -48,33 +48,32 @@ public class PlayerDamageReceiver : MonoBehaviour
         if (cannonReplacement)
         {
 			Transform transform = gameObject.transform;
-			float curPos = transform.position.x;
+			float posX = transform.position.x;
 			
 			// Pieces spawn at x-1 and x+1, then the transform goes back to its starting x.
-			curPos = curPos -1;
-			Vector3 position = transform.position;
-			position.x = curPos;
-			transform.position = position;
+			posX = posX -1;
+			Vector3 firstPiecePos = transform.position;
+			firstPiecePos.x = posX;
+			transform.position = firstPiecePos;
 			
 			//Construct dead dude and set it up
 			Rigidbody clone;
 			Rigidbody cloneTwo;
-			GameObject cannonClone;
 			clone = (Rigidbody)Instantiate(deadReplacement, transform.position, transform.rotation);
 		
-			curPos = transform.position.x + 2;
-			Vector3 position2 = transform.position;
-			position2.x = curPos;
-			transform.position = position2;
+			posX = transform.position.x + 2;
+			Vector3 secondPiecePos = transform.position;
+			secondPiecePos.x = posX;
+			transform.position = secondPiecePos;
 			
 			cloneTwo = (Rigidbody)Instantiate(deadReplacementTwo, transform.position, transform.rotation);
 			
-			curPos = transform.position.x -1;
-			Vector3 position3 = transform.position;
-			position3.x = curPos;
-			transform.position = position3;
+			posX = transform.position.x -1;
+			Vector3 cannonPos = transform.position;
+			cannonPos.x = posX;
+			transform.position = cannonPos;
 			
-			cannonClone = (GameObject)Instantiate(cannonReplacement, gameObject.transform.position, transform.rotation);
+			Instantiate(cannonReplacement, gameObject.transform.position, transform.rotation);
 		
 			Vector3 velocity = new Vector3();
 			
