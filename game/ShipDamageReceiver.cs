@@ -35,8 +35,8 @@ public class ShipDamageReceiver : MonoBehaviour {
 		}
 	}
 	
-		public virtual void SetExplosionPos(Vector3 explostionPos) {
-		explosionPosition = explostionPos;
+		public virtual void SetExplosionPos(Vector3 explosionPos) {
+		explosionPosition = explosionPos;
 	}
 	
 	public virtual void DelayedDetonate () {
@@ -64,9 +64,8 @@ public class ShipDamageReceiver : MonoBehaviour {
 		newCombo = (GameObject)Instantiate(pointsCombo, transform.position, Quaternion.identity);
 		Destroy(newCombo, 5);
 
-		Rigidbody repl;
 		if (deadReplacement)
-			repl = (Rigidbody)Instantiate(deadReplacement, transform.position, transform.rotation); //swap this game object with its destroyed counterpart, if it is assigned.
+			Instantiate(deadReplacement, transform.position, transform.rotation); //swap this game object with its destroyed counterpart, if it is assigned.
 			
 		ParticleEmitter emitter = GetComponentInChildren(typeof(ParticleEmitter)) as ParticleEmitter; 
 		if (emitter) {
