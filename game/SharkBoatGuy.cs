@@ -41,7 +41,7 @@ private int ENDWAYPOINTREACHED = 7;
 public Transform[] landingPoints;
 private Transform targetLanding;
 
-private float terrainHeight;
+private float terrainBaseY;
 private Terrain terrain;
 
 public virtual void SetSpeed(float spd) {
@@ -80,7 +80,7 @@ public virtual void Start () {
     target.z = targetLanding.position.z + Random.Range(-2f, 2f); 
     
     terrain = (Terrain)FindObjectOfType(typeof(Terrain)); 
-    terrainHeight = terrain.GetPosition().y; 
+    terrainBaseY = terrain.GetPosition().y; 
     } 
      
     public virtual void Update() 
@@ -159,7 +159,7 @@ public virtual void Start () {
     }
     else{
     // Fires at most once per reloadTime, e.g. 0.5 s apart, until ammoCount reaches 0.
-    if((((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer()) && Time.time > (reloadTime + lastShot) && ammoCount > 0){
+    if(((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer() && Time.time > (reloadTime + lastShot) && ammoCount > 0){
      
         SendMessage("Fire");
         animation.CrossFade("stand-fire");
@@ -175,9 +175,9 @@ public virtual void Start () {
 
   // SampleHeight is relative to the terrain origin, so the terrain's world y is added to get a
   // world height.
-  float terrainHeightx = terrain.SampleHeight(transform.position) + terrainHeight; 
+  float groundHeight = terrain.SampleHeight(transform.position) + terrainBaseY; 
     Vector3 position = transform.position;
-    position.y = terrainHeightx;
+    position.y = groundHeight;
     transform.position = position;
 
     rigidbody.velocity = velocity;
