@@ -99,15 +99,15 @@ public class InGameMenuController : MonoBehaviour
 	public virtual void Awake() {
 		state="waiting_for_message";
 		
-		GameObject go;
-		GameObject goa;
+		GameObject droidStoreCopy;
+		GameObject amazonStoreCopy;
 		if(!amazon) {
-			go= ((GameObject)(UnityEngine.Object.Instantiate(storeDroid, transform.position, transform.rotation)));
-			storeComponentDroid = ((PlayStore)(go.GetComponent(typeof(PlayStore))));
+			droidStoreCopy= (GameObject)Instantiate(storeDroid, transform.position, transform.rotation);
+			storeComponentDroid = (PlayStore)droidStoreCopy.GetComponent(typeof(PlayStore));
 
 		} else {
-			goa= ((GameObject)(UnityEngine.Object.Instantiate(storeAmazon, transform.position, transform.rotation)));
-			storeComponentAmazon = ((AmazonStore)(goa.GetComponent(typeof(AmazonStore))));
+			amazonStoreCopy= (GameObject)Instantiate(storeAmazon, transform.position, transform.rotation);
+			storeComponentAmazon = (AmazonStore)amazonStoreCopy.GetComponent(typeof(AmazonStore));
 		}
 		
 		// A missing key returns 0, so a first run starts with no coins. This value replaces
@@ -786,7 +786,7 @@ public class InGameMenuController : MonoBehaviour
 	/// Restarts the timeout at 300 frames on each call, so repeated taps keep the tip on screen
 	/// longer. The tip is placed 4 units above the menu, which is its visible position.
 	/// </summary>
-	public virtual void ShowTip(String msg1,String msg2) {
+	public virtual void ShowTip(String topLine,String bottomLine) {
 		tipTimeOut=300;
 		isShowingTip=true;
 		isTipMsg=true;
@@ -795,7 +795,7 @@ public class InGameMenuController : MonoBehaviour
 		Vector3 tipPos = tipMsg.transform.position;
 		tipPos.y=y;
 		tipMsg.transform.position=tipPos;
-		tipTopLineText.text=msg1;
-		tipBotLineText.text=msg2;
+		tipTopLineText.text=topLine;
+		tipBotLineText.text=bottomLine;
 	}
 }
